@@ -1,0 +1,69 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Reflection;
+using ALRINO.Profile;
+
+
+namespace ALRINO.Scheduler
+{
+
+  [Guid("ADA80AF6-2EBA-482c-895E-A0D6C645FEC9")]
+public interface _SchedulerConfig 
+    {
+        
+    double SunDownAlt { get; }
+    bool UserPriorities { get; }
+    double PeriodicAF { get; }
+    string LogDirectory { get; }
+    string ConfPath { get; }
+    }
+
+
+  [ClassInterface(ClassInterfaceType.None)]
+  [Guid("447D2319-8B28-311A-9D9F-2E933F9B720D")]
+  public class SchedulerConfig : _SchedulerConfig
+   {
+    Xml P;
+    string cpath = "??";
+
+    public      SchedulerConfig()
+      {
+      cpath  = Assembly.GetExecutingAssembly().Location;
+      int index = cpath.LastIndexOf("\\SchedulerConfig\\bin\\");
+      if (index == -1) index = cpath.LastIndexOf('\\');
+      cpath = cpath.Remove(index,cpath.Length-index);
+      P = new Xml(cpath+"\\Scheduler.exe.xml");
+      }
+
+    public double SunDownAlt 
+      {
+      get {
+        return P.GetValue("engine","sun down altitude",-12.0);
+        }
+      }
+
+    public bool  UserPriorities 
+      {
+      get {
+        return P.GetValue("engine", "user priorities",true);
+        }
+      }
+    public double  PeriodicAF 
+      {
+      get {
+        return P.GetValue("engine","periodic autofocus interval",0.0);
+        }
+      }
+    public string  LogDirectory 
+      {
+      get {
+        string L = P.GetValue("logger", "log directory", "");
+        if (L == "")
+          L = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\ACP Astronomy\Scheduler Engine Logs\";
+        return L;
+        }
+      }
+
+    public string  ConfPath { get { return cpath; } }
+    }
+}

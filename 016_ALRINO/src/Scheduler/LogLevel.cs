@@ -1,0 +1,9 @@
+namespace ALRINO.Scheduler
+{
+	public enum LogLevel
+	{
+		Brief = 0,
+		Verbose = 1,
+		Debug = 2
+	}
+}
