@@ -136,7 +136,7 @@ namespace ALRINO.Scheduler
             m_FailureReason = "";
             m_EstimatedTime = m_UTC.AddHours(12.0);
 
-            if (m_AlignMode != AlignModeType.AltAz) { return ConstraintResult.Continue; }
+            if (m_AlignMode != AlignModeType.AltAz) { return ConstraintResult.Allow; }
 
             double irot = -m_RotOffs;
             if (irot < 0) { irot = irot + 360.0; }
@@ -191,7 +191,7 @@ namespace ALRINO.Scheduler
                 // Suggest waiting
                 m_EstimatedTime = m_UTC.AddHours(m_Duration / 3600.0);
 
-                return ConstraintResult.Wait;
+                return ConstraintResult.Veto;
             }
 
             if (m_HA < 0 && Math.Abs(m_Dec - m_Lat) < 90.0 - m_UpLimit)
@@ -237,7 +237,7 @@ namespace ALRINO.Scheduler
             if(timeOfNormalTurning < timeOfUplimitTurning) { m_EstimatedTime = timeOfNormalTurning; }
             else { m_EstimatedTime = timeOfUplimitTurning; }
 
-            return ConstraintResult.Continue;
+            return ConstraintResult.Allow;
         }
 
         public DateTime EstimatedTime

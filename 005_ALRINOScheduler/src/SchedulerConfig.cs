@@ -29,10 +29,11 @@ public interface _SchedulerConfig
     public      SchedulerConfig()
       {
       cpath  = Assembly.GetExecutingAssembly().Location;
-      int index = cpath.LastIndexOf("\\SchedulerConfig\\bin\\");
-      if (index == -1) index = cpath.LastIndexOf('\\');
+      char sep = System.IO.Path.DirectorySeparatorChar;
+      int index = cpath.LastIndexOf(sep + "SchedulerConfig" + sep + "bin" + sep);
+      if (index == -1) index = cpath.LastIndexOf(sep);
       cpath = cpath.Remove(index,cpath.Length-index);
-      P = new Xml(cpath+"\\Scheduler.exe.xml");
+      P = new Xml(System.IO.Path.Combine(cpath, "Scheduler.exe.xml"));
       }
 
     public double SunDownAlt 

@@ -149,7 +149,7 @@ namespace ALRINO.Scheduler
 			m_EstimatedTime = m_UTC.AddHours(12.0);		// default start time is 12 hours away
 			if (m_Param[0] == null)
 			{
-				return ConstraintResult.crAllowable;
+				return ConstraintResult.Allow;
 			}
 
 			// calculate current hour angle
@@ -166,8 +166,8 @@ namespace ALRINO.Scheduler
 			if (westlimit <= eastlimit)
 			{
 				m_FailureReason = "Range error: West HA is less than east HA.";
-				m_Host.Log("[" + m_Name + "] " + m_FailureReason, LogLevel.plError);
-				return ConstraintResult.crNever;
+				m_Host.Log("[" + m_Name + "] " + m_FailureReason, LogLevel.Brief);
+				return ConstraintResult.Fail;
 			}
 
 			double deltahours;
@@ -178,7 +178,7 @@ namespace ALRINO.Scheduler
 				// if we are in range, evaluate time to far hour angle limit
 				deltahours = Range24(westlimit - hourangle);
 				m_EstimatedTime = m_UTC.AddHours(deltahours * SIDRATE);
-				return ConstraintResult.crAllowable;
+				return ConstraintResult.Allow;
 			}
 
 			// too far one way or the other
@@ -186,7 +186,7 @@ namespace ALRINO.Scheduler
 			// Evaluate time until east limit
 			deltahours = Range24(eastlimit - hourangle);
 			m_EstimatedTime = m_UTC.AddHours(deltahours * SIDRATE);
-			return ConstraintResult.crNotNow;
+			return ConstraintResult.Veto;
 		}
 
 		//-----------------------------------------------------------------------
