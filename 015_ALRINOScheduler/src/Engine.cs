@@ -498,7 +498,7 @@ namespace ALRINO.Scheduler
             int pos = s_Path.LastIndexOf("\\Scheduler\\bin\\");
             if (pos == -1) pos = s_Path.LastIndexOf('\\');
             s_Path = s_Path.Remove(pos, s_Path.Length - pos);
-            using (RegistryKey rootkey = Registry.LocalMachine.CreateSubKey(@"Software\Contoso Labs\ACP Scheduler"))
+            using (RegistryKey rootkey = Registry.LocalMachine.CreateSubKey(@"Software\Telvetia\ACP Scheduler"))
             {
                 // We need correct install path to find our fonts
                 // We may also need it to find the run-when-Dead command
