@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
+using Jet.OleDb;
 using System.Threading;
 using System.Collections;
 using System.Runtime.InteropServices;

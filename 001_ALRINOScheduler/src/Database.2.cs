@@ -3,7 +3,7 @@ namespace ALRINO.Scheduler
     using System;
     using System.Collections;
     using System.Data;
-    using System.Data.OleDb;
+    using Jet.OleDb;
     using System.Globalization;
     using System.IO;
     using System.Runtime.InteropServices;
@@ -186,8 +186,8 @@ namespace ALRINO.Scheduler
                         "before using the browser"));
                 }
             }
-            m_ConstraintPath = m_DatabasePath + @"\ConstraintPlugIns";
-            m_DatabaseFileName = m_DatabasePath + @"\SchedulerData.mdb";
+            m_ConstraintPath = System.IO.Path.Combine(m_DatabasePath, "ConstraintPlugIns");
+            m_DatabaseFileName = System.IO.Path.Combine(m_DatabasePath, "SchedulerData.mdb");
 
             // Open the database connection
             string cs =

@@ -1,5 +1,5 @@
 using System;
-using System.Data.OleDb;
+using Jet.OleDb;
 using System.Collections;
 using System.Globalization;
 using System.Threading;
@@ -340,7 +340,7 @@ public class Plan
 		{
 			m_CMD.CommandType = System.Data.CommandType.StoredProcedure;
 			m_CMD.CommandText = "CountObservationsForPlan";
-			m_CMD.Parameters.Add ("PlanID", System.Data.OleDb.OleDbType.Integer).Value = m_ID;
+			m_CMD.Parameters.Add ("PlanID", OleDbType.Integer).Value = m_ID;
 			int	Count = (int) m_DB.SafeExecuteScalar (m_CMD);
 			m_CMD.Parameters.Clear ();
 			m_CMD.CommandType = System.Data.CommandType.Text;

@@ -3,7 +3,7 @@ namespace ALRINO.Scheduler
 	using System;
 	using System.Collections;
 	using System.Data;
-	using System.Data.OleDb;
+	using Jet.OleDb;
 	using System.Xml;
 
 	public class User

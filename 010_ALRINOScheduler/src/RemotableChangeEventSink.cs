@@ -1,5 +1,5 @@
 using System;
-using Database;
+using static ALRINO.Scheduler.Database;
 
 namespace ALRINO.Scheduler
 {
