@@ -136,6 +136,7 @@ namespace ALRINO.RTML23
 				// process the RTML message
 				if (root.Requests == null)
 				{
+					m_DB.RollbackTransaction();
 					return;
 				}
                 // search the contact string for the UserName

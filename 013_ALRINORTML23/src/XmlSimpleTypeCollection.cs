@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 using LiquidTechnologies.Runtime.Net35;
-using LiquidTechnologies.Runtime.Net35.Conversions;
-using LiquidTechnologies.Runtime.Net35.WhitespaceUtils;
+using static LiquidTechnologies.Runtime.Net35.Conversions;
+using static LiquidTechnologies.Runtime.Net35.WhitespaceUtils;
 
 namespace ALRINO.RTML23
 {

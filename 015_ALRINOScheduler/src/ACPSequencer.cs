@@ -108,16 +108,16 @@ namespace ALRINO.Scheduler {
 				if (!d.Available) return true;				// no dome, we can consider it open
 				if (!d.CanSetShutter) return true;			// no shutter control, assume open
 				switch (d.ShutterStatus) {
-					case ACP.ShutterState.shOpen:			// open
+					case ACP.ShutterState.shutterOpen:			// open
 						return true;
-					case ACP.ShutterState.shClosed:			// closed
+					case ACP.ShutterState.shutterClosed:			// closed
 						return false;
-					case ACP.ShutterState.shClosing:		// closing
+					case ACP.ShutterState.shutterClosing:		// closing
 						return false;
-					case ACP.ShutterState.shOpening:		// opening
-						Logger.Log("UNEXPECTED: Property DomeOpen - unexpected shutter OPENING status", LogLevel.Anomaly);
+					case ACP.ShutterState.shutterOpening:		// opening
+						Logger.Log("UNEXPECTED: Property DomeOpen - unexpected shutter OPENING status", LogLevel.Brief);
 						return false;
-					case ACP.ShutterState.shError:			// something wrong
+					case ACP.ShutterState.shutterError:			// something wrong
 						throw new System.Exception("DOME FAILURE: Dome reports shutter error status");
 				}
 				return false;
@@ -129,10 +129,10 @@ namespace ALRINO.Scheduler {
 				if (File.Exists(m_LastAfTimePath)) {
 					try {
 						lastAfTime = SkyMath.JulianToDateUtc(double.Parse(File.ReadAllText(m_LastAfTimePath).Trim()));
-						Logger.Log("ACP Last AF Time " + lastAfTime.ToString("dd-MMM-yyyy HH:mm:ss") + " UTC", LogLevel.Trace);
+						Logger.Log("ACP Last AF Time " + lastAfTime.ToString("dd-MMM-yyyy HH:mm:ss") + " UTC", LogLevel.Debug);
 					} catch (Exception ex) {
-						Logger.Log("**SERIOUS ERROR: Failed to read LastAFTime.txt file. Contact Northwind Astro Software", LogLevel.Anomaly);
-						Logger.Log("  " + ex.Message, LogLevel.Anomaly);
+						Logger.Log("**SERIOUS ERROR: Failed to read LastAFTime.txt file. Contact Northwind Astro Software", LogLevel.Brief);
+						Logger.Log("  " + ex.Message, LogLevel.Brief);
 					}
 				}
 				return lastAfTime;
@@ -151,8 +151,8 @@ namespace ALRINO.Scheduler {
 						m_bDispatcherEnabled = m_ACPUtil.Scheduler.DispatcherEnabled;
 					} catch (Exception ex) {
 						if (!m_bCompromiseReported) {
-							Logger.Log("ACPSequencer: Failed to get ACP's DispatcherEnabled property. ACP is compromised.", LogLevel.Anomaly);
-							Logger.Log("              " + ex.Message, LogLevel.Anomaly);
+							Logger.Log("ACPSequencer: Failed to get ACP's DispatcherEnabled property. ACP is compromised.", LogLevel.Brief);
+							Logger.Log("              " + ex.Message, LogLevel.Brief);
 							m_bCompromiseReported = true;
 						}
 						m_bDispatcherEnabled = false;
@@ -197,7 +197,7 @@ namespace ALRINO.Scheduler {
 		public int SlewSettleTime { get { return m_SlewSettleTime; } }			// ACP slew settle time
 		public int GermanFlipTime {												// ACP german flip time
 			get {
-				if (m_AlignMode == AlignModeType.Germ) return m_GermanFlipTime;
+				if (m_AlignMode == AlignModeType.German) return m_GermanFlipTime;
 				return 0;
 			}
 		}
@@ -215,7 +215,7 @@ namespace ALRINO.Scheduler {
 			int flipTime = 0;
 			if (slewDist < (30.0 / 3600.0)) return 0;	// if less than 30 arc sec, slewTime = 0
 
-			if (m_AlignMode == AlignModeType.Germ) {
+			if (m_AlignMode == AlignModeType.German) {
 				double lstNow = SkyMath.LstNow;
 				double curHA = SkyMath.HourAngle(CurrentRA, lstNow);
 				double nextHA = SkyMath.HourAngle(RA, lstNow);
@@ -248,8 +248,8 @@ namespace ALRINO.Scheduler {
 			}
 			if ((m_TiltUpLimit > 0) && (m_TiltUpLimit < 90.0)) {
 				switch (m_AlignMode) {					// Since tilt limit is applied to an elev angle, the
-					case AlignModeType.Alt:				// way you apply it depends on the alignment mode
-					case AlignModeType.Germ:			// since in all of these the mount's Alt axis is horizontal.
+					case AlignModeType.AltAz:				// way you apply it depends on the alignment mode
+					case AlignModeType.German:			// since in all of these the mount's Alt axis is horizontal.
 						// You can do something more intelligent than simply 
 						// applying the tilt up limit, but this is simple an 
 						//slightly conservative.
@@ -257,7 +257,7 @@ namespace ALRINO.Scheduler {
 							return Engine.LimitType.HardLimit;
 						}
 						break;
-					case AlignModeType.Equat:
+					case AlignModeType.Polar:
 						// Every equat mount will be a bit different. Let's assume that Dec = 0 means pointing to the Pole
 						// and that beyond that the Dec gets negative with little extra mechanical
 						// assistance. So we can apply Dec as an elevtion equivalent:
@@ -285,7 +285,7 @@ namespace ALRINO.Scheduler {
 		}
 
 		public bool Attach() {
-			Logger.Log("Attach ACP sequencer", LogLevel.Info);
+			Logger.Log("Attach ACP sequencer", LogLevel.Normal);
 			try {
 				// if we haven't done this yet
                 if (m_ACPUtil == null) {
@@ -326,8 +326,8 @@ namespace ALRINO.Scheduler {
                                 m_TwilightSunLo = double.Parse((new Regex(@"twilightsunlo\s+([^\s;]+)", RegexOptions.IgnoreCase)).Match(configText).Groups[1].ToString());
                                 m_TwilightSunHi = double.Parse((new Regex(@"twilightsunhi\s+([^\s;]+)", RegexOptions.IgnoreCase)).Match(configText).Groups[1].ToString());
                             } catch (Exception) {
-                                Logger.Log("**TwilightSunHi and/or TwilightSunLo is invalid in ACP AutoFlatConfig!", LogLevel.Anomaly);
-                                Logger.Log("  Using default angles +1 and -9 respectively. YOU SHOULD FIX THIS!", LogLevel.Anomaly);
+                                Logger.Log("**TwilightSunHi and/or TwilightSunLo is invalid in ACP AutoFlatConfig!", LogLevel.Brief);
+                                Logger.Log("  Using default angles +1 and -9 respectively. YOU SHOULD FIX THIS!", LogLevel.Brief);
                                 m_TwilightSunLo = -9.0; // default to ACP defaults
                                 m_TwilightSunHi = 1.0;
                             }
@@ -381,13 +381,13 @@ namespace ALRINO.Scheduler {
 
                     switch (m_ACPTelescope.AlignmentMode) {
                         case AlignmentModes.algAltAz:
-                            m_AlignMode = AlignModeType.Alt;
+                            m_AlignMode = AlignModeType.AltAz;
                             break;
                         case AlignmentModes.algPolar:
-                            m_AlignMode = AlignModeType.Equat;
+                            m_AlignMode = AlignModeType.Polar;
                             break;
                         case AlignmentModes.algGermanPolar:
-                            m_AlignMode = AlignModeType.Germ;
+                            m_AlignMode = AlignModeType.German;
                             break;
                         default:
                             throw new ApplicationException("ASSERT: Unknown alignment mode from ACP. Contact the developer");
@@ -396,8 +396,8 @@ namespace ALRINO.Scheduler {
 			} catch (ThreadInterruptedException) {
 				throw;					// Stop button happened during ACP startup, pass interrupt up
 			} catch (Exception ex) {		// if we got any kind of error
-				Logger.Log("** Failed to start ACP sequencer:", LogLevel.Anomaly);
-				Logger.Log("   " + ex.Message, LogLevel.Anomaly);
+				Logger.Log("** Failed to start ACP sequencer:", LogLevel.Brief);
+				Logger.Log("   " + ex.Message, LogLevel.Brief);
 				return false;
 			}
 
@@ -427,7 +427,7 @@ namespace ALRINO.Scheduler {
 		}
 
 		public void Release() {
-			Logger.Log("Release ACP sequencer", LogLevel.Info);
+			Logger.Log("Release ACP sequencer", LogLevel.Normal);
 			try {
 				if (m_ACPUtil != null) {
 					m_ACPUtil.Scheduler.DispatcherEnabled = false;	// Stop any ACP Dispatch
@@ -451,8 +451,8 @@ namespace ALRINO.Scheduler {
 					m_ACPVoice = null;
 				}
 			} catch (Exception ex) {
-				Logger.Log("Failed to stop sequencer:", LogLevel.Anomaly);
-				Logger.Log(ex.Message, LogLevel.Anomaly);
+				Logger.Log("Failed to stop sequencer:", LogLevel.Brief);
+				Logger.Log(ex.Message, LogLevel.Brief);
 			}
 		}
 
@@ -467,7 +467,7 @@ namespace ALRINO.Scheduler {
 			}
 
 			m_ACPVoice.Speak("The scheduler is starting " + Obs.Name);
-			Logger.Log("Send Observation " + Obs.Name + " to ACP Sequencer", LogLevel.Info);
+			Logger.Log("Send Observation " + Obs.Name + " to ACP Sequencer", LogLevel.Normal);
 			if (!RunScript(Engine.Path + "\\AcquireScheduler.vbs", "")) {
 				Obs.AcquireNow = false;
 				Obs.Update(false);					// we set the value ourselves, no need for late refresh
@@ -480,53 +480,53 @@ namespace ALRINO.Scheduler {
 					for (int i = 0; i < 30; i++) {
 						Obs.Refresh();
 						// The GUI is already showing the last read, so keep going till scheduler says stop:
-						if (Obs.Status == Observation.StatusValue.Active) Thread.Sleep(1000);	// want a changed status
+						if (Obs.Status == Observation.StatusValue.Running) Thread.Sleep(1000);	// want a changed status
 						else if (Obs.AcquireNow) continue;	// Must wait for AcquireNow to become false
 						else break;
 					}
-				Logger.Log("Post-job status check done (stat=" + Obs.Status.ToString() + ")", LogLevel.Trace);
+				Logger.Log("Post-job status check done (stat=" + Obs.Status.ToString() + ")", LogLevel.Debug);
 				if (Obs.AcquireNow) {						// If still true, ACP failed to write False in dispatcher script yet
 					Obs.AcquireNow = false;
 					Obs.Update(false);						// we set the value ourselves, no need for late refresh
-					Logger.Log("ASSERT: ACP script exited with AcquireNow still True", LogLevel.Anomaly);
+					Logger.Log("ASSERT: ACP script exited with AcquireNow still True", LogLevel.Brief);
 				}
 			}
 
 			Engine.AcquisitionStatus status = Engine.AcquisitionStatus.Success;
-			if (m_ScriptError || (Obs.Status == Observation.StatusValue.Active)) {
+			if (m_ScriptError || (Obs.Status == Observation.StatusValue.Running)) {
 				Obs.AcquireNow = false;									// turn off if still on
 				Plan plan = Obs.Plan;
-				Obs.Status = Observation.StatusValue.Failure;			// mark the observation failed
-				plan.Status = Plan.StatusValue.Failure;
+				Obs.Status = Observation.StatusValue.Failed;			// mark the observation failed
+				plan.Status = Plan.StatusValue.Failed;
 				if (m_WxInterrupt) {										// Tell here where failure reason is known
 					Obs.FailureReason = "Weather became unsafe.";
 					plan.FailureReason = "Observation " + Obs.Name + " failed for unsafe weather.";
-					Logger.Log("ACP ABORT: Acquisition process was interrupted by weather unsafe.", LogLevel.Anomaly);
+					Logger.Log("ACP ABORT: Acquisition process was interrupted by weather unsafe.", LogLevel.Brief);
 					status = Engine.AcquisitionStatus.WeatherFailure;
 				} else {
 					plan.FailureReason = "Observation " + Obs.Name + " failed.";		// but this is better
 					if (m_SchedAborted) {
 						m_ACPVoice.Speak("The run was interrupted by stopping the scheduler");
 						Obs.FailureReason = "Scheduler was stopped during run";
-						Logger.Log("RUN FAILED: " + Obs.FailureReason, LogLevel.Anomaly);
+						Logger.Log("RUN FAILED: " + Obs.FailureReason, LogLevel.Brief);
 						status = Engine.AcquisitionStatus.Interrupted;
 					} else if (m_ScriptError) {
 						if (m_ACPAborted) {
 							Obs.FailureReason = "Run aborted by operator";
-							Logger.Log("ACP OPERATOR ABORT: The operator killed the run", LogLevel.Anomaly);
+							Logger.Log("ACP OPERATOR ABORT: The operator killed the run", LogLevel.Brief);
 						} else {
 							Obs.FailureReason = "Run failed due to script error";
-							Logger.Log("ACP ERROR: " + Obs.FailureReason + " (see ACP run log)", LogLevel.Anomaly);
+							Logger.Log("ACP ERROR: " + Obs.FailureReason + " (see ACP run log)", LogLevel.Brief);
 						}
 						status = Engine.AcquisitionStatus.AcquireFailure;
 					} else {
 						Obs.FailureReason = "Run failed for unknown reason";
-						Logger.Log("ACP ERROR: " + Obs.FailureReason + " (see ACP run log)", LogLevel.Anomaly);
+						Logger.Log("ACP ERROR: " + Obs.FailureReason + " (see ACP run log)", LogLevel.Brief);
 						status = Engine.AcquisitionStatus.AcquireFailure;
 					}
 				}
 				plan.UpdateStatus();
-			} else if (Obs.Status == Observation.StatusValue.Failure) {
+			} else if (Obs.Status == Observation.StatusValue.Failed) {
 				status = Engine.AcquisitionStatus.AcquireFailure;
 			}
 			Obs.UpdateStatus();
@@ -552,8 +552,8 @@ namespace ALRINO.Scheduler {
 						}
 					}
 				} catch (Exception ex) {
-					Logger.Log("Failed to abort ACP job", LogLevel.Anomaly);
-					Logger.Log(ex.Message, LogLevel.Anomaly);
+					Logger.Log("Failed to abort ACP job", LogLevel.Brief);
+					Logger.Log(ex.Message, LogLevel.Brief);
 					return false;
 				}
 			}
@@ -567,7 +567,7 @@ namespace ALRINO.Scheduler {
 			string flatType = (isDawn ? "Dawn" : "Dusk");
 			string flatPath = m_ACPUtil.Prefs.LocalUser.DefaultPlanDir + "\\Scheduler" + flatType + "Flats.txt";
 			if (!File.Exists(flatPath)) {
-				Logger.Log("ERROR: " + flatType + " flats requested, but no Scheduler" + flatType + "Flats.txt plan file found", LogLevel.Anomaly);
+				Logger.Log("ERROR: " + flatType + " flats requested, but no Scheduler" + flatType + "Flats.txt plan file found", LogLevel.Brief);
 				return;
 			}
 			m_bFunctionTestMode = false;
@@ -576,15 +576,15 @@ namespace ALRINO.Scheduler {
 					// Change text to be more readable when speech-to-text is in play:
 					flatType = "panel/screen";
 					m_ACPWeather.DisableUnsafeInterrupts(240);		// Screen flats can last 2-3 minutes, but don't need longer
-					Logger.Log("Weather safety is now disabled", LogLevel.Info);
+					Logger.Log("Weather safety is now disabled", LogLevel.Normal);
 				}
 				m_ACPVoice.Speak("The scheduler is starting " + flatType + " auto flats.");
-				Logger.Log("Start ACP AutoFlat script for " + flatType + " flats", LogLevel.Info);		// log this before launch
+				Logger.Log("Start ACP AutoFlat script for " + flatType + " flats", LogLevel.Normal);		// log this before launch
 				RunScript(m_ACPScriptsPath + "\\AutoFlat.vbs", flatPath);
 			} finally {
 				if (m_ScreenFlats) {
 					m_ACPWeather.EnableUnsafeInterrupts();
-					Logger.Log("Weather safety is re-enabled", LogLevel.Info);
+					Logger.Log("Weather safety is re-enabled", LogLevel.Normal);
 				}
 			}
 		}
@@ -592,7 +592,7 @@ namespace ALRINO.Scheduler {
 		public void DoAutoFocus() {
 			m_bFunctionTestMode = false;
 			m_ACPVoice.Speak("The scheduler is starting an auto focus operation.");
-			Logger.Log("Start special ACP AutoFocus script for scheduler", LogLevel.Info);	// log this before launch
+			Logger.Log("Start special ACP AutoFocus script for scheduler", LogLevel.Normal);	// log this before launch
 			RunScript(Engine.Path + "\\AutoFocusScheduler.vbs", "");
 		}
 
@@ -600,19 +600,19 @@ namespace ALRINO.Scheduler {
 			string calPath = m_ACPUtil.Prefs.LocalUser.DefaultPlanDir + "\\SchedulerCalFrames.txt";
 			m_bFunctionTestMode = false;
 			if (!File.Exists(calPath)) {
-				Logger.Log("ERROR: Dawn cal frames requested, but no SchedulerCalFrames.txt plan file found", LogLevel.Anomaly);
+				Logger.Log("ERROR: Dawn cal frames requested, but no SchedulerCalFrames.txt plan file found", LogLevel.Brief);
 				return;
 			}
 			CloseDome();						// Want light sealed in before turning on
 			try {
 				m_ACPWeather.DisableUnsafeInterrupts(240);
-				Logger.Log("Weather safety is now disabled", LogLevel.Info);
+				Logger.Log("Weather safety is now disabled", LogLevel.Normal);
 				m_ACPVoice.Speak("The scheduler is doing dawn calibration frames.");
-				Logger.Log("Start ACP Sequencer's SchedulerCalFrames.txt observing plan", LogLevel.Info);
+				Logger.Log("Start ACP Sequencer's SchedulerCalFrames.txt observing plan", LogLevel.Normal);
 				RunScript(m_ACPScriptsPath + "\\AcquireImages.js", calPath);
 			} finally {
 				m_ACPWeather.EnableUnsafeInterrupts();
-				Logger.Log("Weather safety is re-enabled", LogLevel.Info);
+				Logger.Log("Weather safety is re-enabled", LogLevel.Normal);
 			}
 		}
 
@@ -621,19 +621,19 @@ namespace ALRINO.Scheduler {
 			string script = FindSpecialScript("StartupObs");
 			m_bFunctionTestMode = false;
 			if (script == "") {
-				Logger.Log("Startup attempted, but no StartupObs script found", LogLevel.Info);
+				Logger.Log("Startup attempted, but no StartupObs script found", LogLevel.Normal);
 				return true;
 			}
 			try {
 				m_ACPWeather.DisableUnsafeInterrupts(20);
-				Logger.Log("Weather safety is now disabled", LogLevel.Info);
+				Logger.Log("Weather safety is now disabled", LogLevel.Normal);
 				m_ACPVoice.Speak("The scheduler is starting up the observatory.");
-				Logger.Log("Start ACP Sequencer's StartupObs script", LogLevel.Info);
+				Logger.Log("Start ACP Sequencer's StartupObs script", LogLevel.Normal);
 				if (!RunScript(script, "")) return false;
 				return !m_ScriptError;
 			} finally {
 				m_ACPWeather.EnableUnsafeInterrupts();
-				Logger.Log("Weather safety is re-enabled", LogLevel.Info);
+				Logger.Log("Weather safety is re-enabled", LogLevel.Normal);
 			}
 		}
 
@@ -642,19 +642,19 @@ namespace ALRINO.Scheduler {
 			string script = FindSpecialScript("ShutdownObs");
 			m_bFunctionTestMode = false;
 			if (script == "") {
-				Logger.Log("Shutdown attempted, but no ShutdownObs script found", LogLevel.Info);
+				Logger.Log("Shutdown attempted, but no ShutdownObs script found", LogLevel.Normal);
 				return true;
 			}
 			try {
 				m_ACPWeather.DisableUnsafeInterrupts(20);
-				Logger.Log("Weather safety is now disabled", LogLevel.Info);
+				Logger.Log("Weather safety is now disabled", LogLevel.Normal);
 				m_ACPVoice.Speak("The scheduler is shutting down the observatory.");
-				Logger.Log("Start ACP Sequencer's ShutdownObs script", LogLevel.Info);
+				Logger.Log("Start ACP Sequencer's ShutdownObs script", LogLevel.Normal);
 				if (!RunScript(script, "")) return false;
 				return !m_ScriptError;
 			} finally {
 				m_ACPWeather.EnableUnsafeInterrupts();
-				Logger.Log("Weather safety is re-enabled", LogLevel.Info);
+				Logger.Log("Weather safety is re-enabled", LogLevel.Normal);
 			}
 		}
 
@@ -665,50 +665,50 @@ namespace ALRINO.Scheduler {
 
 			try {
 				m_ACPWeather.DisableUnsafeInterrupts(20);
-				Logger.Log("Weather safety is now disabled", LogLevel.Info);
+				Logger.Log("Weather safety is now disabled", LogLevel.Normal);
 				if (!WeatherSafe) {
-					Logger.Log("Weather went unsafe when about to open dome/roof", LogLevel.Info);
+					Logger.Log("Weather went unsafe when about to open dome/roof", LogLevel.Normal);
 					return false;
 				}
 				// Scheduler does NOT stop dome slew before open on the theory
 				// that it's either OK, or you can't open it anyway, same as
 				// dome close in MainWindow to address the roof in the car wash
 
-				if (d.Available && (d.ShutterStatus != ACP.ShutterState.shOpen)) {
+				if (d.Available && (d.ShutterStatus != ACP.ShutterState.shutterOpen)) {
 					int i, dopn;
 					switch (d.ShutterStatus) {
-					case ACP.ShutterState.shClosed:
-						Logger.Log("Open the observatory dome/roof", LogLevel.Info);
+					case ACP.ShutterState.shutterClosed:
+						Logger.Log("Open the observatory dome/roof", LogLevel.Normal);
 						try {
 							d.OpenShutter();
 						} catch (Exception ex) {
-							Logger.Log("**Dome failed to open: " + ex.Message, LogLevel.Anomaly);
+							Logger.Log("**Dome failed to open: " + ex.Message, LogLevel.Brief);
 							for (i = 0; i < 12; i++) {				// it should be closing now, wait for 2 mins for it to clear out
 								if (!WeatherSafe) break;
 								Thread.Sleep(10000);
-								Logger.Log("... still seeing safe weather", LogLevel.Trace);
+								Logger.Log("... still seeing safe weather", LogLevel.Debug);
 							}
-							if (i >= 12) Logger.Log(" but the weather remained safe for 2 minutes, something really went wrong.", LogLevel.Anomaly);
+							if (i >= 12) Logger.Log(" but the weather remained safe for 2 minutes, something really went wrong.", LogLevel.Brief);
 							return false;
 						}
 						Thread.Sleep(30000);			// allow for clear-out time before call returns!
 						break;
-					case ACP.ShutterState.shClosing:		// oops, probably weather was the cause, it might have detected the problem faster than us
-						Logger.Log("**Dome closing when asked to open. Assuming weather closure.", LogLevel.Anomaly);
+					case ACP.ShutterState.shutterClosing:		// oops, probably weather was the cause, it might have detected the problem faster than us
+						Logger.Log("**Dome closing when asked to open. Assuming weather closure.", LogLevel.Brief);
 						CloseDome();
-						Logger.Log("  ...it's closed now...", LogLevel.Trace);
+						Logger.Log("  ...it's closed now...", LogLevel.Debug);
 						for (i = 0; i < 12; i++) {
 							if (!WeatherSafe) break;
 							Thread.Sleep(10000);
-							Logger.Log("  ...still seeing safe weather", LogLevel.Trace);
+							Logger.Log("  ...still seeing safe weather", LogLevel.Debug);
 						}
-						if (i >= 12) Logger.Log(" but the weather remained safe for 2 minutes, something really went wrong.", LogLevel.Anomaly);
+						if (i >= 12) Logger.Log(" but the weather remained safe for 2 minutes, something really went wrong.", LogLevel.Brief);
 						return false;
-					case ACP.ShutterState.shError:			// something wrong, notify an ACP operator message??? but why?
+					case ACP.ShutterState.shutterError:			// something wrong, notify an ACP operator message??? but why?
 						throw new System.Exception("DOME FAILURE: Dome reports shutter error status when asked to open.");
-					case ACP.ShutterState.shOpening:		// Normal, so wait for open
+					case ACP.ShutterState.shutterOpening:		// Normal, so wait for open
 						break;
-					case ACP.ShutterState.shOpen:
+					case ACP.ShutterState.shutterOpen:
 						Thread.Sleep(5000);									// give shutter sensors a chance to settle
 						d.UnParkHome();
 						return true;											// and get out, must report instantly
@@ -716,37 +716,37 @@ namespace ALRINO.Scheduler {
 					for (dopn = 0; dopn < 40; dopn++) {		// 40 x 15sec = 10 minutes
 						// we will have to wait around for the shutter
 						if (!WeatherSafe) {
-							Logger.Log("**Weather went unsafe while dome opening.", LogLevel.Anomaly);
+							Logger.Log("**Weather went unsafe while dome opening.", LogLevel.Brief);
 							return false;
 						}
 						switch (d.ShutterStatus) {
-							case ACP.ShutterState.shClosed:			// oops, probably weather was the cause, it might have detected the problem faster than us
-								Logger.Log("**Dome closed while opening. Assuming weather closure.", LogLevel.Anomaly);
+							case ACP.ShutterState.shutterClosed:			// oops, probably weather was the cause, it might have detected the problem faster than us
+								Logger.Log("**Dome closed while opening. Assuming weather closure.", LogLevel.Brief);
 								int j;
 								for (j = 0; j < 12; j++) {				// it should be closing now, wait for 2 mins for weather recovery
 									if (!WeatherSafe) break;
 									Thread.Sleep(10000);
-									Logger.Log("... still seeing safe weather", LogLevel.Trace);
+									Logger.Log("... still seeing safe weather", LogLevel.Debug);
 								}
-								if (j >= 12) Logger.Log(" but the weather remained safe for 2 minutes, something really went wrong.", LogLevel.Anomaly);
+								if (j >= 12) Logger.Log(" but the weather remained safe for 2 minutes, something really went wrong.", LogLevel.Brief);
 								return false;
-							case ACP.ShutterState.shClosing:		// oops, probably weather was the cause, it might have detected the problem faster than us?
-								Logger.Log("**Dome found closing while opening. Assuming weather closure.", LogLevel.Anomaly);
+							case ACP.ShutterState.shutterClosing:		// oops, probably weather was the cause, it might have detected the problem faster than us?
+								Logger.Log("**Dome found closing while opening. Assuming weather closure.", LogLevel.Brief);
 								CloseDome();
-								Logger.Log("  ...it's closed now...", LogLevel.Trace);
+								Logger.Log("  ...it's closed now...", LogLevel.Debug);
 								for (j = 0; j < 12; j++) {
 									if (!WeatherSafe) break;
 									Thread.Sleep(10000);
-									Logger.Log("... still seeing safe weather", LogLevel.Trace);
+									Logger.Log("... still seeing safe weather", LogLevel.Debug);
 								}
-								if (j >= 12) Logger.Log(" but the weather remained safe for 2 minutes, something really went wrong.", LogLevel.Anomaly);
+								if (j >= 12) Logger.Log(" but the weather remained safe for 2 minutes, something really went wrong.", LogLevel.Brief);
 								return false;
-							case ACP.ShutterState.shError:			// something wrong?
+							case ACP.ShutterState.shutterError:			// something wrong?
 								throw new System.Exception("DOME FAILURE: Dome reports shutter error status while opening");
-							case ACP.ShutterState.shOpen:  
+							case ACP.ShutterState.shutterOpen:  
 								break;
 						}
-						if (d.ShutterStatus == ACP.ShutterState.shOpen) break;	// it opened normally
+						if (d.ShutterStatus == ACP.ShutterState.shutterOpen) break;	// it opened normally
 						else Thread.Sleep(15000);								// wait 15sec more for it to complete opening
 					}
 					if (dopn >= 40) throw new System.Exception("Dome failed to open within 10 minutes");
@@ -754,7 +754,7 @@ namespace ALRINO.Scheduler {
 					Thread.Sleep(15000);					// Give slave a moment to think about its first safe move
 					for (i = 0; i < 20; i++) {			// 20 x 15sec = 5 minutes allowed for this
 						if (!WeatherSafe) {
-							Logger.Log("**Weather went unsafe while dome doing initial slave slew.", LogLevel.Anomaly);
+							Logger.Log("**Weather went unsafe while dome doing initial slave slew.", LogLevel.Brief);
 							return false;
 						}
 						if (!d.Slewing) break;
@@ -764,7 +764,7 @@ namespace ALRINO.Scheduler {
 				}
 			} finally {
 				m_ACPWeather.EnableUnsafeInterrupts();
-				Logger.Log("Weather safety is re-enabled", LogLevel.Info);
+				Logger.Log("Weather safety is re-enabled", LogLevel.Normal);
 			}
 			return true;
 		}
@@ -776,9 +776,9 @@ namespace ALRINO.Scheduler {
 
 			try {
 				m_ACPWeather.DisableUnsafeInterrupts(20);
-				Logger.Log("Weather safety is now disabled", LogLevel.Info);
+				Logger.Log("Weather safety is now disabled", LogLevel.Normal);
 				if (!WeatherSafe) {
-					Logger.Log("Weather went unsafe when about to close dome/roof, let ACP weather safety handle it.", LogLevel.Info);
+					Logger.Log("Weather went unsafe when about to close dome/roof, let ACP weather safety handle it.", LogLevel.Normal);
 					return;
 				}
 				// Scheduler does NOT stop dome slew before close on the theory
@@ -786,33 +786,33 @@ namespace ALRINO.Scheduler {
 				// still do the closure. At any rate the schedule shouldn't let
 				// this happen since dome always is stopped by Startup.
 
-				if (d.Available && (d.ShutterStatus != ACP.ShutterState.shClosed)) {
+				if (d.Available && (d.ShutterStatus != ACP.ShutterState.shutterClosed)) {
 					if (d.ScopeClearsClosedDome) {
 						switch (d.ShutterStatus) {
-							case ACP.ShutterState.shOpen:
-								Logger.Log("Close the observatory dome/roof.", LogLevel.Info);
+							case ACP.ShutterState.shutterOpen:
+								Logger.Log("Close the observatory dome/roof.", LogLevel.Normal);
 								d.CloseShutter();
 								break;
-							case ACP.ShutterState.shClosing:	// oops, probably weather was the cause, it might have detected the problem faster than us
-								Logger.Log("**Dome already closing when asked to close. Assuming weather closure.", LogLevel.Anomaly);
+							case ACP.ShutterState.shutterClosing:	// oops, probably weather was the cause, it might have detected the problem faster than us
+								Logger.Log("**Dome already closing when asked to close. Assuming weather closure.", LogLevel.Brief);
 								break;
-							case ACP.ShutterState.shError:	// something wrong, notify an ACP operator message??? but why?
+							case ACP.ShutterState.shutterError:	// something wrong, notify an ACP operator message??? but why?
 								throw new System.Exception("DOME FAILURE: Dome reports shutter error status when asked to close.");
-							case ACP.ShutterState.shOpening:	// oops, something brute force changed stuff beneath us!
+							case ACP.ShutterState.shutterOpening:	// oops, something brute force changed stuff beneath us!
 								throw new System.Exception("INTERNAL ERROR: Dome found to be opening when asked to close. Contact the developer.");
 						}
 						int i = 0;
 						for (; i < 40; i++) {
-							if (d.ShutterStatus == ACP.ShutterState.shClosed) break;
-							if (d.ShutterStatus == ACP.ShutterState.shError) {	// something wrong, notify an ACP operator message??? but why?
+							if (d.ShutterStatus == ACP.ShutterState.shutterClosed) break;
+							if (d.ShutterStatus == ACP.ShutterState.shutterError) {	// something wrong, notify an ACP operator message??? but why?
 								throw new System.Exception("DOME FAILURE: Dome reports shutter error status while closing.");
 							}
 							Thread.Sleep(15000);								// wait 15sec more for it to complete closing
 						}
 						if (i >= 40) throw new System.Exception("Dome/roof failed to close within 10 minutes.");
 					} else {
-						Logger.Log("Special-needs building, run CloseSpecialRoof script to get it closed.", LogLevel.Info);
-						Logger.Log("Weather safety interrupts are still disabled.", LogLevel.Info);
+						Logger.Log("Special-needs building, run CloseSpecialRoof script to get it closed.", LogLevel.Normal);
+						Logger.Log("Weather safety interrupts are still disabled.", LogLevel.Normal);
 						string script = FindSpecialScript("CloseSpecialRoof");
 						if (script.Equals("")) {
 							throw new System.Exception("Special-needs building, but no CloseSpecialRoof script found, cannot continue.");
@@ -824,7 +824,7 @@ namespace ALRINO.Scheduler {
 				}
 			} finally {
 				m_ACPWeather.EnableUnsafeInterrupts();
-				Logger.Log("Weather safety is re-enabled", LogLevel.Info);
+				Logger.Log("Weather safety is re-enabled", LogLevel.Normal);
 			}
 		}
 
@@ -845,8 +845,8 @@ namespace ALRINO.Scheduler {
 			    }
 			    catch (COMException Ex)
 			    {
-			        Logger.Log("COMException while trying to get ACP Weather.Available. Probably operator script abort.", LogLevel.Trace);
-			        Logger.Log(Ex.Message, LogLevel.Trace);
+			        Logger.Log("COMException while trying to get ACP Weather.Available. Probably operator script abort.", LogLevel.Debug);
+			        Logger.Log(Ex.Message, LogLevel.Debug);
 			        Thread.Sleep(1000);
 			        waitCount++;
 			        continue;
@@ -856,18 +856,18 @@ namespace ALRINO.Scheduler {
 			if (!stillAvail) {
                 try {
 					m_ACPUtil.WeatherConnected = true;
-					Logger.Log("Weather successfully connected. Wait for valid data...", LogLevel.Info);
+					Logger.Log("Weather successfully connected. Wait for valid data...", LogLevel.Normal);
 					m_LastWxConnFailed = false;
 				} catch (COMException ex) {
 					// error -2147220456 means no weather service is set up in ACP
 					if (!m_LastWxConnFailed) {	// we don't want to write the message at each scruple scan iteration
 						if (ex.ErrorCode == -2147220456) {
-							Logger.Log("ConnectWeather() found that no weather is configured in ACP. Weather is assumed,", LogLevel.Anomaly);
-							Logger.Log("therefore, to be safe. Must restart Scheduler if weather is set up in ACP", LogLevel.Anomaly);
+							Logger.Log("ConnectWeather() found that no weather is configured in ACP. Weather is assumed,", LogLevel.Brief);
+							Logger.Log("therefore, to be safe. Must restart Scheduler if weather is set up in ACP", LogLevel.Brief);
 							m_NoWxConfig = true;		// but don't come back here like this again.
 						} else {
-							Logger.Log("ConnectWeather() failed:", LogLevel.Anomaly);
-							Logger.Log(" " + ex.Source + " -> " + ex.Message, LogLevel.Anomaly);
+							Logger.Log("ConnectWeather() failed:", LogLevel.Brief);
+							Logger.Log(" " + ex.Source + " -> " + ex.Message, LogLevel.Brief);
 							m_LastWxConnFailed = true;	// don't come back here like this again.
 						}
 					}
@@ -881,7 +881,7 @@ namespace ALRINO.Scheduler {
 					} catch (Exception) {
 						Thread.Sleep(5000);
 						waitCount++;
-						Logger.Log("ConnectWeather() - Error retrieving weather safe, try #" + waitCount.ToString(), LogLevel.Anomaly);
+						Logger.Log("ConnectWeather() - Error retrieving weather safe, try #" + waitCount.ToString(), LogLevel.Brief);
 						if (waitCount > 60)	// 5 minutes sounds good, let's give it unreasonably endless allowance.
                             throw new ApplicationException("Weather failed to provide data for 5 minutes!");
 						continue;
@@ -902,6 +902,10 @@ namespace ALRINO.Scheduler {
 		public void NotifyGNS(string Message, int Timeout) {
 			m_ACPUtil.NotifyGNS(Message, (short)Timeout);
 		}
+		public void SlewToAltAz(double Alt, double Az) {
+			Logger.Log("Moving scope to idle position alt=" + Alt.ToString("00") + " az=" + Az.ToString("000"), LogLevel.Normal);
+			m_ACPTelescope.SlewToAltAz(Az, Alt);
+		}
 
 		private bool RunScript(string scrPath, string param) {			
 			m_WxInterrupt = false;								// clear it at first
@@ -909,7 +913,7 @@ namespace ALRINO.Scheduler {
 			m_ACPAborted = false;								// likewise just be sure these are cleared
 			m_ScriptPath = "";
 			if (m_ACPUtil == null) {
-				Logger.Log("INTERNAL ERROR: No ACP.Util object", LogLevel.Anomaly);
+				Logger.Log("INTERNAL ERROR: No ACP.Util object", LogLevel.Brief);
 				return false;
 			}
 			Boolean foundIdle;
@@ -919,60 +923,60 @@ namespace ALRINO.Scheduler {
 				foundIdle = !m_ACPUtil.ScriptActive;		// backup copy
 				string Running = Path.GetFileNameWithoutExtension(m_ACPUtil.Console.Script);	// usually dispatcher, since we are dispatching
 				string Requesting = Path.GetFileNameWithoutExtension(scrPath);
-				Logger.Log("ACP.RunScript(" + Requesting + ", " + param + "):", LogLevel.Trace);
+				Logger.Log("ACP.RunScript(" + Requesting + ", " + param + "):", LogLevel.Debug);
 				if (Running == "") {
-					Logger.Log("  No script is loaded. ACP is definitely idle", LogLevel.Trace);
+					Logger.Log("  No script is loaded. ACP is definitely idle", LogLevel.Debug);
 				} else {
-					Logger.Log("  Script " + Running + " is loaded, and", LogLevel.Trace);
-					Logger.Log("  the console is " + (foundIdle ? "idle" : "RUNNING") + ".", LogLevel.Trace);
+					Logger.Log("  Script " + Running + " is loaded, and", LogLevel.Debug);
+					Logger.Log("  the console is " + (foundIdle ? "idle" : "RUNNING") + ".", LogLevel.Debug);
 				}
 				for (i = 0; i < 15; i++) {				// must try more than once since ACP may be busy
-					Logger.Log("  In start loop, i = " + i.ToString(), LogLevel.Trace);
+					Logger.Log("  In start loop, i = " + i.ToString(), LogLevel.Debug);
 					try {
 						if (!m_ACPUtil.ScriptActive) {		// If we have to load a script the console must be idle
-							Logger.Log("  Console is now idle", LogLevel.Trace);
+							Logger.Log("  Console is now idle", LogLevel.Debug);
 							foundIdle = true;
 							m_ScriptPath = scrPath;
 							m_ACPUtil.LoadScript(m_ScriptPath);
-							Logger.Log("  Loaded " + m_ACPUtil.Console.Script + " successfully", LogLevel.Trace);
+							Logger.Log("  Loaded " + m_ACPUtil.Console.Script + " successfully", LogLevel.Debug);
 							if (param != "") {
 								m_ACPUtil.ChainParameter = param;
-								Logger.Log("  Set parameter \"" + m_ACPUtil.ChainParameter + "\" successfully", LogLevel.Trace);
+								Logger.Log("  Set parameter \"" + m_ACPUtil.ChainParameter + "\" successfully", LogLevel.Debug);
 							}
 							m_ACPUtil.RunScript();
-							Logger.Log("  Script started successfully", LogLevel.Trace);
+							Logger.Log("  Script started successfully", LogLevel.Debug);
 							break;							// got to end of script, yeah!!
 						}
 						// The dispatcher always tries to launch before it quits, so we will land here OFTEN, because of that.
 						// However, note that this also happens when the operator runs another camera script while a run is active.
 
-						Logger.Log("  Console is busy, and foundIdle is " + foundIdle, LogLevel.Trace);
+						Logger.Log("  Console is busy, and foundIdle is " + foundIdle, LogLevel.Debug);
 						Running = Path.GetFileNameWithoutExtension(m_ACPUtil.Console.Script);	// Check again, it might be OUR script running anyway
 						if (foundIdle && (Running == Requesting)) {
-							Logger.Log("  Hey! It looks like " + Requesting + " is running now! Well, OK, press on...", LogLevel.Trace);
+							Logger.Log("  Hey! It looks like " + Requesting + " is running now! Well, OK, press on...", LogLevel.Debug);
 							break;
 						}
 						if (Running.ToLower() == "acp-weather") {
-							Logger.Log("WARNING: Request sent while Weather Safety Script is running", LogLevel.Anomaly);
+							Logger.Log("WARNING: Request sent while Weather Safety Script is running", LogLevel.Brief);
 						} else {
-							Logger.Log("WARNING: Request sent to busy ACP (" + Running + ")", LogLevel.Anomaly);
+							Logger.Log("WARNING: Request sent to busy ACP (" + Running + ")", LogLevel.Brief);
 						}
 						Thread.Sleep(60000);				// we have to be at least this patient because some cam scripts take 20-40 secs to run.
 					} catch (Exception ex) {
 						// still not loaded
-						Logger.Log("WARNING: Failed to start ACP script (" + Requesting + ", try #" + i.ToString() + ")", LogLevel.Anomaly);
-						Logger.Log(ex.Message, LogLevel.Anomaly);
+						Logger.Log("WARNING: Failed to start ACP script (" + Requesting + ", try #" + i.ToString() + ")", LogLevel.Brief);
+						Logger.Log(ex.Message, LogLevel.Brief);
 						Thread.Sleep(4000);
 					}
 				}
 				if (i >= 15) {
-					Logger.Log("ERROR: Failed to start ACP script due to ACP being busy or locked", LogLevel.Anomaly);
+					Logger.Log("ERROR: Failed to start ACP script due to ACP being busy or locked", LogLevel.Brief);
 					return false;
 				}
 
 				Thread.Sleep(10000);			// wait for it to start, before reporting control has returned to Sched.
 			}									// end of lock						
-			Logger.Log("Sequencer is now active", LogLevel.Trace);
+			Logger.Log("Sequencer is now active", LogLevel.Debug);
 
 			// Wait for the script to end
 			int irunning = 0;
@@ -982,22 +986,22 @@ namespace ALRINO.Scheduler {
 					if (m_ACPUtil.ScriptActive) {
 						irunning = 0;
 						if ((Path.GetFileNameWithoutExtension(m_ACPUtil.Console.Script).ToLower() == "acp-weather") && !m_WxInterrupt) {
-							Logger.Log("** Script interrupted by weather safety event.", LogLevel.Anomaly);
+							Logger.Log("** Script interrupted by weather safety event.", LogLevel.Brief);
 							m_WxInterrupt = true;
 						}
 					} else {
 						irunning++;
 					}
 				} catch (COMException Ex) {
-                    Logger.Log("COMException while waiting for ACP script. Probably operator script abort.", LogLevel.Trace);
-                    Logger.Log(Ex.Message, LogLevel.Trace);
+                    Logger.Log("COMException while waiting for ACP script. Probably operator script abort.", LogLevel.Debug);
+                    Logger.Log(Ex.Message, LogLevel.Debug);
                     irunning++;
 				} catch (NullReferenceException) {
-					Logger.Log("** Sequencer detached while waiting for script completion!", LogLevel.Anomaly);
+					Logger.Log("** Sequencer detached while waiting for script completion!", LogLevel.Brief);
 					return false;
 				}
 			} while (irunning < 5);
-			Logger.Log("Sequencer is no longer active", LogLevel.Trace);
+			Logger.Log("Sequencer is no longer active", LogLevel.Debug);
 
 			scr = Convert.ToString(m_tConsole.InvokeMember("Text", System.Reflection.BindingFlags.GetProperty, null, m_oConsole, new Object[] { 100 }));
 			m_ScriptError = scr.Contains("**Script Error");		// available for caller to see
@@ -1007,9 +1011,9 @@ namespace ALRINO.Scheduler {
 			if (m_ScriptError)
 			{
 				string script = Path.GetFileNameWithoutExtension(m_ACPUtil.Console.Script);
-				Logger.Log("** ACP script \"" + script + "\" failed:", LogLevel.Anomaly);
+				Logger.Log("** ACP script \"" + script + "\" failed:", LogLevel.Brief);
 				int ierrbegin = scr.IndexOf("**Script Error");
-				Logger.Log(scr.Substring(ierrbegin), LogLevel.Anomaly);	// put the ACP error info in the debugger log
+				Logger.Log(scr.Substring(ierrbegin), LogLevel.Brief);	// put the ACP error info in the debugger log
 			}
 			return true;			// script completed (or never ran, but that is assumed to be a fail)
 		}

@@ -82,13 +82,13 @@ namespace ALRINO.Scheduler
 					// Set to real-time
 					Rate = 1;
 					s_RealTime = true;
-					Logger.Log ( "Clock changed to real-time", LogLevel.Info );
+					Logger.Log ( "Clock changed to real-time", LogLevel.Normal );
 				}
 				// Real-time being disabled so the simulated clock takes over
 				else
 				{
 					s_RealTime = false;
-					Logger.Log ( "Clock changed to simulated time", LogLevel.Info );
+					Logger.Log ( "Clock changed to simulated time", LogLevel.Normal );
 				}
 			}
 		}
@@ -122,7 +122,7 @@ namespace ALRINO.Scheduler
 						s_StartTime = s_ClockTicker.Time;
 						s_Timer.Change ( 0, Clock.CLOCK_INTERVAL );
 						s_Run = true;
-						Logger.Log ( "Simulated clock started", LogLevel.Info );
+						Logger.Log ( "Simulated clock started", LogLevel.Normal );
 					}
 				}
 				else
@@ -132,7 +132,7 @@ namespace ALRINO.Scheduler
 					{
 						s_Timer.Change ( Timeout.Infinite, Timeout.Infinite );
 						s_Run = false;
-						Logger.Log ( "Simulated clock stopped", LogLevel.Info );
+						Logger.Log ( "Simulated clock stopped", LogLevel.Normal );
 					}
 				}
 			}
@@ -162,9 +162,9 @@ namespace ALRINO.Scheduler
 			s_Run = false;
 			s_InterruptPending = false;
 			if ( s_RealTime )
-				Logger.Log ( "REAL TIME internal clock initialized at " + UtcNowStr, LogLevel.Info );
+				Logger.Log ( "REAL TIME internal clock initialized at " + UtcNowStr, LogLevel.Normal );
 			else
-				Logger.Log ( "SIMULATED internal clock initialized to " + UtcNowStr, LogLevel.Info );
+				Logger.Log ( "SIMULATED internal clock initialized to " + UtcNowStr, LogLevel.Normal );
 		}
 
 		public static void Dispose ()
@@ -187,7 +187,7 @@ namespace ALRINO.Scheduler
 			Running = false;
 			// Reset to startup time
 			s_ClockTicker.Time = s_StartTime;
-			Logger.Log ( "Internal clock reset to " + UtcNowStr, LogLevel.Info );
+			Logger.Log ( "Internal clock reset to " + UtcNowStr, LogLevel.Normal );
 		}
 
 		public static DateTime Now
@@ -207,7 +207,7 @@ namespace ALRINO.Scheduler
 					return;
 				// Convert specified local time to UTC value
 				s_ClockTicker.Time = value - TimeZone.CurrentTimeZone.GetUtcOffset ( s_ClockTicker.Time );
-				Logger.Log ( "Simulated clock time changed to " + NowStr, LogLevel.Info );
+				Logger.Log ( "Simulated clock time changed to " + NowStr, LogLevel.Normal );
 			}
 		}
 
@@ -226,7 +226,7 @@ namespace ALRINO.Scheduler
 				if ( s_RealTime )
 					return;
 				s_ClockTicker.Time = value;
-				Logger.Log ( "Simulated clock time changed to " + UtcNowStr, LogLevel.Info );
+				Logger.Log ( "Simulated clock time changed to " + UtcNowStr, LogLevel.Normal );
 			}
 		}
 

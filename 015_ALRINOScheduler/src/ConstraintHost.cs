@@ -16,15 +16,15 @@ namespace ALRINO.Scheduler
         {
             if (ipi.Version != BIND_VERSION)
             {
-                Logger.Log("Failed to register Constraint plugin " + ipi.Name, LogLevel.Major);
-                Logger.Log("Version of plugin is " + ipi.Version.ToString() + ", engine is version " + BIND_VERSION.ToString(), LogLevel.Major);
+                Logger.Log("Failed to register Constraint plugin " + ipi.Name, LogLevel.Brief);
+                Logger.Log("Version of plugin is " + ipi.Version.ToString() + ", engine is version " + BIND_VERSION.ToString(), LogLevel.Brief);
                 return false;
             }
 
             // Create Constraints extension table
             Engine.Database.CreateExtensionTable(ipi.Name, ipi.ParamSpec);
 
-            Logger.Log("Loaded Constraint plugin " + ipi.Name, LogLevel.Minor);
+            Logger.Log("Loaded Constraint plugin " + ipi.Name, LogLevel.Normal);
 
             return true;
         }

@@ -22,7 +22,7 @@ namespace ALRINO.Scheduler
 
         public static void LoadConstraints()
         {
-            DirectoryInfo dirInfo = new DirectoryInfo(Engine.Path + "\\ConstraintPlugIns");
+            DirectoryInfo dirInfo = new DirectoryInfo(System.IO.Path.Combine(Engine.Path, "ConstraintPlugIns"));
             foreach (FileInfo file in dirInfo.GetFiles("*.dll"))
             {
                 string AssemblyPath = file.FullName;
@@ -37,8 +37,8 @@ namespace ALRINO.Scheduler
                 }
                 catch (Exception e)
                 {
-                    Logger.Log("Failed to load Constraint plugin " + AssemblyPath, LogLevel.Major);
-                    Logger.Log(e.Message, LogLevel.Major);
+                    Logger.Log("Failed to load Constraint plugin " + AssemblyPath, LogLevel.Brief);
+                    Logger.Log(e.Message, LogLevel.Brief);
                 }
             }
         }

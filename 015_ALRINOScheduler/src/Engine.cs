@@ -208,17 +208,17 @@ namespace ALRINO.Scheduler
                         W[8] = s_Profile.GetValue(s_effSectName, "custom project completion", 1.0);
                         break;
                 }
-                Logger.Log("Efficiency weights are set to:", LogLevel.exotic);
-                Logger.Log("    Priority:          W[0]=" + W[0].ToString("0.00"), LogLevel.exotic);
-                Logger.Log("    Transit Altitude:  W[1]=" + W[1].ToString("0.00"), LogLevel.exotic);
-                Logger.Log("    Highest Altitude:  W[6]=" + W[6].ToString("0.00"), LogLevel.exotic);
-                Logger.Log("    Lateness:          W[5]=" + W[5].ToString("0.00"), LogLevel.exotic);
-                Logger.Log("    Slew Distance:     W[2]=" + W[2].ToString("0.00"), LogLevel.exotic);
-                Logger.Log("    Retry Count:       W[3]=" + W[3].ToString("0.00"), LogLevel.exotic);
-                Logger.Log("    Meridian Crossing: W[4]=" + W[4].ToString("0.00"), LogLevel.exotic);
-                Logger.Log("    Obs Conditions:    W[7]=" + W[7].ToString("0.00"), LogLevel.exotic);
-                Logger.Log("    Proj Completion:   W[8]=" + W[8].ToString("0.00"), LogLevel.exotic);
-                Logger.Log("    Rising Plan Delay: " + (s_WaitHigher ? "in effect" : "disabled"), LogLevel.exotic);
+                Logger.Log("Efficiency weights are set to:", LogLevel.Debug);
+                Logger.Log("    Priority:          W[0]=" + W[0].ToString("0.00"), LogLevel.Debug);
+                Logger.Log("    Transit Altitude:  W[1]=" + W[1].ToString("0.00"), LogLevel.Debug);
+                Logger.Log("    Highest Altitude:  W[6]=" + W[6].ToString("0.00"), LogLevel.Debug);
+                Logger.Log("    Lateness:          W[5]=" + W[5].ToString("0.00"), LogLevel.Debug);
+                Logger.Log("    Slew Distance:     W[2]=" + W[2].ToString("0.00"), LogLevel.Debug);
+                Logger.Log("    Retry Count:       W[3]=" + W[3].ToString("0.00"), LogLevel.Debug);
+                Logger.Log("    Meridian Crossing: W[4]=" + W[4].ToString("0.00"), LogLevel.Debug);
+                Logger.Log("    Obs Conditions:    W[7]=" + W[7].ToString("0.00"), LogLevel.Debug);
+                Logger.Log("    Proj Completion:   W[8]=" + W[8].ToString("0.00"), LogLevel.Debug);
+                Logger.Log("    Rising Plan Delay: " + (s_WaitHigher ? "in effect" : "disabled"), LogLevel.Debug);
             }
         }
 
@@ -243,14 +243,14 @@ namespace ALRINO.Scheduler
                     if (s_prevWeatherSafe && !safe)
                     {
                         s_frmMain.PopTrayBalloon("Weather has become unsafe.", ToolTipIcon.Warning);
-                        Logger.Log("-- Weather Unsafe --", LogLevel.normal);
+                        Logger.Log("-- Weather Unsafe --", LogLevel.Brief);
                         if (s_EmailWxChanges && Enabled && SkyMath.SunAltitude <= 0.0)
                             SendEmail("ACPS Weather", "ACPS reports that the weather has become unsafe and has stopped dispatching.");
                     }
                     else if (!s_prevWeatherSafe & safe)
                     {
                         s_frmMain.PopTrayBalloon("Weather has become safe.", ToolTipIcon.Info);
-                        Logger.Log("++ Weather Safe ++", LogLevel.normal);
+                        Logger.Log("++ Weather Safe ++", LogLevel.Brief);
                         if (s_EmailWxChanges && Enabled && SkyMath.SunAltitude <= 0.0)
                             SendEmail("ACPS Weather", "ACPS reports that the weather has become safe and is resuming dispatching.");
                         s_StartupDone = false;
@@ -363,7 +363,7 @@ namespace ALRINO.Scheduler
         public static bool DoDuskFlats {
             get { return s_DuskFlats; }
             set {
-                Logger.Log("[ET] Engine client set Dusk Flats to "+value.ToString(), LogLevel.debug);
+                Logger.Log("[ET] Engine client set Dusk Flats to "+value.ToString(), LogLevel.Extreme);
                 s_DuskFlats = value;
                 s_Profile.SetValue(s_engSectName, "dusk flats", value.ToString());
             }
@@ -405,7 +405,7 @@ namespace ALRINO.Scheduler
 
         public static void TestOperatorIntervention()
         {
-            Logger.Log("-- Testing Operator Intervention tool --", LogLevel.normal);
+            Logger.Log("-- Testing Operator Intervention tool --", LogLevel.Brief);
             lock (s_TestLock)  // so we can run this in parallel with a running dispatcher
             {
                 try
@@ -432,7 +432,7 @@ namespace ALRINO.Scheduler
                 else
                     s_InterruptLevel = 1;
             }
-            Logger.Log("**DISPATCHER INTERRUPT LEVEL " + s_InterruptLevel.ToString() + " RECEIVED**", LogLevel.normal);
+            Logger.Log("**DISPATCHER INTERRUPT LEVEL " + s_InterruptLevel.ToString() + " RECEIVED**", LogLevel.Brief);
 
             if (Status == StatusValue.Observing)
             {
@@ -496,7 +496,7 @@ namespace ALRINO.Scheduler
             // Create the xml profile
             s_Path = Assembly.GetEntryAssembly().Location;
             int pos = s_Path.LastIndexOf("\\Scheduler\\bin\\");
-            if (pos == -1) pos = s_Path.LastIndexOf('\\');
+            if (pos == -1) pos = s_Path.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
             s_Path = s_Path.Remove(pos, s_Path.Length - pos);
             using (RegistryKey rootkey = Registry.LocalMachine.CreateSubKey(@"Software\Telvetia\ACP Scheduler"))
             {
@@ -549,8 +549,8 @@ namespace ALRINO.Scheduler
             LoadXmlProfile();
 
             Clock.Create();
-            Logger.Log("Dispatcher started at " + Clock.UtcNowStr, LogLevel.normal);
-            Logger.Log("[ET] Settings file read, dusk flats is "+s_DuskFlats.ToString(), LogLevel.debug);
+            Logger.Log("Dispatcher started at " + Clock.UtcNowStr, LogLevel.Brief);
+            Logger.Log("[ET] Settings file read, dusk flats is "+s_DuskFlats.ToString(), LogLevel.Extreme);
 
             SkyMath.Earth = new Earth(Clock.UtcNow);
 
@@ -569,8 +569,8 @@ namespace ALRINO.Scheduler
             catch (Exception exc)
             {
                 MessageBox.Show("Failed to open database: \n" + exc.Message, "Database Engine", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                Logger.Log("Failed to open database:", LogLevel.normal);
-                Logger.Log(exc.Message, LogLevel.normal);
+                Logger.Log("Failed to open database:", LogLevel.Brief);
+                Logger.Log(exc.Message, LogLevel.Brief);
                 Status = StatusValue.Dead;
                 Clock.Dispose();
                 Logger.Close();
@@ -598,15 +598,15 @@ namespace ALRINO.Scheduler
 
             if (s_CloseIfIdleHours > 0.0)
             {
-                Logger.Log("Close or park if idle for more than " + s_CloseIfIdleHours.ToString("0.0") + " hours", LogLevel.normal);
+                Logger.Log("Close or park if idle for more than " + s_CloseIfIdleHours.ToString("0.0") + " hours", LogLevel.Brief);
                 string cp = Profile.GetValue("engine", "idle scope alt-az", "").Trim();
                 if (cp != "")
-                    Logger.Log("Park-if-idle alt/az is " + cp, LogLevel.normal);
+                    Logger.Log("Park-if-idle alt/az is " + cp, LogLevel.Brief);
             }
 
             bool PendingPlansAtEntry = false;
-            if (Logger.Level == LogLevel.verbose || Logger.Level == LogLevel.exotic)
-                Logger.Log(s_DB.Plans(Plan.StatusValue.pending).Count.ToString() + " plans are now pending.", LogLevel.verbose);
+            if (Logger.Level == LogLevel.Normal || Logger.Level == LogLevel.Debug)
+                Logger.Log(s_DB.Plans(Plan.StatusValue.Pending).Count.ToString() + " plans are now pending.", LogLevel.Normal);
 
             TimeSpan cumEff = new TimeSpan(0L);
             bool shownSimAlert = false;
@@ -624,7 +624,7 @@ namespace ALRINO.Scheduler
                             if (!shownSimAlert && s_frmMain.SimulationOnlyOption)
                             {
                                 shownSimAlert = true;
-                                Logger.Log("== Simulation-only mode via command line option ==", LogLevel.normal);
+                                Logger.Log("== Simulation-only mode via command line option ==", LogLevel.Brief);
                                 s_frmMain.ForceSimulatorSequencer(); // next time around the loop
                                 continue;
                             }
@@ -684,7 +684,7 @@ namespace ALRINO.Scheduler
                             if (s_Sequencer.ScreenFlats && !s_StartInUnsafeWx)
                             {
                             Logger.Log("[ET] New Sequencer does screen flats, dusk flats set to false",
-                                LogLevel.debug);
+                                LogLevel.Extreme);
                                 s_DuskFlats = false;
                             }
                             frm.Close();
@@ -755,7 +755,7 @@ namespace ALRINO.Scheduler
                         if (HoursUntilSunset > 12.0)
                             HoursUntilSunset -= 24.0;
 
-                        if (!SkyMath.IsSunDown) Logger.Log("[ET] IsSunSetting="+SkyMath.IsSunSetting.ToString()+" IsAstroSunLow="+SkyMath.IsSunDown.ToString()+" OpenTime="+Math.Abs(s_OpenBeforeSunset/60.0).ToString("0.000")+" HrsToHorizSunset="+HoursUntilSunset.ToString("0.000"), LogLevel.debug);
+                        if (!SkyMath.IsSunDown) Logger.Log("[ET] IsSunSetting="+SkyMath.IsSunSetting.ToString()+" IsAstroSunLow="+SkyMath.IsSunDown.ToString()+" OpenTime="+Math.Abs(s_OpenBeforeSunset/60.0).ToString("0.000")+" HrsToHorizSunset="+HoursUntilSunset.ToString("0.000"), LogLevel.Extreme);
 
                         if (!s_DayNight && SkyMath.IsSunSetting && !SkyMath.IsSunDown && /* If we are in daylight but setting */
                                 HoursUntilSunset < Math.Abs(s_OpenBeforeSunset) / 60.0)  /* And it's within the open-before-sunset time */
@@ -764,10 +764,10 @@ namespace ALRINO.Scheduler
                             s_DawnFlatsDone = false;
                             s_DawnCalFramesDone = false;
 
-                            Logger.Log("[ET-EVE] DuskFlats="+s_DuskFlats.ToString()+" DuskFlatsDone="+s_DuskFlatsDone.ToString(),LogLevel.debug);
+                            Logger.Log("[ET-EVE] DuskFlats="+s_DuskFlats.ToString()+" DuskFlatsDone="+s_DuskFlatsDone.ToString(),LogLevel.Extreme);
                             Logger.Log("[ET-EVE] AutoFlatConfig says SKY:"+(!s_Sequencer.ScreenFlats).ToString()
-                                    +" AltHi="+s_Sequencer.SkyFlatHiSun+" AltLo="+s_Sequencer.SkyFlatLoSun,LogLevel.debug);
-                            Logger.Log("[ET-EVE] Sun Altitude="+SkyMath.SunAltitude,LogLevel.debug);
+                                    +" AltHi="+s_Sequencer.SkyFlatHiSun+" AltLo="+s_Sequencer.SkyFlatLoSun,LogLevel.Extreme);
+                            Logger.Log("[ET-EVE] Sun Altitude="+SkyMath.SunAltitude,LogLevel.Extreme);
 
                             // What will we do when the dusk (eve) flats interval comes?
                             bool doEveFlats = s_DuskFlats && !s_DuskFlatsDone;  // Make sure we only do them once
@@ -779,7 +779,7 @@ namespace ALRINO.Scheduler
                             if (!WeatherSafe && !s_StartupDone && s_StartInUnsafeWx)
                             {
                                 Logger.Log("[ET-EVE] Unsafe weather startup, inform user not to worry about dome opening",
-                                    LogLevel.debug);
+                                    LogLevel.Extreme);
                                 if (s_Sequencer.DomeAvailable)
                                     s_frmMain.PopTrayBalloon("Don't worry, the dome/roof won't be opened until the weather is safe.", ToolTipIcon.Info);
                                 else
@@ -789,7 +789,7 @@ namespace ALRINO.Scheduler
 
                             if (WeatherSafe || s_StartInUnsafeWx)
                             {
-                                Logger.Log("[ET-EVE] Startup the observatory for eve/dusk flats",LogLevel.debug);
+                                Logger.Log("[ET-EVE] Startup the observatory for eve/dusk flats",LogLevel.Extreme);
                                 if (DoStartupIf(WeatherSafe))
                                     InitializePeriodicAF();
                             }
@@ -798,7 +798,7 @@ namespace ALRINO.Scheduler
                             if (doEveScreenFlats)
                             {
                                 s_frmMain.PopTrayBalloon("Starting evening screen flat acquisition", ToolTipIcon.Info);
-                                Logger.Log("++ Evening Screen Flats ++", LogLevel.normal);
+                                Logger.Log("++ Evening Screen Flats ++", LogLevel.Brief);
                                 Status = StatusValue.DuskFlats;
                                 s_Sequencer.DoAutoFlats(false);
                                 s_DuskFlatsDone = true;
@@ -808,9 +808,9 @@ namespace ALRINO.Scheduler
                             {
                                 if (WeatherSafe)
                                 {
-                                    Logger.Log("[ET-EVE] Weather is safe, do dusk flats!",LogLevel.debug);
+                                    Logger.Log("[ET-EVE] Weather is safe, do dusk flats!",LogLevel.Extreme);
                                     s_frmMain.PopTrayBalloon("Starting dusk sky flat acquisition", ToolTipIcon.Info);
-                                    Logger.Log("++ Dusk Sky Flats ++", LogLevel.normal);
+                                    Logger.Log("++ Dusk Sky Flats ++", LogLevel.Brief);
                                     Status = StatusValue.DuskFlats;
                                     s_Sequencer.DoAutoFlats(false);
                                     s_DuskFlatsDone = true;
@@ -818,7 +818,7 @@ namespace ALRINO.Scheduler
                                 }
                                 else
                                 {
-                                    Logger.Log("Skipping dusk sky flats because the weather was unsafe. Will try again.", LogLevel.verbose);
+                                    Logger.Log("Skipping dusk sky flats because the weather was unsafe. Will try again.", LogLevel.Normal);
                                 }
                             }
 
@@ -841,7 +841,7 @@ namespace ALRINO.Scheduler
                                     }
                                     DoStartupIf(false);
                                     s_frmMain.PopTrayBalloon("Starting morning screen flat acquisition", ToolTipIcon.Info);
-                                    Logger.Log("++ Morning Screen Flats ++", LogLevel.normal);
+                                    Logger.Log("++ Morning Screen Flats ++", LogLevel.Brief);
                                     Status = StatusValue.DawnFlats;
                                     s_Sequencer.DoAutoFlats(true);
                                     s_DawnFlatsDone = true;
@@ -856,20 +856,20 @@ namespace ALRINO.Scheduler
                                         if (WeatherSafe)
                                         {
                                             s_frmMain.PopTrayBalloon("Starting dawn sky flat acquisition", ToolTipIcon.Info);
-                                            Logger.Log("++ Dawn Flats ++", LogLevel.normal);
+                                            Logger.Log("++ Dawn Flats ++", LogLevel.Brief);
                                             Status = StatusValue.DawnFlats;
                                             s_Sequencer.DoAutoFlats(true);
                                             s_ScopeAtIdlePos = false;
                                         }
                                         else
                                         {
-                                            Logger.Log("Skipping dawn sky flats because the weather went unsafe while starting up", LogLevel.verbose);
+                                            Logger.Log("Skipping dawn sky flats because the weather went unsafe while starting up", LogLevel.Normal);
                                         }
                                         s_DawnFlatsDone = true;
                                     }
                                     else  // Skip sky flats because weather was unsafe! Try at tomorrow's dawn
                                     {
-                                        Logger.Log("Skipping dawn sky flats because the weather was unsafe at sky-flat time", LogLevel.verbose);
+                                        Logger.Log("Skipping dawn sky flats because the weather was unsafe at sky-flat time", LogLevel.Normal);
                                         s_DawnFlatsDone = true; // For now - reset at sundown
                                     }
                                 }
@@ -886,7 +886,7 @@ namespace ALRINO.Scheduler
                                 }
                                 DoStartupIf(false);
                                 s_frmMain.PopTrayBalloon("Starting morning calibration frame acquisition", ToolTipIcon.Info);
-                                Logger.Log("++ Morning Cal Frames ++", LogLevel.normal);
+                                Logger.Log("++ Morning Cal Frames ++", LogLevel.Brief);
                                 Status = StatusValue.DawnCalFrames;
                                 s_Sequencer.DoCalFrames();
                                 s_DawnCalFramesDone = true;
@@ -961,7 +961,7 @@ namespace ALRINO.Scheduler
                                 // Close if idle hours
 
                                 if (WeatherSafe && s_CloseIfIdleHours > 0 &&
-                                        s_DB.Plans(Plan.StatusValue.active).Count == 0)
+                                        s_DB.Plans(Plan.StatusValue.Running).Count == 0)
                                 {
 
                                     double HoursUntilNextPriorityBoost = Database.HoursToEarliestDeferred(Clock.UtcNow);
@@ -980,11 +980,11 @@ namespace ALRINO.Scheduler
                                         Status = StatusValue.Closing;
                                         if (!s_Sequencer.DomeAvailable && CooldownPosition == "")
                                         {
-                                            Logger.Log("...but there's nothing to do at Close-If-Idle. No dome, and no idle alt/az!", LogLevel.normal);
+                                            Logger.Log("...but there's nothing to do at Close-If-Idle. No dome, and no idle alt/az!", LogLevel.Brief);
                                         }
                                         else
                                         {
-                                            Logger.Log("Closing for lack of work (" + HoursUntilDawn.ToString("0.0") + "h)", LogLevel.normal);
+                                            Logger.Log("Closing for lack of work (" + HoursUntilDawn.ToString("0.0") + "h)", LogLevel.Brief);
                                             // Close dome
                                             if (s_Sequencer.DomeAvailable && s_Sequencer.DomeOpen)
                                             {
@@ -1023,7 +1023,7 @@ namespace ALRINO.Scheduler
                 catch (ThreadInterruptedException exc)
                 {
                     string txt = exc.Message;
-                    Logger.Log("Requested shutdown of scheduler", LogLevel.normal);
+                    Logger.Log("Requested shutdown of scheduler", LogLevel.Brief);
 
                     break;
                 }
@@ -1034,16 +1034,16 @@ namespace ALRINO.Scheduler
                     {
                         CompromisedACP = true;
                         s_SequencerAttached = false;
-                        Logger.Log("**ACP HAS BECOME COMPROMISED:", LogLevel.normal);
-                        Logger.Log("  Scheduler depends on ACP and yet ACP is frozen, dead, or otherwise compromised.", LogLevel.normal);
-                        Logger.Log("  If this happens again, please look at ACP. Is it running? Is a fatal error box visible? Is it frozen?", LogLevel.normal);
-                        Logger.Log("  Usually this is a result of a device or USB failure or lock-up.", LogLevel.normal);
+                        Logger.Log("**ACP HAS BECOME COMPROMISED:", LogLevel.Brief);
+                        Logger.Log("  Scheduler depends on ACP and yet ACP is frozen, dead, or otherwise compromised.", LogLevel.Brief);
+                        Logger.Log("  If this happens again, please look at ACP. Is it running? Is a fatal error box visible? Is it frozen?", LogLevel.Brief);
+                        Logger.Log("  Usually this is a result of a device or USB failure or lock-up.", LogLevel.Brief);
                     }
                     else  // not a compromised ACP error
                     {
-                        Logger.Log("**EXCEPTION IN SCHEDULER:", LogLevel.normal);
-                        Logger.Log(exc.Message, LogLevel.normal);
-                        Logger.Log("Traceback:\r\n" + exc.StackTrace.ToString(), LogLevel.normal);
+                        Logger.Log("**EXCEPTION IN SCHEDULER:", LogLevel.Brief);
+                        Logger.Log(exc.Message, LogLevel.Brief);
+                        Logger.Log("Traceback:\r\n" + exc.StackTrace.ToString(), LogLevel.Brief);
 
                         // Unsure of state of the whole system, close down dome
                         // and make no further attempts to do anything further
@@ -1059,8 +1059,8 @@ namespace ALRINO.Scheduler
                         }
                         if (closeRes != "")
                         {
-                            Logger.Log("DOME/ROOF FAILURE: In addition, attempting to close your dome/roof this error occurred:", LogLevel.normal);
-                            Logger.Log(closeRes, LogLevel.normal);
+                            Logger.Log("DOME/ROOF FAILURE: In addition, attempting to close your dome/roof this error occurred:", LogLevel.Brief);
+                            Logger.Log(closeRes, LogLevel.Brief);
                         }
                     }
                     // Set up our ACP alarm, if possible
@@ -1077,14 +1077,14 @@ namespace ALRINO.Scheduler
                         deadRes = RunDeadCommand(exc.Message);
                         if (!String.IsNullOrEmpty(deadRes))
                         {
-                            Logger.Log("Operator Intervention tool returned message:", LogLevel.normal);
-                            Logger.Log("  '" + deadRes + "'", LogLevel.normal);
+                            Logger.Log("Operator Intervention tool returned message:", LogLevel.Brief);
+                            Logger.Log("  '" + deadRes + "'", LogLevel.Brief);
                         }
                     }
                     catch (Exception exc2)
                     {
-                        Logger.Log("**Operator Intervention tool failed:", LogLevel.normal);
-                        Logger.Log("  '" + exc2.Message + "'", LogLevel.normal);
+                        Logger.Log("**Operator Intervention tool failed:", LogLevel.Brief);
+                        Logger.Log("  '" + exc2.Message + "'", LogLevel.Brief);
                     }
 
                     if (!CompromisedACP)
@@ -1113,11 +1113,11 @@ namespace ALRINO.Scheduler
                 DumpAndLogSummary();
 
                 double e = 100.0 * (s_cumImgTime.TotalSeconds / cumEff.TotalSeconds);
-                Logger.Log("Shutter-Open efficiency: " + e.ToString("0.00") + "%", LogLevel.normal);
+                Logger.Log("Shutter-Open efficiency: " + e.ToString("0.00") + "%", LogLevel.Brief);
                 e = 100.0 * (s_cumSeqTime.TotalSeconds / cumEff.TotalSeconds);
                 if (e > 99.9)
                     e = 99.9;
-                Logger.Log("Overall Efficiency: " + e.ToString("0.00") + "%", LogLevel.normal);
+                Logger.Log("Overall Efficiency: " + e.ToString("0.00") + "%", LogLevel.Brief);
             }
 
             if (!CompromisedACP)
@@ -1137,14 +1137,14 @@ namespace ALRINO.Scheduler
             Clock.Dispose();
             // Back up the database
             try {
-                string bufFile = System.IO.Path.GetDirectoryName(dbFile)+"\\SchedulerData.backup.mdb";
+                string bufFile = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(dbFile), "SchedulerData.backup.mdb");
                 if (File.Exists(bufFile)) {
                     File.Delete(bufFile);
                 }
                 File.Copy(dbFile, bufFile);
             } catch {
                 Logger.Log("Failed back up database. It may have been locked.",
-                    LogLevel.normal);
+                    LogLevel.Brief);
             }
 
             Logger.Close();
@@ -1180,17 +1180,17 @@ namespace ALRINO.Scheduler
             {
                 if (P.LatestValid && P.Latest < Clock.UtcNow)  // Don't keep reloading passed plans
                 {
-                    Logger.Log("**Plan " + P.Name + " has Monitor Mode but its Latest Time has been passed. Disabling Monitor Mode.", LogLevel.normal);
+                    Logger.Log("**Plan " + P.Name + " has Monitor Mode but its Latest Time has been passed. Disabling Monitor Mode.", LogLevel.Brief);
                     P.MonitorInterval = 0;
                     P.Update(false);
                 }
                 else
                 {
-                    Logger.Log("Plan " + P.Name + " has Monitor Mode. Time to resubmit it.", LogLevel.verbose);
+                    Logger.Log("Plan " + P.Name + " has Monitor Mode. Time to resubmit it.", LogLevel.Normal);
                     if (P.EarliestValid && P.RunAtTime)
                     {
                         P.Earliest = P.Earliest.AddDays(P.MonitorInterval);
-                        Logger.Log("  and it is a fixed time plan, so the start time was advanced by " + P.MonitorInterval + " days.", LogLevel.verbose);
+                        Logger.Log("  and it is a fixed time plan, so the start time was advanced by " + P.MonitorInterval + " days.", LogLevel.Normal);
                         P.Update(false);
                     }
                     P.Resubmit();
@@ -1206,12 +1206,12 @@ namespace ALRINO.Scheduler
                 {
                     if (s_InterruptLevel == 2) // Stop all running
                     {
-                        foreach (Plan P in s_DB.Plans(Plan.StatusValue.active))
+                        foreach (Plan P in s_DB.Plans(Plan.StatusValue.Running))
                         {
                             if (!P.RunAtTime)
                             {
-                                Logger.Log("**Plan " + P.Name + " stopped for dispatcher interrupt", LogLevel.normal);
-                                P.Status = Plan.StatusValue.failed;
+                                Logger.Log("**Plan " + P.Name + " stopped for dispatcher interrupt", LogLevel.Brief);
+                                P.Status = Plan.StatusValue.Failed;
                                 P.FailureReason = "Stopped for dispatcher interrupt";
                                 P.UpdateStatus();
                             }
@@ -1238,9 +1238,9 @@ namespace ALRINO.Scheduler
                 ArrayList Plist = SelectAvailablePlans();
                 if (Plist.Count == 0)
                 {
-                    Logger.Log("No pending plans that can be started now.", LogLevel.exotic);
+                    Logger.Log("No pending plans that can be started now.", LogLevel.Debug);
                     TimeSpan CycleTime = DateTime.UtcNow - TimeBeforeScheduling;
-                    Logger.Log("Dispatcher cycle time: " + CycleTime.TotalSeconds.ToString("0.0") + " sec.", LogLevel.exotic);
+                    Logger.Log("Dispatcher cycle time: " + CycleTime.TotalSeconds.ToString("0.0") + " sec.", LogLevel.Debug);
                     if (savedRate>1)
                         Clock.Rate = savedRate;
                     return false;
@@ -1253,7 +1253,7 @@ namespace ALRINO.Scheduler
                     if (!retval)  // not enabled!
                     {
                         TimeSpan CycleTime = DateTime.UtcNow - TimeBeforeScheduling;
-                        Logger.Log("Dispatcher cycle time: " + CycleTime.TotalSeconds.ToString("0.0") + " sec.", LogLevel.exotic);
+                        Logger.Log("Dispatcher cycle time: " + CycleTime.TotalSeconds.ToString("0.0") + " sec.", LogLevel.Debug);
                         if (savedRate>1)
                             Clock.Rate = savedRate;
                         return false;
@@ -1274,19 +1274,19 @@ namespace ALRINO.Scheduler
             if (P_Best.BestEfforts && P_Best.ObservationCount == 1 &&
                     ((Observation)P_Best.Observations[0]).SetCount == 1)
             {
-                Logger.Log("**Best Efforts N/A for single Obs with SetCount = 1, ignored**", LogLevel.exotic);
+                Logger.Log("**Best Efforts N/A for single Obs with SetCount = 1, ignored**", LogLevel.Debug);
                 P_Best.BestEfforts = false;
                 P_Best.Update(false);
             }
 
             TimeSpan ThisCycleTime = DateTime.UtcNow - TimeBeforeScheduling;
-            Logger.Log("Dispatcher cycle time: " + ThisCycleTime.TotalSeconds.ToString("0.0") + " sec.", LogLevel.normal);
+            Logger.Log("Dispatcher cycle time: " + ThisCycleTime.TotalSeconds.ToString("0.0") + " sec.", LogLevel.Brief);
 
             // Do the observation
-            Logger.Log("Acquire data for Observation " + O_Next.Name + "...", LogLevel.normal);
-            Logger.Log("  (belongs to Project " + O_Next.Plan.Project.Name + ", Plan " + O_Next.Plan.Name + ")", LogLevel.normal);
+            Logger.Log("Acquire data for Observation " + O_Next.Name + "...", LogLevel.Brief);
+            Logger.Log("  (belongs to Project " + O_Next.Plan.Project.Name + ", Plan " + O_Next.Plan.Name + ")", LogLevel.Brief);
             if (O_Next.SetCount > 1)
-                Logger.Log("Doing " + O_Next.SetCount.ToString() + " sets", LogLevel.normal);
+                Logger.Log("Doing " + O_Next.SetCount.ToString() + " sets", LogLevel.Brief);
 
             // Restore fast-forward time now that the above possibly time-consuming work is done
             if (savedRate > 1)
@@ -1318,7 +1318,7 @@ namespace ALRINO.Scheduler
             Status = StatusValue.Observing;
 
             O_Next.StartTime = Clock.UtcNow;
-            O_Next.Status = Observation.StatusValue.active;
+            O_Next.Status = Observation.StatusValue.Running;
             O_Next.SetsCompleted = 0;
             O_Next.UpdateStatus();
 
@@ -1336,28 +1336,28 @@ namespace ALRINO.Scheduler
                     // If this Observation would miss constraints, end the best efforts plan
                     if (!TestConstraints(P_Best, O_Next, Clock.UtcNow))
                     {
-                        P_Best.Status = Plan.StatusValue.finished;
+                        P_Best.Status = Plan.StatusValue.Completed;
                         P_Best.FailureReason = "Obs in Best Efforts Plan would not meet constraints";
                         P_Best.UpdateStatus();
-                        O_Next.Status = Observation.StatusValue.finished;
+                        O_Next.Status = Observation.StatusValue.Completed;
                         O_Next.FailureReason = "Obs would not meet strict constraints (Best Efforts)";
                         O_Next.UpdateStatus();
-                        Logger.Log("***Running Plan " + P_Best.Name + " (best efforts) completed early:", LogLevel.normal);
+                        Logger.Log("***Running Plan " + P_Best.Name + " (best efforts) completed early:", LogLevel.Brief);
                         emailbody = "   Best Efforts Obs " + O_Next.Name + " would not meet strict constraints";
-                        Logger.Log(emailbody, LogLevel.normal);
+                        Logger.Log(emailbody, LogLevel.Brief);
                         bestEffortsStopEarly = true;
                     }
                     if (SkyMath.HoursToAstronomicalSunrise < O_Next.EstimatedTime / (3600.0 * O_Next.SetCount))
                     {
-                        P_Best.Status = Plan.StatusValue.finished;
+                        P_Best.Status = Plan.StatusValue.Completed;
                         P_Best.FailureReason = "Obs in Best Efforts Plan would extend past dawn";
                         P_Best.UpdateStatus();
-                        O_Next.Status = Observation.StatusValue.finished;
+                        O_Next.Status = Observation.StatusValue.Completed;
                         O_Next.FailureReason = "Obs would extend past dawn (Best Efforts)";
                         O_Next.UpdateStatus();
-                        Logger.Log("***Running Plan " + P_Best.Name + " (best efforts) completed early:", LogLevel.normal);
+                        Logger.Log("***Running Plan " + P_Best.Name + " (best efforts) completed early:", LogLevel.Brief);
                         emailbody = "   Best Efforts Obs " + O_Next.Name + " would extend past dawn";
-                        Logger.Log(emailbody, LogLevel.normal);
+                        Logger.Log(emailbody, LogLevel.Brief);
                         bestEffortsStopEarly = true;
                     }
                 }
@@ -1365,15 +1365,15 @@ namespace ALRINO.Scheduler
                         && P_Best.Latest>P_Best.Earliest
                         && Clock.UtcNow >= P_Best.Latest)
                 {
-                    P_Best.Status = Plan.StatusValue.finished;
+                    P_Best.Status = Plan.StatusValue.Completed;
                     P_Best.FailureReason = "Obs in Fixed Time Plan would extend past Plan's forced ending time.";
                     P_Best.UpdateStatus();
-                    O_Next.Status = Observation.StatusValue.finished;
+                    O_Next.Status = Observation.StatusValue.Completed;
                     O_Next.FailureReason = "Obs would extend past Plan's forced ending time";
                     O_Next.UpdateStatus();
-                    Logger.Log("***Running Fixed-Time Plan " + P_Best.Name + " completed early:", LogLevel.normal);
+                    Logger.Log("***Running Fixed-Time Plan " + P_Best.Name + " completed early:", LogLevel.Brief);
                     emailbody = "   Obs " + O_Next.Name + " would start after Plan's specified forced ending time";
-                    Logger.Log(emailbody, LogLevel.normal);
+                    Logger.Log(emailbody, LogLevel.Brief);
                     bestEffortsStopEarly = true;
                 }
                 if (bestEffortsStopEarly)
@@ -1389,7 +1389,7 @@ namespace ALRINO.Scheduler
                     if (n > 0) {
                         foreach (Image I in O_Next.Images)
                         {
-                            I.Status = Image.StatusValue.finished;
+                            I.Status = Image.StatusValue.Completed;
                             I.FailureReason = "Completed " + n.ToString()
                                 + "/" + O_Next.SetCount.ToString() + " (Best Efforts or Forced Ending)";
                             I.UpdateStatus();
@@ -1406,10 +1406,10 @@ namespace ALRINO.Scheduler
                 {
                     if (s_InterruptLevel > 0)  // Note: set to zero outside of this block
                     {
-                        O_Next.Status = Observation.StatusValue.failed;
+                        O_Next.Status = Observation.StatusValue.Failed;
                         O_Next.FailureReason = "Interrupted by dispatcher";
                         O_Next.UpdateStatus();
-                        Logger.Log("   Obs " + O_Next.Name + " interrupted by dispatcher", LogLevel.normal);
+                        Logger.Log("   Obs " + O_Next.Name + " interrupted by dispatcher", LogLevel.Brief);
                         obsres = AcquisitionStatus.Interrupted;
                         break;  // drop out of observing loop
                     }
@@ -1447,14 +1447,14 @@ namespace ALRINO.Scheduler
                         if (s_Sequencer.LastAfTime > preAfocTime)
                         {
                             s_NextAF = s_Sequencer.LastAfTime.AddSeconds(s_AFInterval);
-                            Logger.Log("Observation had successful requested AF, defer next periodic AF:", LogLevel.verbose);
+                            Logger.Log("Observation had successful requested AF, defer next periodic AF:", LogLevel.Normal);
                             Logger.Log("Next periodic AF will be ASAP after " + s_AFInterval.ToString() + "sec. "+
-                                s_NextAF.ToString("dd-MMM-yyyy HH:mm:ss") + " UTC", LogLevel.verbose);
+                                s_NextAF.ToString("dd-MMM-yyyy HH:mm:ss") + " UTC", LogLevel.Normal);
                         }
                         else
                         {
                             Logger.Log("Observation's requested AF failed. Next periodic AF still "+
-                                s_NextAF.ToString("dd-MMM-yyyy HH:mm:ss") + " UTC", LogLevel.normal);
+                                s_NextAF.ToString("dd-MMM-yyyy HH:mm:ss") + " UTC", LogLevel.Brief);
                         }
                     }
                 }
@@ -1475,16 +1475,16 @@ namespace ALRINO.Scheduler
                 {
                     foreach (Image I in O_Next.Images)
                     {
-                        I.Status = Image.StatusValue.pending;  // set it back
+                        I.Status = Image.StatusValue.Pending;  // set it back
                         I.UpdateStatus();
                     }
-                    O_Next.Status = Observation.StatusValue.active;  // set it back
+                    O_Next.Status = Observation.StatusValue.Running;  // set it back
                 }
                 O_Next.UpdateStatus();
 
             }
 
-            if (obsres == AcquisitionStatus.Success) Logger.Log("Acquisition time: " + AcquireTime.TotalSeconds.ToString() + " sec.", LogLevel.normal);
+            if (obsres == AcquisitionStatus.Success) Logger.Log("Acquisition time: " + AcquireTime.TotalSeconds.ToString() + " sec.", LogLevel.Brief);
 
             TimeBeforeScheduling = DateTime.UtcNow;
             UpdatePlanAndObs(P_Best, O_Next, obsres);
@@ -1495,9 +1495,9 @@ namespace ALRINO.Scheduler
             if (obsres == AcquisitionStatus.Success)
             {
                 float eff = (float)(100.0 * (cumulativeImgTime.TotalSeconds / (AcquireTime.TotalSeconds + ThisCycleTime.TotalSeconds)));
-                Logger.Log("Image Efficiency: " + eff.ToString("0.0") + "%", LogLevel.normal);
+                Logger.Log("Image Efficiency: " + eff.ToString("0.0") + "%", LogLevel.Brief);
                 eff = (float)(100.0 * (AcquireTime.TotalSeconds / (AcquireTime.TotalSeconds + ThisCycleTime.TotalSeconds)));
-                Logger.Log("Cycle Efficiency: " + eff.ToString("0.0") + "%", LogLevel.normal);
+                Logger.Log("Cycle Efficiency: " + eff.ToString("0.0") + "%", LogLevel.Brief);
             }
             return true;
         }
@@ -1511,31 +1511,31 @@ namespace ALRINO.Scheduler
             double HoursTillDawn = SkyMath.HoursToAstronomicalSunrise;
             DateTime tNow = Clock.UtcNow;
 
-            ArrayList plans = s_DB.Plans(Plan.StatusValue.active);
+            ArrayList plans = s_DB.Plans(Plan.StatusValue.Running);
             if (plans.Count > 0)
             {
-                Logger.Log("SelectRunning: Selecting from " + plans.Count.ToString() + " running plans:", LogLevel.exotic);
+                Logger.Log("SelectRunning: Selecting from " + plans.Count.ToString() + " running plans:", LogLevel.Debug);
                 foreach (Plan P in plans)
                 {
                     Observation O_Next = P.NextObservation;
                     if (O_Next == null)
                     {
-                        Logger.Log("  **SelectRunningPlans() found Plan " + P.Name + " running with no Observations left!", LogLevel.exotic);
-                        P.Status = Plan.StatusValue.finished;
+                        Logger.Log("  **SelectRunningPlans() found Plan " + P.Name + " running with no Observations left!", LogLevel.Debug);
+                        P.Status = Plan.StatusValue.Completed;
                         P.FailureReason = "";
                         P.UpdateStatus();
                         continue;
                     }
                     else
                     {
-                        Logger.Log("  Plan " + P.Name + " next Obs is " + O_Next.Name, LogLevel.exotic);
+                        Logger.Log("  Plan " + P.Name + " next Obs is " + O_Next.Name, LogLevel.Debug);
                         if (!O_Next.ImmediatelyAfterPrevious && O_Next.EarliestValid && O_Next.Earliest > tNow)
                         {
                             string msg = "";
                             if (!P.RunAtTime)
                                 msg = "at least ";
                             Logger.Log("    Not due for " + msg + ((int)(O_Next.Earliest - tNow).TotalSeconds).ToString()
-                                + " sec. (skip)", LogLevel.exotic);
+                                + " sec. (skip)", LogLevel.Debug);
                             continue;  // skip because too early
                         }
                         else if (P.RunAtTime && tNow >= O_Next.Earliest)  // special case: fixed time must jump on opportunity immediately
@@ -1544,24 +1544,24 @@ namespace ALRINO.Scheduler
                             if (O_Next.Latest < tNow.AddSeconds(-maxArrivalLag))  // We missed it!
                             {
                                 Logger.Log("**Plan " + P.Name + " Obs " + O_Next.Name + " failed: came up " +
-                                    ((int)(tNow - O_Next.Latest).TotalSeconds).ToString() + " sec. late", LogLevel.normal);
-                                Logger.Log("  probably due to an intervening period of unsafe weather.", LogLevel.normal);
-                                O_Next.Status = Observation.StatusValue.failed;
+                                    ((int)(tNow - O_Next.Latest).TotalSeconds).ToString() + " sec. late", LogLevel.Brief);
+                                Logger.Log("  probably due to an intervening period of unsafe weather.", LogLevel.Brief);
+                                O_Next.Status = Observation.StatusValue.Failed;
                                 O_Next.FailureReason = "Missed its fixed time slot";
                                 O_Next.Update(true);
-                                P.Status = Plan.StatusValue.failed;
+                                P.Status = Plan.StatusValue.Failed;
                                 P.FailureReason = "Obs " + O_Next.Name + " missed its fixed time slot.";
                                 P.Update(true);
                             }
                             else if (activeFTPlanFound)
                             {
                                 // Two fixed-time plans conflict; keep the first and fail this one
-                                Logger.Log("** SCHEDULING ERROR: Fixed-time Plan "+P.Name+" Obs "+O_Next.Name, LogLevel.normal);
-                                Logger.Log("    conflicts with another fixed-time Plan "+P_Best.Name+". Failing", LogLevel.normal);
-                                O_Next.Status = Observation.StatusValue.failed;
+                                Logger.Log("** SCHEDULING ERROR: Fixed-time Plan "+P.Name+" Obs "+O_Next.Name, LogLevel.Brief);
+                                Logger.Log("    conflicts with another fixed-time Plan "+P_Best.Name+". Failing", LogLevel.Brief);
+                                O_Next.Status = Observation.StatusValue.Failed;
                                 O_Next.FailureReason = "Fixed-time scheduling conflict";
                                 O_Next.Update(true);
-                                P.Status = Plan.StatusValue.failed;
+                                P.Status = Plan.StatusValue.Failed;
                                 P.FailureReason = "Obs " + O_Next.Name + " conflicted with another fixed-time Plan";
                                 P.Update(true);
                                 if (s_EmailPlanNotices) {
@@ -1575,36 +1575,36 @@ namespace ALRINO.Scheduler
                             }
                             else  // OK, we have a plan for this fixed-time interval
                             {
-                                Logger.Log("  Fixed-time Plan "+P.Name+" so run this Observation now!", LogLevel.exotic);
+                                Logger.Log("  Fixed-time Plan "+P.Name+" so run this Observation now!", LogLevel.Debug);
                                 activeFTPlanFound = true;
                                 P_Best = P;
                             }
                         }
                         else if (!P.RunAtTime && !O_Next.ImmediatelyAfterPrevious && O_Next.LatestValid && tNow>O_Next.Latest)
                         {
-                            O_Next.Status = Observation.StatusValue.failed;
+                            O_Next.Status = Observation.StatusValue.Failed;
                             O_Next.FailureReason = "Missed its time slot";
                             O_Next.Update(true);
                             if (P.BestEfforts)
                             {
                                 if (P.NextObservation == null)
                                 {
-                                    P.Status = Plan.StatusValue.finished;
+                                    P.Status = Plan.StatusValue.Completed;
                                     P.FailureReason = "Obs " + O_Next.Name + " missed its time slot.";
                                     P.Update(true);
-                                    Logger.Log("***Obs missed its time slot. Plan completed best efforts.", LogLevel.normal);
+                                    Logger.Log("***Obs missed its time slot. Plan completed best efforts.", LogLevel.Brief);
                                 }
                                 else
                                 {
-                                    Logger.Log("***Obs missed its time slot. Plan continued best efforts.", LogLevel.normal);
+                                    Logger.Log("***Obs missed its time slot. Plan continued best efforts.", LogLevel.Brief);
                                 }
                             }
                             else
                             {
-                                P.Status = Plan.StatusValue.failed;
+                                P.Status = Plan.StatusValue.Failed;
                                 P.FailureReason = "Obs " + O_Next.Name + " missed its time slot.";
                                 P.Update(true);
-                                Logger.Log("***Obs missed its time slot. Plan failed.", LogLevel.normal);
+                                Logger.Log("***Obs missed its time slot. Plan failed.", LogLevel.Brief);
                             }
                         }
                         else if (CalculateObsPosition(P, O_Next, tNow))
@@ -1612,23 +1612,23 @@ namespace ALRINO.Scheduler
                             ApplyConstraints(P, O_Next, tNow);
 
                             // Finally, test current Sequencer limits (actually horizon)
-                            if (P.Status == Plan.StatusValue.active)
+                            if (P.Status == Plan.StatusValue.Running)
                                 ApplySequencerLimits(P, O_Next, tNow);
 
                             // Check to see if an existing Best Efforts Plan needs to stop because its
                             // observation will extend past dawn
-                            if (P.Status == Plan.StatusValue.active && P.BestEfforts &&
+                            if (P.Status == Plan.StatusValue.Running && P.BestEfforts &&
                                     O_Next.EstimatedTime / (3600.0 * O_Next.SetCount) > HoursTillDawn)
                             {
-                                P.Status = Plan.StatusValue.finished;
+                                P.Status = Plan.StatusValue.Completed;
                                 P.FailureReason = "Obs in Best Efforts Plan would extend past dawn";
                                 P.UpdateStatus();
-                                O_Next.Status = Observation.StatusValue.finished;
+                                O_Next.Status = Observation.StatusValue.Completed;
                                 O_Next.FailureReason = "Obs would extend past dawn (Best Efforts)";
                                 O_Next.UpdateStatus();
-                                Logger.Log("***Running Plan " + P.Name + " (best efforts) completed early:", LogLevel.normal);
+                                Logger.Log("***Running Plan " + P.Name + " (best efforts) completed early:", LogLevel.Brief);
                                 string msg = "   Obs " + O_Next.Name + " would extend past dawn";
-                                Logger.Log(msg, LogLevel.normal);
+                                Logger.Log(msg, LogLevel.Brief);
                                 if (s_EmailPlanNotices) {
                                     string msg2 = "Observing plan " + P.Name + " (best efforts) completed early at " + P.CompletionTime.ToString("u") + "\r\n"
                                         + msg + "\r\n" +
@@ -1638,7 +1638,7 @@ namespace ALRINO.Scheduler
                             }
 
                             // Remember if at least one is valid
-                            if (P.Status == Plan.StatusValue.active)
+                            if (P.Status == Plan.StatusValue.Running)
                             {
                                 if (!activeFTPlanFound)
                                     P_Best = P;
@@ -1649,7 +1649,7 @@ namespace ALRINO.Scheduler
             }
             else
             {
-                Logger.Log("SelectRunning: No running plans", LogLevel.exotic);
+                Logger.Log("SelectRunning: No running plans", LogLevel.Debug);
             }
             return P_Best;
         }
@@ -1665,13 +1665,13 @@ namespace ALRINO.Scheduler
             // Assume running plans will keep running, schedule this plan to run after them, if possible
             ArrayList obsEndClashList = s_DB.NominalTimesForRunningObservations();
 
-            ArrayList pending = s_DB.Plans(Plan.StatusValue.pending);
+            ArrayList pending = s_DB.Plans(Plan.StatusValue.Pending);
             ArrayList FinalPList = (ArrayList)pending.Clone();
             foreach (Plan P in pending)
             {
                 if (P.Project.Disabled)  // Handle paused projects at the database level
                 {
-                    Logger.Log("NOTE: Plan " + P.Name + " belongs to a paused Project! This should not  happen.", LogLevel.normal);
+                    Logger.Log("NOTE: Plan " + P.Name + " belongs to a paused Project! This should not  happen.", LogLevel.Brief);
                     FinalPList.Remove(P);
                     continue;
                 }
@@ -1680,9 +1680,9 @@ namespace ALRINO.Scheduler
                 {
                     if (!P.EarliestValid || !P.LatestValid)  // Should never happen
                     {
-                        Logger.Log("Plan " + P.Name + " was Fixed-Time but did not have Earliest and Latest time, failed.", LogLevel.normal);
+                        Logger.Log("Plan " + P.Name + " was Fixed-Time but did not have Earliest and Latest time, failed.", LogLevel.Brief);
                         P.FailureReason = "Fixed-Time missing earliest and latest time.";
-                        P.Status = Plan.StatusValue.failed;
+                        P.Status = Plan.StatusValue.Failed;
                         P.UpdateStatus();
                         FinalPList.Remove(P);
                         continue;
@@ -1691,8 +1691,8 @@ namespace ALRINO.Scheduler
 
                 if (P.EarliestValid && P.Earliest > tStart)
                 {
-                    Logger.Log("Plan " + P.Name + " deferred, too early", LogLevel.verbose);
-                    P.Status = Plan.StatusValue.deferred;
+                    Logger.Log("Plan " + P.Name + " deferred, too early", LogLevel.Normal);
+                    P.Status = Plan.StatusValue.Deferred;
                     P.DeferralExpires = P.Earliest; //revisit at early time
                     P.FailureReason = "Will be reconsidered at early time";
                     P.UpdateStatus();
@@ -1700,18 +1700,18 @@ namespace ALRINO.Scheduler
                 }
                 else if (P.LatestValid && tStart > P.Latest)
                 {
-                    Logger.Log("Plan " + P.Name + " couldn't be run before latest time, failed.", LogLevel.normal);
+                    Logger.Log("Plan " + P.Name + " couldn't be run before latest time, failed.", LogLevel.Brief);
                     P.FailureReason = "Couldn't be run before latest start time.";
-                    P.Status = Plan.StatusValue.failed;
+                    P.Status = Plan.StatusValue.Failed;
                     P.UpdateStatus();
                     FinalPList.Remove(P);
                 }
                 else if (!s_DayNight && !P.BestEfforts && (P.TimeSpan / 3600.0) > HoursTillDawn)
                 {
                     // Plan cannot be completed before morning, defer it to tomorrow night
-                    Logger.Log("Plan " + P.Name + " would extend past daylight, deferred to next night", LogLevel.exotic);
+                    Logger.Log("Plan " + P.Name + " would extend past daylight, deferred to next night", LogLevel.Debug);
                     P.FailureReason = "Observations would extend past daylight.";
-                    P.Status = Plan.StatusValue.deferred;
+                    P.Status = Plan.StatusValue.Deferred;
                     P.DeferralExpires = tStart.AddHours(SkyMath.HoursToAstronomicalSunset);
                     P.UpdateStatus();
                     FinalPList.Remove(P);
@@ -1724,14 +1724,14 @@ namespace ALRINO.Scheduler
 
                     ArrayList Olist = P.Observations;
                     if (Olist.Count > 0)
-                        Logger.Log("Check Plan " + P.Name + " for constraints & clashes (" + Olist.Count.ToString() + " Obs)...", LogLevel.debug);
+                        Logger.Log("Check Plan " + P.Name + " for constraints & clashes (" + Olist.Count.ToString() + " Obs)...", LogLevel.Extreme);
 
                     foreach (Observation O_Test in Olist)
                     {
                         if (O_Test == null)
                         {
-                            Logger.Log(P.Name + " has no observations, failed.", LogLevel.normal);
-                            P.Status = Plan.StatusValue.failed;
+                            Logger.Log(P.Name + " has no observations, failed.", LogLevel.Brief);
+                            P.Status = Plan.StatusValue.Failed;
                             P.FailureReason = "Plan has no observations";
                             P.UpdateStatus();
                             FinalPList.Remove(P);
@@ -1741,23 +1741,23 @@ namespace ALRINO.Scheduler
                         nextObsStart = nextObsStart.AddSeconds(O_Test.TimeFromPrevious);
                         EarliestTime += O_Test.TimeFromPrevious;
                         Logger.Log("Obs "+O_Test.Name+" starts "+EarliestTime.ToString()+" sec. from now, at "
-                            +nextObsStart.ToString("dd-MMM-yyyy HH:mm:ss"), LogLevel.debug);
+                            +nextObsStart.ToString("dd-MMM-yyyy HH:mm:ss"), LogLevel.Extreme);
 
                         // update the elements in case it is a solar system body - returns
                         // true if ok, false if error
                         if (!CalculateObsPosition(P, O_Test, nextObsStart))
                         {
                             FinalPList.Remove(P);
-                            Logger.Log("  Solar System Object, ephem failed. forget it.", LogLevel.exotic);
+                            Logger.Log("  Solar System Object, ephem failed. forget it.", LogLevel.Debug);
                             break;
                         }
-                        Logger.Log(P.Name + " position calculation complete.", LogLevel.debug);
+                        Logger.Log(P.Name + " position calculation complete.", LogLevel.Extreme);
 
                         // Do the constraint checking - for best efforts plans only on the first observation
                         if (!P.BestEfforts || O_Test.Sequence == 0)
                         {
                             ApplyConstraints(P, O_Test, nextObsStart);
-                            if (P.Status != Plan.StatusValue.pending)
+                            if (P.Status != Plan.StatusValue.Pending)
                             {
                                 FinalPList.Remove(P);
                                 break;
@@ -1765,31 +1765,31 @@ namespace ALRINO.Scheduler
 
                             // Finally, test current Sequencer limits (actually horizon)
                             ApplySequencerLimits(P, O_Test, nextObsStart);
-                            if (P.Status != Plan.StatusValue.pending)
+                            if (P.Status != Plan.StatusValue.Pending)
                             {
                                 FinalPList.Remove(P);
                                 break;
                             }
 
-                            Logger.Log(P.Name + " constraint/limits checks complete.", LogLevel.debug);
+                            Logger.Log(P.Name + " constraint/limits checks complete.", LogLevel.Extreme);
                         }
                         else
                         {
-                            Logger.Log(P.Name + " Best Efforts Plan, skip constraint checks for obs " + O_Test.Name, LogLevel.exotic);
+                            Logger.Log(P.Name + " Best Efforts Plan, skip constraint checks for obs " + O_Test.Name, LogLevel.Debug);
                         }
 
-                        Logger.Log("Constaints OK. Check for clashes with " + obsEndClashList.Count + " other Plans...", LogLevel.debug);
+                        Logger.Log("Constaints OK. Check for clashes with " + obsEndClashList.Count + " other Plans...", LogLevel.Extreme);
 
                         // Adjust the estimated time by the autofocus time, if the periodic autofocus interval is due
                         if (s_AFInterval > 0 && !O_Test.AutoFocus && nextObsStart>s_NextAF)
                         {
-                            Logger.Log("Adding " + s_Sequencer.AutoFocusTime + "sec. for periodic AF.", LogLevel.debug);
+                            Logger.Log("Adding " + s_Sequencer.AutoFocusTime + "sec. for periodic AF.", LogLevel.Extreme);
                             O_Test.EstimatedTime += s_Sequencer.AutoFocusTime;
                         }
 
-                        Logger.Log("Obs " + O_Test.Name + " estimated time " + O_Test.EstimatedTime + " sec.", LogLevel.debug);
+                        Logger.Log("Obs " + O_Test.Name + " estimated time " + O_Test.EstimatedTime + " sec.", LogLevel.Extreme);
                         Logger.Log("Obs " + O_Test.Name + " starts at " + nextObsStart.ToString("dd-MMM-yyyy HH:mm:ss")
-                            + " and ends at " + nextObsStart.AddSeconds(O_Test.EstimatedTime).ToString("dd-MMM-yyyy HH:mm:ss"), LogLevel.debug);
+                            + " and ends at " + nextObsStart.AddSeconds(O_Test.EstimatedTime).ToString("dd-MMM-yyyy HH:mm:ss"), LogLevel.Extreme);
 
                         // Check for overlaps with observations of running plans
                         if (obsEndClashList.Count > 0)
@@ -1797,16 +1797,16 @@ namespace ALRINO.Scheduler
                             foreach (Database.ObsNominalTimes e in obsEndClashList)
                             {
                                 Logger.Log("Plan " + e.PlanName + " starts at " + e.StartTime.ToString("dd-MMM-yyyy HH:mm:ss")
-                                    + " and ends at " + e.EndTime.ToString("dd-MMM-yyyy HH:mm:ss"), LogLevel.debug);
+                                    + " and ends at " + e.EndTime.ToString("dd-MMM-yyyy HH:mm:ss"), LogLevel.Extreme);
 
                                 if (!((nextObsStart.AddSeconds(O_Test.EstimatedTime) < e.StartTime)
                                         || (nextObsStart > e.EndTime)))
                                 {
-                                    Logger.Log("Obs " + O_Test.Name + " CLASH - Vetoed", LogLevel.debug);
-                                    O_Test.Status = Observation.StatusValue.vetoed;
+                                    Logger.Log("Obs " + O_Test.Name + " CLASH - Vetoed", LogLevel.Extreme);
+                                    O_Test.Status = Observation.StatusValue.Vetoed;
                                     O_Test.FailureReason = "Vetoed - Would overlap linked observation";
                                     O_Test.UpdateStatus();
-                                    P.Status = Plan.StatusValue.deferred;
+                                    P.Status = Plan.StatusValue.Deferred;
                                     P.FailureReason = "Will be considered at next cycle";
                                     P.DeferralExpires = tStart;
                                     P.UpdateStatus();
@@ -1814,26 +1814,26 @@ namespace ALRINO.Scheduler
 
                                     Logger.Log("Obs " + O_Test.Name + " in Plan " + P.Name
                                         + " would overlap Obs " + e.ObservationName + " in running Plan " + e.PlanName
-                                        + " -- vetoed", LogLevel.exotic);
+                                        + " -- vetoed", LogLevel.Debug);
                                 }
 
-                                if (P.Status != Plan.StatusValue.pending)
+                                if (P.Status != Plan.StatusValue.Pending)
                                 {
                                     FinalPList.Remove(P);
                                     break;
                                 }
                             }
-                            if (P.Status != Plan.StatusValue.pending)
+                            if (P.Status != Plan.StatusValue.Pending)
                             {
                                 FinalPList.Remove(P);
                                 break;
                             }
                             Logger.Log(P.Name + " slot-clash tests complete. Status = " + P.Status,
-                                LogLevel.debug);
+                                LogLevel.Extreme);
                         }
                     }
                     // Rising plan delay: defer a rising plan so it runs closer to transit
-                    if (!P.RunAtTime && s_WaitHigher && P.Status == Plan.StatusValue.pending)
+                    if (!P.RunAtTime && s_WaitHigher && P.Status == Plan.StatusValue.Pending)
                     {
                         // Observation centroid for multi-obs plans
                         double ra, dec;
@@ -1851,31 +1851,31 @@ namespace ALRINO.Scheduler
                         double HaCent = SkyMath.HourAngle(ra, SkyMath.LstNow);
                         if (HaCent > 12.0 && Math.Abs(dec) < 80.0)  // rising
                         {
-                            Logger.Log("Rising plan delay enabled for Plan "+P.Name+":", LogLevel.verbose);
-                            Logger.Log("    TimeSpan:       "+EstTimeSpan.ToString()+" sec.", LogLevel.exotic);
-                            Logger.Log("    Lead:           "+((int)tLead).ToString()+" sec.", LogLevel.exotic);
+                            Logger.Log("Rising plan delay enabled for Plan "+P.Name+":", LogLevel.Normal);
+                            Logger.Log("    TimeSpan:       "+EstTimeSpan.ToString()+" sec.", LogLevel.Debug);
+                            Logger.Log("    Lead:           "+((int)tLead).ToString()+" sec.", LogLevel.Debug);
                             Logger.Log("    Centroid:       RA="+Sexagesimal.FormatHMS(ra)+" DE="+
-                                    Sexagesimal.FormatDMS(dec), LogLevel.exotic);
+                                    Sexagesimal.FormatDMS(dec), LogLevel.Debug);
                             // Fold into -12<->+12 span
                             double HaCentTest = HaCent;
                             if (HaCentTest >= 12.0) HaCentTest -= 24.0;
                             Logger.Log("    Centroid HA:    "+
-                                    Sexagesimal.FormatHMS(HaCentTest), LogLevel.exotic);
+                                    Sexagesimal.FormatHMS(HaCentTest), LogLevel.Debug);
 
                             // Time left to meet strict constraints
                             double tLimit1 = (P.AllowExpires - tStart).TotalHours;
-                            Logger.Log("    "+((int)(tLimit1*60.0))+" min. remaining to meet strict constraints.", LogLevel.verbose);
+                            Logger.Log("    "+((int)(tLimit1*60.0))+" min. remaining to meet strict constraints.", LogLevel.Normal);
 
                             // Time left for the plan to fit before dawn
                             double tLimit2 = HoursTillDawn - EstTimeSpan/3600.0;
-                            Logger.Log("    "+((int)(tLimit2*60.0))+" min. remaining for the plan to fit before dawn.", LogLevel.verbose);
+                            Logger.Log("    "+((int)(tLimit2*60.0))+" min. remaining for the plan to fit before dawn.", LogLevel.Normal);
 
                             // Time for Plan Latest test, if any
                             double tLimit3 = Double.MaxValue;
                             if (P.LatestValid)
                             {
                                 tLimit3 = (P.Latest-tStart).TotalHours;
-                                Logger.Log("    "+((int)(tLimit3*60.0))+" min. remaining for the plan to fit before \"must run before\" time.", LogLevel.verbose);
+                                Logger.Log("    "+((int)(tLimit3*60.0))+" min. remaining for the plan to fit before \"must run before\" time.", LogLevel.Normal);
                             }
 
                             // Get the limit
@@ -1888,7 +1888,7 @@ namespace ALRINO.Scheduler
                             if (tLimit4 < tLimit1)
                             {
                                 Logger.Log("    but only "+((int)(tLimit4*60.0))+" min till "
-                                    +"start so Plan transits mid-way in its time span.", LogLevel.verbose);
+                                    +"start so Plan transits mid-way in its time span.", LogLevel.Normal);
                                 tLimit1 = tLimit4;
                             }
 
@@ -1896,30 +1896,30 @@ namespace ALRINO.Scheduler
                             tLimit1 -= tLead/3600.0;
                             if (tLimit1 <= 0.0)
                             {
-                                Logger.Log("    ending rising plan delay. Plan is now eligible.", LogLevel.verbose);
+                                Logger.Log("    ending rising plan delay. Plan is now eligible.", LogLevel.Normal);
                             }
                             else
                             {
-                                P.Status = Plan.StatusValue.deferred;
+                                P.Status = Plan.StatusValue.Deferred;
                                 P.DeferralExpires = tStart.AddHours(tLimit1);
                                 string buf = P.DeferralExpires.ToString("dd-MMM-yyyy HH:mm:ss")+" UTC";
                                 P.FailureReason = "Deferred until "+buf+" to allow further rise";
                                 P.UpdateStatus();
                                 FinalPList.Remove(P);
                                 Logger.Log("    deferred (rising) for "+((int)(tLimit1*60.0))
-                                    +" min, until "+buf, LogLevel.verbose);
+                                    +" min, until "+buf, LogLevel.Normal);
                                 continue;
                             }
                         }
                     }
-                    if (P.Status == Plan.StatusValue.pending)
+                    if (P.Status == Plan.StatusValue.Pending)
                         nUsablePlans++;
                 }
             }
 
             //check that FinalPList.Count = nUsablePlans
             if (FinalPList.Count != nUsablePlans)
-                Logger.Log("ASSERT: FinalPList.Count not the same as nUsablePlans.", LogLevel.verbose);
+                Logger.Log("ASSERT: FinalPList.Count not the same as nUsablePlans.", LogLevel.Normal);
 
             return FinalPList;
         }
@@ -1936,7 +1936,7 @@ namespace ALRINO.Scheduler
 
                 if (PList.Count > 1)
                 {
-                    Logger.Log("Efficiency: Selecting from " + PList.Count.ToString() + " pending plans:", LogLevel.exotic);
+                    Logger.Log("Efficiency: Selecting from " + PList.Count.ToString() + " pending plans:", LogLevel.Debug);
                     // Shuffle the plans so that equal efficiencies don't always
                     // favor the same plan.
                     ArrayList shuffledPList = (ArrayList)PList.Clone();
@@ -1960,7 +1960,7 @@ namespace ALRINO.Scheduler
                         if (eff > maxEff)
                         {
                             maxEff = eff;
-                            Logger.Log("Plan " + P.Name + " has new high Eff " + maxEff.ToString("0.000"), LogLevel.debug);
+                            Logger.Log("Plan " + P.Name + " has new high Eff " + maxEff.ToString("0.000"), LogLevel.Extreme);
                             P_Best = P;
                         }
                     }
@@ -1973,22 +1973,22 @@ namespace ALRINO.Scheduler
                         P_Best.Considered = true;
                         P_Best.UpdateStatus();
                     }
-                    Logger.Log("Efficiency: Only one pending plan " + P_Best.Name + ", it is the \"best\"", LogLevel.exotic);
+                    Logger.Log("Efficiency: Only one pending plan " + P_Best.Name + ", it is the \"best\"", LogLevel.Debug);
                     return P_Best;
                 }
 
             }
 
             if (PList.Count == 0)
-                Logger.Log("Efficiency: No pending plans", LogLevel.exotic);
+                Logger.Log("Efficiency: No pending plans", LogLevel.Debug);
 
             if (maxEff < 0.0)
             {
-                Logger.Log("Efficiency found nothing to do", LogLevel.exotic);
+                Logger.Log("Efficiency found nothing to do", LogLevel.Debug);
                 return null; // all weights were zero, or something else went wrong
             }
 
-            Logger.Log("  Selected Plan " + P_Best.Name + " (TotEff=" + maxEff.ToString("0.00") + ")", LogLevel.exotic);
+            Logger.Log("  Selected Plan " + P_Best.Name + " (TotEff=" + maxEff.ToString("0.00") + ")", LogLevel.Debug);
 
             return P_Best;
         }
@@ -1998,36 +1998,36 @@ namespace ALRINO.Scheduler
             Observation O_Next = P.NextObservation;
             if (O_Next == null) // should not happen as selected plans always have next observation
             {
-                Logger.Log("**[efficiency entry] Plan " + P.Name + " has no observations! Returning eff=0", LogLevel.normal);
+                Logger.Log("**[efficiency entry] Plan " + P.Name + " has no observations! Returning eff=0", LogLevel.Brief);
                 return 0.0;
             }
 
             double[] E = new double[10];
-            Logger.Log("  Plan " + P.Name + " next Obs is " + O_Next.Name, LogLevel.debug);
+            Logger.Log("  Plan " + P.Name + " next Obs is " + O_Next.Name, LogLevel.Extreme);
 
             if (s_IgnorePriority)
             {
                 E[0] = 0;
-                Logger.Log("    Priority ignored by setting. E[0] = 0.0", LogLevel.debug);
+                Logger.Log("    Priority ignored by setting. E[0] = 0.0", LogLevel.Extreme);
             }
             else
             {
                 E[0] = P.Priority; // These are currently normalized to 0-10, higher is more important
                 Logger.Log("    UserPri="+P.BasePriority.ToString("0.00")
                         +" NormPri="+ P.Priority.ToString("0.00")
-                        +" E[0]=" + E[0].ToString("0.00"), LogLevel.debug);
+                        +" E[0]=" + E[0].ToString("0.00"), LogLevel.Extreme);
             }
 
             // Get the target position: for an unstarted multi-obs plan use the centroid
             // of the targets at the middle of the plan's time span.
             double RaTarget, DecTarget, lstUsed;
-            if (P.Status == Plan.StatusValue.pending && P.ObservationCount > 1)
+            if (P.Status == Plan.StatusValue.Pending && P.ObservationCount > 1)
             {
                 CalculatePlanCentroid(P, out RaTarget, out DecTarget);
                 lstUsed = SkyMath.DateUtcToLst(t.AddSeconds(P.TimeSpan / 2.0));
-                Logger.Log("    Unstarted multi-obs plan, use centroid of targets and middle of time span", LogLevel.debug);
-                Logger.Log("    Centroid: ra=" + RaTarget.ToString("00.00") + " dec=" + DecTarget.ToString("00.00"), LogLevel.debug);
-                Logger.Log("    LST=" + lstUsed.ToString("00.00"), LogLevel.debug);
+                Logger.Log("    Unstarted multi-obs plan, use centroid of targets and middle of time span", LogLevel.Extreme);
+                Logger.Log("    Centroid: ra=" + RaTarget.ToString("00.00") + " dec=" + DecTarget.ToString("00.00"), LogLevel.Extreme);
+                Logger.Log("    LST=" + lstUsed.ToString("00.00"), LogLevel.Extreme);
             }
             else
             {
@@ -2041,12 +2041,12 @@ namespace ALRINO.Scheduler
             if (System.Math.Abs(O_Next.Dec) > 89.0)
             {
                 E[1] = 1.0;
-                Logger.Log("    Target at pole, always at transit alt. E[1]=1.00", LogLevel.debug);
+                Logger.Log("    Target at pole, always at transit alt. E[1]=1.00", LogLevel.Extreme);
             }
             else
             {
                 if (W[1] > 0.0 && W[6] > 0.0)
-                    Logger.Log("    **WARNING! W[1] and W[6] both non-zero!", LogLevel.normal);
+                    Logger.Log("    **WARNING! W[1] and W[6] both non-zero!", LogLevel.Brief);
 
                 if (W[1] > 0.0)  // prefer meridian
                 {
@@ -2057,12 +2057,12 @@ namespace ALRINO.Scheduler
                     E[1] = HorAlt / tranAlt;
                     Logger.Log("    CurAlt=" + HorAlt.ToString("0.0") +
                        " TransAlt=" + tranAlt.ToString("0.0") +
-                       " E[1]=" + E[1].ToString("0.00"), LogLevel.debug);
+                       " E[1]=" + E[1].ToString("0.00"), LogLevel.Extreme);
                 }
                 else  // apparently W[1]==0.0
                 {
                     E[1] = 0.0;
-                    Logger.Log("    E[1]=0.00 (disabled)", LogLevel.debug);
+                    Logger.Log("    E[1]=0.00 (disabled)", LogLevel.Extreme);
                 }
 
 
@@ -2096,25 +2096,25 @@ namespace ALRINO.Scheduler
                     }
                     E[6] = curAlt / (double)hghAlt;
                     Logger.Log("    CurAlt="+curAlt.ToString("0.0")+" HighAlt="+hghAlt.ToString("0.0")
-                        +" E[6]="+E[6].ToString("0.00"), LogLevel.debug);
+                        +" E[6]="+E[6].ToString("0.00"), LogLevel.Extreme);
                 }
                 else  // apparently W[6]==0.0
                 {
                     E[6] = 0.0;
-                    Logger.Log("    E[6]=0.00 (disabled)", LogLevel.debug);
+                    Logger.Log("    E[6]=0.00 (disabled)", LogLevel.Extreme);
                 }
             }
 
             // Calculate slew-move fraction of efficiency
             double SlewTimeSec = s_Sequencer.SlewTime(O_Next.RA, O_Next.Dec, O_Next.PA);
             E[2] = (double)(O_Next.EstimatedTime) / (SlewTimeSec + O_Next.EstimatedTime);
-            Logger.Log("    ImgTime=" + O_Next.EstimatedTime + " SlewTime=" + SlewTimeSec + " E[2]=" + E[2].ToString("0.00"), LogLevel.debug);
+            Logger.Log("    ImgTime=" + O_Next.EstimatedTime + " SlewTime=" + SlewTimeSec + " E[2]=" + E[2].ToString("0.00"), LogLevel.Extreme);
 
 
             // E[3] - retry count, up to 3
             E[3] = ((double)P.RetryCount) / 3.0;
             if (E[3] > 1.0) E[3] = 1.0;
-            Logger.Log("    Retry count = " + P.RetryCount + " E[3]=" + E[3].ToString("0.00"), LogLevel.debug);
+            Logger.Log("    Retry count = " + P.RetryCount + " E[3]=" + E[3].ToString("0.00"), LogLevel.Extreme);
 
             // E[4] - penalty if the meridian would be crossed from the current position
 
@@ -2122,7 +2122,7 @@ namespace ALRINO.Scheduler
             if (s_Sequencer.GermanFlipTime == 0)
             {
                 E[4] = 1.0;
-                Logger.Log("    Zero meridian flip time, no penalty E[4]=1.0", LogLevel.debug);
+                Logger.Log("    Zero meridian flip time, no penalty E[4]=1.0", LogLevel.Extreme);
             }
             else
             {
@@ -2136,16 +2136,16 @@ namespace ALRINO.Scheduler
                     if ((CplHa < 12.0 && NplHa > 12.0) || (CplHa > 12.0 && NplHa < 12.0))  // they're on different halves!
                     {
                         E[4] = 0.0;
-                        Logger.Log("    Meridian will be crossed E[4]=0.00", LogLevel.debug);
+                        Logger.Log("    Meridian will be crossed E[4]=0.00", LogLevel.Extreme);
                     }
                     else
                     {
-                        Logger.Log("    Meridian will not be crossed E[4]=1.00", LogLevel.debug);
+                        Logger.Log("    Meridian will not be crossed E[4]=1.00", LogLevel.Extreme);
                     }
                 }
                 else
                 {
-                    Logger.Log("    Not started, assume no meridian crossing E[4]=1.00", LogLevel.debug);
+                    Logger.Log("    Not started, assume no meridian crossing E[4]=1.00", LogLevel.Extreme);
                 }
             }
 
@@ -2153,14 +2153,14 @@ namespace ALRINO.Scheduler
             double lateness = CalculateHoursLeft(P);
             E[5] = 1.0 - (lateness / 8.0);
             if (E[5] < 0.0) E[5] = 0.0;  // Don't go negative ever
-            Logger.Log("    Lateness=" + lateness.ToString("0.00") + "h E[5]=" + E[5].ToString("0.00"), LogLevel.debug);
+            Logger.Log("    Lateness=" + lateness.ToString("0.00") + "h E[5]=" + E[5].ToString("0.00"), LogLevel.Extreme);
 
             // E[7] - match of the required sky condition to the current sky condition
             object Crst = ((object[])O_Next.Constraints["SkyCondition"].ParamValue)[0];
             if (Crst == null)
             {
                 E[7] = 0.0; // no effect
-                Logger.Log("    No sky condition constraint. E[7]=0.00", LogLevel.debug);
+                Logger.Log("    No sky condition constraint. E[7]=0.00", LogLevel.Extreme);
             }
             else
             {
@@ -2169,7 +2169,7 @@ namespace ALRINO.Scheduler
 
                 E[7] = 1.0 / (Math.Abs(ObjReqCondition - AczSkyCondition) + 1.0);
                 Logger.Log("    Req sky "+ObjReqCondition+" cur sky " + AczSkyCondition + " E[7]="+E[7].ToString("0.00"),
-                    LogLevel.debug);
+                    LogLevel.Extreme);
             }
 
             // E[8] - fraction of the project's plans already completed
@@ -2177,19 +2177,19 @@ namespace ALRINO.Scheduler
             int planCount = pl.Count;
             float nComplete = 0.0f;
             foreach ( Plan p2 in pl)
-                if (p2.Status == Plan.StatusValue.finished)
+                if (p2.Status == Plan.StatusValue.Completed)
                     nComplete += 1.0f;
             float factionComplete = nComplete / (float)planCount;
             pl = null;
             if (factionComplete > 0.0)
             {
                 E[8] = 0.5 + 0.5 * factionComplete;
-                Logger.Log("    Proj " + factionComplete.ToString("0.00") + " compl E[8]=" + E[8].ToString("0.00"), LogLevel.debug);
+                Logger.Log("    Proj " + factionComplete.ToString("0.00") + " compl E[8]=" + E[8].ToString("0.00"), LogLevel.Extreme);
             }
             else
             {
                 E[8] = 0.0;
-                Logger.Log("    Proj has no completed plans. E[8] = 0.0", LogLevel.debug);
+                Logger.Log("    Proj has no completed plans. E[8] = 0.0", LogLevel.Extreme);
             }
 
             // Calculate total efficiency
@@ -2197,10 +2197,10 @@ namespace ALRINO.Scheduler
             for (int i = 0; i < 9; i++)
             {
                 double prod = W[i] * E[i];
-                Logger.Log("    E["+i+"]*W["+i+"]="+prod.ToString("0.00"), LogLevel.debug);
+                Logger.Log("    E["+i+"]*W["+i+"]="+prod.ToString("0.00"), LogLevel.Extreme);
                 TotEffic = TotEffic + prod;
             }
-            Logger.Log("    Sum(E[i]*W[i])=" + TotEffic.ToString("0.00"), LogLevel.debug);
+            Logger.Log("    Sum(E[i]*W[i])=" + TotEffic.ToString("0.00"), LogLevel.Extreme);
             return TotEffic;
         }
 
@@ -2239,7 +2239,7 @@ namespace ALRINO.Scheduler
 
             s_frmMain.PopTrayBalloon("Doing observatory startup tasks",
                             ToolTipIcon.Info);
-            Logger.Log("++ Observatory Startup ++", LogLevel.normal);
+            Logger.Log("++ Observatory Startup ++", LogLevel.Brief);
 
             Status = StatusValue.Startup;
             string res2 = "Observatory startup";
@@ -2287,7 +2287,7 @@ namespace ALRINO.Scheduler
                 }
                 throw new ApplicationException(res2);
             }
-            Logger.Log(res2, LogLevel.normal);
+            Logger.Log(res2, LogLevel.Brief);
             SendEmail(subj, res2);
 
             Status = StatusValue.Sleeping;
@@ -2300,7 +2300,7 @@ namespace ALRINO.Scheduler
             {
                 s_frmMain.PopTrayBalloon("Doing observatory shutdown tasks",
                                 ToolTipIcon.Info);
-                Logger.Log("-- Observatory Shutdown --", LogLevel.normal);
+                Logger.Log("-- Observatory Shutdown --", LogLevel.Brief);
 
                 Status = StatusValue.Shutdown;
                 if (s_Sequencer.DoShutdown())
@@ -2327,7 +2327,7 @@ namespace ALRINO.Scheduler
             {
                 if (WeatherSafe)
                 {
-                    if (s_SkyServer.Available == false || ObsSite.SkyCondition != SkyConditionValue.SkyExcellent)
+                    if (s_SkyServer.Available == false || ObsSite.SkyCondition != SkyConditionValue.Excellent)
                     {
                         if (DoStartupIf(true))
                             InitializePeriodicAF();
@@ -2335,7 +2335,7 @@ namespace ALRINO.Scheduler
                         // Abort if weather just went unsafe
                         if (!WeatherSafe)
                         {
-                            Logger.Log("** Autofocus Failed - Weather became unsafe", LogLevel.normal);
+                            Logger.Log("** Autofocus Failed - Weather became unsafe", LogLevel.Brief);
                             Status = StatusValue.Sleeping;
                             return false;
                         }
@@ -2350,9 +2350,9 @@ namespace ALRINO.Scheduler
                         }
                         DateTime tBefore = s_Sequencer.LastAfTime;
                         Status = StatusValue.AutoFocus;
-                        Logger.Log("++ Auto Focus ++", LogLevel.normal);
+                        Logger.Log("++ Auto Focus ++", LogLevel.Brief);
                         s_frmMain.PopTrayBalloon("Starting " + type + " auto-focus", ToolTipIcon.Info);
-                        Logger.Log("Doing " + type + " autofocus.", LogLevel.verbose);
+                        Logger.Log("Doing " + type + " autofocus.", LogLevel.Normal);
                         s_Sequencer.DoAutoFocus();
                         DateTime tAfter = s_Sequencer.LastAfTime;
                         if (tAfter == tBefore)  // failed: retry after a growing delay
@@ -2363,14 +2363,14 @@ namespace ALRINO.Scheduler
                             sec = Math.Min(5 * (s_NumFocusFailures-1), 20);
                             s_NextAF = Clock.UtcNow.AddMinutes(sec);
                             Logger.Log("** Autofocus failed (n="+s_NumFocusFailures+"), will retry ASAP" +
-                                (s_NumFocusFailures == 0 ? "." : " after " + sec + " min."), LogLevel.normal);
+                                (s_NumFocusFailures == 0 ? "." : " after " + sec + " min."), LogLevel.Brief);
                         }
                         else
                         {
                             s_NumFocusFailures = 0;
                             s_NextAF = tAfter.AddSeconds(s_AFInterval);
                             Logger.Log("Next periodic autofocus ASAP after " + s_AFInterval.ToString() 
-                                    + "sec. "+s_NextAF.ToString("dd-MMM-yyyy HH:mm:ss")+ " UTC", LogLevel.verbose);
+                                    + "sec. "+s_NextAF.ToString("dd-MMM-yyyy HH:mm:ss")+ " UTC", LogLevel.Normal);
 
                             AdvanceAFInterval();
                         }
@@ -2410,15 +2410,15 @@ namespace ALRINO.Scheduler
                     }
                     if (TTF > O.TimeFromPrevious)
                     {
-                        Logger.Log("**Plan "+P.Name+" failed:", LogLevel.normal);
+                        Logger.Log("**Plan "+P.Name+" failed:", LogLevel.Brief);
                         Logger.Log("**Linked Observation "+O.Name+" (#"+(O.Sequence+1)
-                            +") time from previous is too small.", LogLevel.normal);
+                            +") time from previous is too small.", LogLevel.Brief);
                         Logger.Log("  Previous obs requires "+TTF+" sec, yet time spacing is only "
-                            +O.TimeFromPrevious+" sec.", LogLevel.normal);
-                        O.Status = Observation.StatusValue.failed;
+                            +O.TimeFromPrevious+" sec.", LogLevel.Brief);
+                        O.Status = Observation.StatusValue.Failed;
                         O.FailureReason = "Time from previous too small";
                         O.UpdateStatus();
-                        P.Status = Plan.StatusValue.failed;
+                        P.Status = Plan.StatusValue.Failed;
                         P.FailureReason = "Obs "+O.Name+" time spacing too small";
                         P.TimeSpan = 0;
                         P.Update(true);
@@ -2535,37 +2535,37 @@ namespace ALRINO.Scheduler
             {
                 if (!P.Project.Disabled)
                 {
-                    if (P.Status == Plan.StatusValue.pending
-                            || P.Status == Plan.StatusValue.deferred)
+                    if (P.Status == Plan.StatusValue.Pending
+                            || P.Status == Plan.StatusValue.Deferred)
                     {
                         if (P.RunAtTime && P.EarliestValid && P.LatestValid)
                         {
                             DateTime clockHazy = Clock.UtcNow.AddHours(SkyMath.HoursToAstronomicalSunrise);
                             if (P.Earliest > clockHazy)
                             {
-                                Logger.Log("Plan " + P.Name + " is fixed-time but not tonight.", LogLevel.verbose);
+                                Logger.Log("Plan " + P.Name + " is fixed-time but not tonight.", LogLevel.Normal);
                                 continue;
                             }
                             else if (Clock.UtcNow >= P.Latest)  // we missed it!  fail the plan asap
                             {
                                 string msg = "Fixed time plan failed because its Latest Start time has been passed.";
-                                P.Status = Plan.StatusValue.failed;
+                                P.Status = Plan.StatusValue.Failed;
                                 P.FailureReason = msg;
                                 P.UpdateStatus();
-                                Logger.Log("Plan \"" + P.Name + "\": " + msg, LogLevel.normal);
-                                Logger.Log("  (Dispatcher was started too late!)", LogLevel.verbose);
+                                Logger.Log("Plan \"" + P.Name + "\": " + msg, LogLevel.Brief);
+                                Logger.Log("  (Dispatcher was started too late!)", LogLevel.Normal);
                                 continue;
                             }
                             // All else, run it
                             if (Clock.UtcNow > P.Earliest)
                             {
-                                Logger.Log("Fixed time Plan " + P.Name + " was started late.", LogLevel.verbose);
-                                Logger.Log("  (Dispatcher was started too late!)", LogLevel.verbose);
+                                Logger.Log("Fixed time Plan " + P.Name + " was started late.", LogLevel.Normal);
+                                Logger.Log("  (Dispatcher was started too late!)", LogLevel.Normal);
                                 StartPlan(P, Clock.UtcNow);
                             }
                             else  // on time or early
                             {
-                                Logger.Log("Plan " + P.Name + " is fixed-time and has been started on time.", LogLevel.verbose);
+                                Logger.Log("Plan " + P.Name + " is fixed-time and has been started on time.", LogLevel.Normal);
                                 StartPlan(P, P.Earliest);
                             }
                             // Plan P has been started
@@ -2587,10 +2587,10 @@ namespace ALRINO.Scheduler
                 if (!P.Project.Disabled && Clock.UtcNow >= P.Latest)  // we missed it!  fail the plan asap
                 {
                     string msg = "Fixed time plan failed because its Latest Start time has been passed.";
-                    P.Status = Plan.StatusValue.failed;
+                    P.Status = Plan.StatusValue.Failed;
                     P.FailureReason = msg;
                     P.UpdateStatus();
-                    Logger.Log("Plan \"" + P.Name + "\": " + msg, LogLevel.normal);
+                    Logger.Log("Plan \"" + P.Name + "\": " + msg, LogLevel.Brief);
                 }
             }
         }
@@ -2601,14 +2601,14 @@ namespace ALRINO.Scheduler
         private static Observation StartPlan(Plan P, DateTime StartTime)
         {
             DateTime t = StartTime;
-            P.Status = Plan.StatusValue.active;
+            P.Status = Plan.StatusValue.Running;
             P.StartTime = t;
             P.Update(true);  // flush update immediately
             ArrayList Olist = P.Observations;
             for (int n = 0; n < Olist.Count; n++)
             {
                 Observation O = (Observation)Olist[n];
-                O.Status = Observation.StatusValue.pending;
+                O.Status = Observation.StatusValue.Pending;
                 if (n > 0)
                     t = t.AddSeconds(O.TimeFromPrevious);
                 O.Earliest = t.AddSeconds(-O.TimingTolerance);
@@ -2632,8 +2632,8 @@ namespace ALRINO.Scheduler
 
             if (obsStat == AcquisitionStatus.Success)
             {
-                Logger.Log("Data for Observation " + Obs.Name + " of Plan " + P.Name + " acquired successfully.", LogLevel.normal);
-                Obs.Status = Observation.StatusValue.finished;
+                Logger.Log("Data for Observation " + Obs.Name + " of Plan " + P.Name + " acquired successfully.", LogLevel.Brief);
+                Obs.Status = Observation.StatusValue.Completed;
                 Obs.Update(true);
 
                 // Modify all the deferral times of the other obs
@@ -2651,9 +2651,9 @@ namespace ALRINO.Scheduler
                 }
                 else
                 {
-                    P.Status = Plan.StatusValue.finished;
+                    P.Status = Plan.StatusValue.Completed;
                     P.CompletionTime = Obs.CompletionTime;
-                    Logger.Log("Plan " + P.Name + " completed successfully.", LogLevel.normal);
+                    Logger.Log("Plan " + P.Name + " completed successfully.", LogLevel.Brief);
                     if (s_EmailPlanNotices) {
                        string msg = "Observing plan " + P.Name +" completed successfully at "+P.CompletionTime.ToString("u")+"\r\n"+
                           MakeLogLinks(P);
@@ -2665,7 +2665,7 @@ namespace ALRINO.Scheduler
             }
             else
             {
-                Logger.Log(s_SequencerType.ToString() + " data acquisition failed for Observation " + Obs.Name + ".", LogLevel.normal);
+                Logger.Log(s_SequencerType.ToString() + " data acquisition failed for Observation " + Obs.Name + ".", LogLevel.Brief);
 
                 string why = "Observation " + Obs.Name + " interrupted ";
                 bool resResubmit = false;
@@ -2681,7 +2681,7 @@ namespace ALRINO.Scheduler
                         why += "by weather unsafe event.";
                         if (s_WeatherResubmit && !P.RunAtTime)
                         {
-                            Logger.Log("  (Plan " + P.Name + " will be resubmitted in its entirety.", LogLevel.normal);
+                            Logger.Log("  (Plan " + P.Name + " will be resubmitted in its entirety.", LogLevel.Brief);
                             resResubmit = true;
                         }
                         break;
@@ -2692,12 +2692,12 @@ namespace ALRINO.Scheduler
                         why += "by " + s_SequencerType.ToString() + " sequencer problem.";
                         break;
                 }
-                Logger.Log("  (" + why + ")", LogLevel.normal);
+                Logger.Log("  (" + why + ")", LogLevel.Brief);
 
                 // Mark affected observation
-                if (Obs.Status != Observation.StatusValue.failed)
+                if (Obs.Status != Observation.StatusValue.Failed)
                 {
-                    Obs.Status = Observation.StatusValue.failed;
+                    Obs.Status = Observation.StatusValue.Failed;
                     Obs.FailureReason = "Interrupted " + why;
                 }
                 Obs.Update(true);
@@ -2706,9 +2706,9 @@ namespace ALRINO.Scheduler
                 Image I = Obs.RunningImage;
                 if (I != null)
                 {
-                    if (I.Status != Image.StatusValue.failed)
+                    if (I.Status != Image.StatusValue.Failed)
                     {
-                        I.Status = Image.StatusValue.failed;
+                        I.Status = Image.StatusValue.Failed;
                         I.FailureReason = "Interrupted " + why;
                         I.UpdateStatus();
                     }
@@ -2716,7 +2716,7 @@ namespace ALRINO.Scheduler
 
 
                 // Mark Plan as failed
-                P.Status = Plan.StatusValue.failed;
+                P.Status = Plan.StatusValue.Failed;
                 P.RetryCount += 1;
                 P.CompletionTime = ObsStartTime;
                 P.Update(true);
@@ -2761,11 +2761,11 @@ namespace ALRINO.Scheduler
 
                     if (!bok)
                     {
-                        Logger.Log(P.Name + " failed, bad elements or ephemerides in Obs " + O.Name, LogLevel.normal);
-                        Logger.Log("Message: " + CometDetails, LogLevel.normal);
-                        O.Status = Observation.StatusValue.failed;
+                        Logger.Log(P.Name + " failed, bad elements or ephemerides in Obs " + O.Name, LogLevel.Brief);
+                        Logger.Log("Message: " + CometDetails, LogLevel.Brief);
+                        O.Status = Observation.StatusValue.Failed;
                         O.FailureReason = "Elements or ephemerides are bad";
-                        P.Status = Plan.StatusValue.failed;
+                        P.Status = Plan.StatusValue.Failed;
                         P.FailureReason = "Bad elements or ephemerides in Obs " + O.Name;
                         O.UpdateStatus();
                         P.UpdateStatus();
@@ -2774,23 +2774,23 @@ namespace ALRINO.Scheduler
 
                     O.Update(false);  // no flush yet
 
-                    Logger.Log("EPH (" + O.Name + "): type=" + O.Type + " time=" + tUtc.ToString("HH:mm:ss") + " ra=" + O.RA.ToString("0.0000000") + " dec=" + O.Dec.ToString("0.000000"), LogLevel.verbose);
+                    Logger.Log("EPH (" + O.Name + "): type=" + O.Type + " time=" + tUtc.ToString("HH:mm:ss") + " ra=" + O.RA.ToString("0.0000000") + " dec=" + O.Dec.ToString("0.000000"), LogLevel.Normal);
 
 
                 }
                 else if (O.Planet != "")
                 {
                     O.Type = "Major Planet";
-                    Logger.Log("  (try \"" + O.Planet + "\" as major planet in in Obs " + O.Name + ")", LogLevel.debug);
+                    Logger.Log("  (try \"" + O.Planet + "\" as major planet in in Obs " + O.Name + ")", LogLevel.Extreme);
                     bok = SkyMath.MajorPlanet(O.Planet, tUtc, out ra, out dec);
                     if (!bok) {
                         Logger.Log("  (nope, try \""+O.Planet+"\" as minor planet in in Obs "+O.Name+")",
-                            LogLevel.debug);
+                            LogLevel.Extreme);
                         O.Type = "Minor Planet";
                         bok = SkyMath.MinorPlanet(O.Planet, tUtc, out CometDetails, out ra, out dec);
                         if (!bok) {
                             Logger.Log("  (nope, try \""+O.Planet+"\" as comet in in Obs "+O.Name+")",
-                                LogLevel.debug);
+                                LogLevel.Extreme);
                             O.Type = "Comet";
                             bok = SkyMath.Comet(O.Planet, tUtc, out CometDetails, out ra, out dec);
                         }
@@ -2798,11 +2798,11 @@ namespace ALRINO.Scheduler
 
                     if (!bok)
                     {
-                        Logger.Log(P.Name + " failed, bad planet name \"" + O.Planet + "\" in Obs " + O.Name, LogLevel.normal);
-                        Logger.Log("Message: " + CometDetails, LogLevel.normal);
-                        O.Status = Observation.StatusValue.failed;
+                        Logger.Log(P.Name + " failed, bad planet name \"" + O.Planet + "\" in Obs " + O.Name, LogLevel.Brief);
+                        Logger.Log("Message: " + CometDetails, LogLevel.Brief);
+                        O.Status = Observation.StatusValue.Failed;
                         O.FailureReason = "Bad planet name";
-                        P.Status = Plan.StatusValue.failed;
+                        P.Status = Plan.StatusValue.Failed;
                         P.FailureReason = "Bad planet name in Obs " + O.Name;
                         O.UpdateStatus();
                         P.UpdateStatus();
@@ -2812,15 +2812,15 @@ namespace ALRINO.Scheduler
                     O.RA = ra; O.Dec = dec;
                     O.Update(false);  // no flush at this layer - the caller should do that!
 
-                    Logger.Log("EPH (" + O.Name + "): type=" + O.Type + " time=" + tUtc.ToString("HH:mm:ss") + " ra=" + O.RA.ToString("0.0000000") + " dec=" + O.Dec.ToString("0.000000"), LogLevel.verbose);
+                    Logger.Log("EPH (" + O.Name + "): type=" + O.Type + " time=" + tUtc.ToString("HH:mm:ss") + " ra=" + O.RA.ToString("0.0000000") + " dec=" + O.Dec.ToString("0.000000"), LogLevel.Normal);
                 }
             }
             catch (Exception exc) // invalid elements or ephemerides
             {
-                Logger.Log(P.Name + " failed, bad elements, ephemerides, or bad planet in Obs " + O.Name, LogLevel.normal);
-                O.Status = Observation.StatusValue.failed;
+                Logger.Log(P.Name + " failed, bad elements, ephemerides, or bad planet in Obs " + O.Name, LogLevel.Brief);
+                O.Status = Observation.StatusValue.Failed;
                 O.FailureReason = exc.Message;
-                P.Status = Plan.StatusValue.failed;
+                P.Status = Plan.StatusValue.Failed;
                 P.FailureReason = "Bad elements, epemerides, or planet in Obs " + O.Name;
                 O.UpdateStatus();
                 P.UpdateStatus();
@@ -2831,7 +2831,7 @@ namespace ALRINO.Scheduler
 
         public static void ApplyConstraints(Plan P, Observation O, DateTime ObsTime)
         {
-            if ((P.Status != Plan.StatusValue.pending) && (P.Status != Plan.StatusValue.active))
+            if ((P.Status != Plan.StatusValue.Pending) && (P.Status != Plan.StatusValue.Running))
             {
                 throw new Exception("ASSERT: ApplyConstraints() given Plan in wrong state");
             }
@@ -2844,7 +2844,7 @@ namespace ALRINO.Scheduler
             {
                 if (O.Constraints[Filter.Name] == null)
                 {
-                    Logger.Log("Observation " + O.Name + " has no data for constraint " + Filter.Name + ", constraint ignored", LogLevel.exotic);
+                    Logger.Log("Observation " + O.Name + " has no data for constraint " + Filter.Name + ", constraint ignored", LogLevel.Debug);
                     continue;
                 }
 
@@ -2852,10 +2852,10 @@ namespace ALRINO.Scheduler
                 {
                     Constraints.LoadObservation(Filter, O, ObsTime);
                     ConstraintResult res = Filter.Allowable();
-                    if (P.RunAtTime && res == ConstraintResult.vetoed)  // same as failed for fixed-time plans
-                        res = ConstraintResult.failed;
+                    if (P.RunAtTime && res == ConstraintResult.Veto)  // same as failed for fixed-time plans
+                        res = ConstraintResult.Fail;
 
-                    if (res == ConstraintResult.acceptable)
+                    if (res == ConstraintResult.Allow)
                     {
                         if (Filter.EstimatedTime < P.AllowExpires)  // Regardless of outcome, record time
                         {
@@ -2869,31 +2869,31 @@ namespace ALRINO.Scheduler
                         // Also test the constraint at the end of the observation
                         Constraints.LoadObservation(Filter, O, ObsTime.AddSeconds(ObsLength));
                         ConstraintResult endRes = Filter.Allowable();
-                        if (endRes == ConstraintResult.vetoed)
+                        if (endRes == ConstraintResult.Veto)
                         {
                             if (P.BestEfforts)
                                 continue;  // best efforts plans may run into a veto
-                            Logger.Log("STRICT VETO:", LogLevel.exotic);
-                            res = ConstraintResult.vetoed;
+                            Logger.Log("STRICT VETO:", LogLevel.Debug);
+                            res = ConstraintResult.Veto;
                         }
-                        else if (endRes != ConstraintResult.acceptable)
+                        else if (endRes != ConstraintResult.Allow)
                         {
-                            Logger.Log("STRICT FAIL:", LogLevel.exotic);
-                            res = ConstraintResult.failed;
+                            Logger.Log("STRICT FAIL:", LogLevel.Debug);
+                            res = ConstraintResult.Fail;
                         }
                     }
 
                     switch (res)
                     {
-                        case ConstraintResult.acceptable:
+                        case ConstraintResult.Allow:
                             break;
-                        case ConstraintResult.vetoed: // Veto - set for expire test and leave for retry
-                            Logger.Log("Obs " + O.Name + " in Plan " + P.Name + " was vetoed by " + Filter.Name + " constraint.", LogLevel.exotic);
-                            if (P.Status == Plan.StatusValue.pending)  // not yet started
+                        case ConstraintResult.Veto: // Veto - set for expire test and leave for retry
+                            Logger.Log("Obs " + O.Name + " in Plan " + P.Name + " was vetoed by " + Filter.Name + " constraint.", LogLevel.Debug);
+                            if (P.Status == Plan.StatusValue.Pending)  // not yet started
                             {
-                                O.Status = Observation.StatusValue.vetoed;
+                                O.Status = Observation.StatusValue.Vetoed;
                                 O.FailureReason = "Vetoed by " + Filter.Name + " constraint";
-                                P.Status = Plan.StatusValue.deferred;
+                                P.Status = Plan.StatusValue.Deferred;
                                 string of = " estimates ready after ";
                                 string more;
                                 if (O.Sequence == 0)
@@ -2907,7 +2907,7 @@ namespace ALRINO.Scheduler
                                     DateTime deeptest = Filter.EstimatedTime;
                                     Observation FirstObs = P.FirstObservation;
                                     Constraints.LoadObservation(Filter, FirstObs, deeptest);
-                                    if (Filter.Allowable() == ConstraintResult.vetoed)
+                                    if (Filter.Allowable() == ConstraintResult.Veto)
                                     {
                                         of = " estimates 1st obs ready after ";
                                         P.DeferralExpires = Filter.EstimatedTime;
@@ -2919,17 +2919,17 @@ namespace ALRINO.Scheduler
                                 }
                                 more = P.DeferralExpires.ToString("dd-MMM-yyyy HH:mm:ss") + " UTC";
                                 P.FailureReason = Filter.Name + of + more;
-                                Logger.Log("    " + Filter.Name + of + more, LogLevel.exotic);
+                                Logger.Log("    " + Filter.Name + of + more, LogLevel.Debug);
                             }
                             else  // running plan
                             {
-                                O.Status = Observation.StatusValue.failed;
+                                O.Status = Observation.StatusValue.Failed;
                                 O.FailureReason = "Obs in running or fixed-time Plan did not meet " + Filter.Name + " constraint";
                                 P.FailureReason = "Vetoed on Obs " + O.Name + " by " + Filter.Name + " constraint";
                                 if (P.BestEfforts && !P.RunAtTime)
                                 {
-                                    P.Status = Plan.StatusValue.finished;
-                                    Logger.Log("**Running Plan " + P.Name + " (best efforts) completed early:", LogLevel.normal);
+                                    P.Status = Plan.StatusValue.Completed;
+                                    Logger.Log("**Running Plan " + P.Name + " (best efforts) completed early:", LogLevel.Brief);
                                     if (s_EmailPlanNotices) {
                                         string msg = "Observing plan " + P.Name + " (best efforts) completed early at " + P.CompletionTime.ToString("u") + "\r\n"
                                             + P.FailureReason + "\r\n" +
@@ -2939,35 +2939,35 @@ namespace ALRINO.Scheduler
                                 }
                                 else
                                 {
-                                    P.Status = Plan.StatusValue.failed;
-                                    Logger.Log("**Running  Plan " + P.Name + " failed:", LogLevel.normal);
+                                    P.Status = Plan.StatusValue.Failed;
+                                    Logger.Log("**Running  Plan " + P.Name + " failed:", LogLevel.Brief);
                                     foreach (Image I in O.Images)
                                     {
-                                        I.Status = Image.StatusValue.failed;
+                                        I.Status = Image.StatusValue.Failed;
                                         I.FailureReason = "Observation vetoed by " + Filter.Name + " constraint.";
                                         I.UpdateStatus();
                                     }
                                 }
-                                Logger.Log("   Obs " + O.Name + " vetoed by constraint " + Filter.Name, LogLevel.normal);
+                                Logger.Log("   Obs " + O.Name + " vetoed by constraint " + Filter.Name, LogLevel.Brief);
                             }
                             O.UpdateStatus();
                             P.UpdateStatus();
                             return;
-                        case ConstraintResult.failed:  // Fail - record and then drop to end
-                            Logger.Log("Obs " + O.Name + " in Plan " + P.Name + " was failed by " + Filter.Name + " constraint.", LogLevel.exotic);
-                            O.Status = Observation.StatusValue.failed;
+                        case ConstraintResult.Fail:  // Fail - record and then drop to end
+                            Logger.Log("Obs " + O.Name + " in Plan " + P.Name + " was failed by " + Filter.Name + " constraint.", LogLevel.Debug);
+                            O.Status = Observation.StatusValue.Failed;
                             O.FailureReason = Filter.FailureReason;
                             P.FailureReason = "Failed on Obs " + O.Name + " by " + Filter.Name + " constraint";
-                            if (P.Status == Plan.StatusValue.pending)
+                            if (P.Status == Plan.StatusValue.Pending)
                             {
-                                P.Status = Plan.StatusValue.failed;
+                                P.Status = Plan.StatusValue.Failed;
                             }
                             else  // Plan was running
                             {
                                 if (P.BestEfforts)
                                 {
-                                    P.Status = Plan.StatusValue.finished;
-                                    Logger.Log("**Running Plan " + P.Name + " (best efforts) completed early:", LogLevel.normal);
+                                    P.Status = Plan.StatusValue.Completed;
+                                    Logger.Log("**Running Plan " + P.Name + " (best efforts) completed early:", LogLevel.Brief);
                                     if (s_EmailPlanNotices) {
                                         string msg = "Observing plan " + P.Name + " (best efforts) completed early at " + P.CompletionTime.ToString("u") + "\r\n   "
                                             + P.FailureReason + "\r\n" +
@@ -2977,22 +2977,22 @@ namespace ALRINO.Scheduler
                                 }
                                 else
                                 {
-                                    P.Status = Plan.StatusValue.failed;
+                                    P.Status = Plan.StatusValue.Failed;
                                     if (P.RunAtTime)
                                     {
                                         P.FailureReason = "Failed by " + Filter.Name + " constraint at required start time";
-                                        Logger.Log("**Fixed-Time Plan " + P.Name + " failed:", LogLevel.normal);
+                                        Logger.Log("**Fixed-Time Plan " + P.Name + " failed:", LogLevel.Brief);
                                     }
                                     else
                                     {
                                         P.FailureReason = "Failed by " + Filter.Name + " constraint while running (???)";
-                                        Logger.Log("**Fixed-Time Plan " + P.Name + " failed:", LogLevel.normal);
+                                        Logger.Log("**Fixed-Time Plan " + P.Name + " failed:", LogLevel.Brief);
                                     }
-                                    Logger.Log("  " + P.FailureReason, LogLevel.normal);
+                                    Logger.Log("  " + P.FailureReason, LogLevel.Brief);
                                     O.FailureReason = P.FailureReason;
                                     foreach (Image I in O.Images)
                                     {
-                                        I.Status = Image.StatusValue.failed;
+                                        I.Status = Image.StatusValue.Failed;
                                         I.FailureReason = "Observation failed by " + Filter.Name + " constraint.";
                                         I.UpdateStatus();
                                     }
@@ -3015,9 +3015,9 @@ namespace ALRINO.Scheduler
             foreach (IConstraintPlugIn Filter in Constraints.PlugIns)
             {
                 Constraints.LoadObservation(Filter, O, ObsTime);
-                if (Filter.Allowable() != ConstraintResult.acceptable)
+                if (Filter.Allowable() != ConstraintResult.Allow)
                 {
-                    Logger.Log("TestConstraints: " + Filter.Name + " vetoed/failed for start time of Obs", LogLevel.exotic);
+                    Logger.Log("TestConstraints: " + Filter.Name + " vetoed/failed for start time of Obs", LogLevel.Debug);
                     return false;
                 }
 
@@ -3030,9 +3030,9 @@ namespace ALRINO.Scheduler
                                 ((double)(O.SetCount - O.SetsCompleted) / O.SetCount));
 
                 Constraints.LoadObservation(Filter, O, ObsTime.AddSeconds(ObsLength));
-                if (Filter.Allowable() != ConstraintResult.acceptable)
+                if (Filter.Allowable() != ConstraintResult.Allow)
                 {
-                    Logger.Log("TestConstraints: " + Filter.Name + " vetoed/failed for end time of Obs", LogLevel.exotic);
+                    Logger.Log("TestConstraints: " + Filter.Name + " vetoed/failed for end time of Obs", LogLevel.Debug);
                     return false;
                 }
             }
@@ -3044,7 +3044,7 @@ namespace ALRINO.Scheduler
         // deferring or stopping the plan if they are not met.
         private static void ApplySequencerLimits(Plan P, Observation O, DateTime obsTime)
         {
-            if ((P.Status != Plan.StatusValue.pending) && (P.Status != Plan.StatusValue.active))
+            if ((P.Status != Plan.StatusValue.Pending) && (P.Status != Plan.StatusValue.Running))
             {
                 throw new Exception("ASSERT: ApplySequencerLimits() given Plan in wrong state");
             }
@@ -3074,29 +3074,29 @@ namespace ALRINO.Scheduler
                         return;
                     }
 
-                    O.Status = Observation.StatusValue.vetoed;
+                    O.Status = Observation.StatusValue.Vetoed;
                     O.FailureReason = "Vetoed - below sequencer horizon";
-                    Logger.Log("Obs " + O.Name + " in Plan " + P.Name + " vetoed - below sequencer horizon.", LogLevel.exotic);
+                    Logger.Log("Obs " + O.Name + " in Plan " + P.Name + " vetoed - below sequencer horizon.", LogLevel.Debug);
 
-                    if (P.Status == Plan.StatusValue.pending)
+                    if (P.Status == Plan.StatusValue.Pending)
                     {
-                        P.Status = Plan.StatusValue.deferred;
+                        P.Status = Plan.StatusValue.Deferred;
                         P.FailureReason = "Deferred until " + P.DeferralExpires.ToString();
-                        Logger.Log(" (deferred until " + P.DeferralExpires.ToString() + ")", LogLevel.exotic);
+                        Logger.Log(" (deferred until " + P.DeferralExpires.ToString() + ")", LogLevel.Debug);
                     }
                     else
                     {
                         P.DeferralExpiresValid = false;  // Active plans are restarted immediately
                         if (P.BestEfforts)
                         {
-                            P.Status = Plan.StatusValue.finished;
+                            P.Status = Plan.StatusValue.Completed;
                         }
                         else
                         {
-                            P.Status = Plan.StatusValue.failed;
+                            P.Status = Plan.StatusValue.Failed;
                         }
                         P.FailureReason = "Observation would hit sequencer horizon limit";
-                        Logger.Log("Running Plan " + P.Name + " stopped for sequencer horizon limit.", LogLevel.exotic);
+                        Logger.Log("Running Plan " + P.Name + " stopped for sequencer horizon limit.", LogLevel.Debug);
                     }
                 }
                 else // HardLimit
@@ -3105,29 +3105,29 @@ namespace ALRINO.Scheduler
                     if (rand < 0.0)
                         rand = 0.0;
 
-                    O.Status = Observation.StatusValue.vetoed;
+                    O.Status = Observation.StatusValue.Vetoed;
                     O.FailureReason = "Vetoed - sequencer hard limit";
 
-                    if (P.Status == Plan.StatusValue.pending)
+                    if (P.Status == Plan.StatusValue.Pending)
                     {
-                        P.Status = Plan.StatusValue.deferred;
+                        P.Status = Plan.StatusValue.Deferred;
                         P.DeferralExpires = Clock.UtcNow.AddMinutes(rand);
                         P.FailureReason = "Deferred until " + P.DeferralExpires.ToString("dd-MMM-yyyy HH:mm:ss") + " UTC";
-                        Logger.Log("Obs " + O.Name + " in Plan " + P.Name + " vetoed for sequencer hard limit.", LogLevel.exotic);
-                        Logger.Log(" (deferred for " + ((int)rand).ToString() + " min, until " + P.DeferralExpires.ToString("dd-MMM-yyyy HH:mm:ss") + " UTC", LogLevel.exotic);
+                        Logger.Log("Obs " + O.Name + " in Plan " + P.Name + " vetoed for sequencer hard limit.", LogLevel.Debug);
+                        Logger.Log(" (deferred for " + ((int)rand).ToString() + " min, until " + P.DeferralExpires.ToString("dd-MMM-yyyy HH:mm:ss") + " UTC", LogLevel.Debug);
                     }
                     else  // running, don't use expires but abort the plan
                     {
                         if (P.BestEfforts)
                         {
-                            P.Status = Plan.StatusValue.finished;
+                            P.Status = Plan.StatusValue.Completed;
                         }
                         else
                         {
-                            P.Status = Plan.StatusValue.failed;
+                            P.Status = Plan.StatusValue.Failed;
                         }
                         P.FailureReason = "Observation would hit hard limit";
-                        Logger.Log("Running Plan " + P.Name + " stopped for sequencer hard limit.", LogLevel.exotic);
+                        Logger.Log("Running Plan " + P.Name + " stopped for sequencer hard limit.", LogLevel.Debug);
                     }
                 }
 
@@ -3142,7 +3142,7 @@ namespace ALRINO.Scheduler
        {
            TimeSpan t=TimeSpan.MaxValue;
            DateTime TimeRightNow=Clock.UtcNow;
-           ArrayList plans=s_DB.Plans(Plan.StatusValue.active);
+           ArrayList plans=s_DB.Plans(Plan.StatusValue.Running);
            if (plans.Count > 0)
            {
               foreach (Plan P in plans)
@@ -3169,17 +3169,17 @@ namespace ALRINO.Scheduler
             s_AFIntvIndex = 0;
             s_NextAF = t.AddSeconds(s_AFInterval);
             Logger.Log("Periodic AF schedule reset. Interval is now "
-                + (s_AFInterval / 3600.0).ToString("0.0") + " hours", LogLevel.verbose);
+                + (s_AFInterval / 3600.0).ToString("0.0") + " hours", LogLevel.Normal);
             Logger.Log("Last AutoFocus was completed at " + t.ToString("dd-MMM-yyyy HH:mm:ss")
-                + " UTC", LogLevel.verbose);
+                + " UTC", LogLevel.Normal);
             TimeSpan ttns = s_NextAF-Clock.UtcNow;
             if (ttns.TotalMinutes > 0.0)
             {
                 Logger.Log("Next AutoFocus in " + ttns.TotalMinutes.ToString("0.0")
-                    + " minutes or ASAP after that.", LogLevel.verbose);
+                    + " minutes or ASAP after that.", LogLevel.Normal);
             }
             else
-                Logger.Log("Autofocus will be done ASAP.", LogLevel.verbose);
+                Logger.Log("Autofocus will be done ASAP.", LogLevel.Normal);
         }
 
         // Advance to the next periodic AF interval in the array; the last one
@@ -3198,7 +3198,7 @@ namespace ALRINO.Scheduler
 
             s_DayNight = s_Profile.GetValue(s_engSectName, "daylight dispatch", false);
             s_SequencerType = (SequencerValue)s_Profile.GetValue(s_engSectName, "sequencer", (int)SequencerValue.ACP);
-            ObsSite.SkyCondition = (SkyConditionValue)s_Profile.GetValue(s_engSectName, "sky condition", (int)Convert.ToByte(SkyConditionValue.SkyFair));
+            ObsSite.SkyCondition = (SkyConditionValue)s_Profile.GetValue(s_engSectName, "sky condition", (int)Convert.ToByte(SkyConditionValue.Fair));
             SkyMath.SunDownAlt = s_Profile.GetValue(s_engSectName, "sun down altitude", -12.0);
             SkyMath.MoonDownAlt = s_Profile.GetValue(s_engSectName, "moon down altitude", -2.0);
             s_OpenBeforeSunset = s_Profile.GetValue(s_engSectName, "open before sunset", 60);
@@ -3246,7 +3246,7 @@ namespace ALRINO.Scheduler
             s_Profile.SetValue(s_engSectName, "dusk flats", "False");
             s_Profile.SetValue(s_engSectName, "dawn flats", "False");
             s_Profile.SetValue(s_engSectName, "dawn calframes", "False");
-            s_Profile.SetValue("logger", "level", (int)LogLevel.verbose);
+            s_Profile.SetValue("logger", "level", (int)LogLevel.Normal);
             s_Profile.SetValue(s_engSectName, "wake interval", 30);
             s_Profile.SetValue(s_engSectName, "daylight dispatch", "False");
             s_Profile.SetValue(s_engSectName, "sky condition", (int)1);
@@ -3387,7 +3387,7 @@ namespace ALRINO.Scheduler
             int nObs = 0, nEval = 0, nNeverEligible = 0, nSkip = 0,
                     nComplete = 0, nFail = 0;
 
-            StreamWriter sw2 = File.CreateText(Logger.LogDir + "\\RunDetail-" + DateTime.UtcNow.ToString("yyyyMMdd@HHmmss", System.Globalization.DateTimeFormatInfo.InvariantInfo) + ".txt");
+            StreamWriter sw2 = File.CreateText(Logger.LogDir + "RunDetail-" + DateTime.UtcNow.ToString("yyyyMMdd@HHmmss", System.Globalization.DateTimeFormatInfo.InvariantInfo) + ".txt");
             sw2.WriteLine("; Detail of run ending "+Clock.UtcNowStr);
             sw2.WriteLine("; Fields are:");
             sw2.WriteLine(";   Plan-Name Observation-Name RA Dec Start-Time End-Time Julian-Start-Time HA*Cos(Dec) Status Numeric-Status");
@@ -3406,13 +3406,13 @@ namespace ALRINO.Scheduler
             sw2.WriteLine("; LstRise: " + SkyMath.DateUtcToLst(sunrise).ToString("0.0000"));
             sw2.WriteLine(";");
 
-            ArrayList plans = s_DB.PlansExcept(Plan.StatusValue.sent);
+            ArrayList plans = s_DB.PlansExcept(Plan.StatusValue.Disabled);
             foreach (Plan P in plans)
             {
                 if (P.Project.Disabled) continue;
 
                 // Skip plans that were completed before this night
-                if (P.Status == Plan.StatusValue.finished
+                if (P.Status == Plan.StatusValue.Completed
                         && P.CompletionTimeValid && P.CompletionTime < sunset)
                     continue;
 
@@ -3432,7 +3432,7 @@ namespace ALRINO.Scheduler
                         nEval++;
                         switch (O.Status)
                         {
-                            case Observation.StatusValue.finished:
+                            case Observation.StatusValue.Completed:
                                 nComplete++;
                                 stat = "Observed";
                                 numcode = "0";
@@ -3443,13 +3443,13 @@ namespace ALRINO.Scheduler
                                 tend = O.CompletionTime.ToString();
                                 jul_tstart = SkyMath.DateUtcToJulian(O.StartTime).ToString();
                                 break;
-                            case Observation.StatusValue.failed:  // Failed
+                            case Observation.StatusValue.Failed:  // Failed
                                 nFail++;
                                 stat = "Failed";
                                 numcode = "1";
                                 break;
                             default:
-                                if (P.Status == Plan.StatusValue.failed)
+                                if (P.Status == Plan.StatusValue.Failed)
                                 {
                                     nFail++;
                                     stat = "Plan Failed";
@@ -3485,13 +3485,13 @@ namespace ALRINO.Scheduler
             }
 
             sw2.Close();
-            Logger.Log("Run statistics:", LogLevel.normal);
-            Logger.Log("  Observations:   " + nObs.ToString(), LogLevel.normal);
-            Logger.Log("  Considered:     " + nEval.ToString(), LogLevel.normal);
-            Logger.Log("  Completed:      " + nComplete.ToString(), LogLevel.normal);
-            Logger.Log("  Skipped:        " + nSkip.ToString(), LogLevel.normal);
-            Logger.Log("  Never Eligible: " + nNeverEligible.ToString(), LogLevel.normal);
-            Logger.Log("  Failed:         " + nFail.ToString(), LogLevel.normal);
+            Logger.Log("Run statistics:", LogLevel.Brief);
+            Logger.Log("  Observations:   " + nObs.ToString(), LogLevel.Brief);
+            Logger.Log("  Considered:     " + nEval.ToString(), LogLevel.Brief);
+            Logger.Log("  Completed:      " + nComplete.ToString(), LogLevel.Brief);
+            Logger.Log("  Skipped:        " + nSkip.ToString(), LogLevel.Brief);
+            Logger.Log("  Never Eligible: " + nNeverEligible.ToString(), LogLevel.Brief);
+            Logger.Log("  Failed:         " + nFail.ToString(), LogLevel.Brief);
         }
 
 
@@ -3525,7 +3525,7 @@ namespace ALRINO.Scheduler
             // Send the message in a thread so we don't hold up the dispatcher if the mail server is slow
             if (s_EmailThread != null && s_EmailThread.IsAlive) {
                 if (!s_EmailThread.Join(60000)) {
-                    Logger.Log("Email sending thread appears to be stuck!", LogLevel.normal);
+                    Logger.Log("Email sending thread appears to be stuck!", LogLevel.Brief);
                     s_frmMain.PopTrayBalloon("Email sending thread appears to be stuck!",ToolTipIcon.Warning);
                     return;
                 }
@@ -3565,7 +3565,7 @@ namespace ALRINO.Scheduler
             catch (System.FormatException exc1)
             {
                 string txt = "Bad From address \""+s_EmailFromAddress+"\" "+exc1.Message;
-                Logger.Log(txt, LogLevel.normal);
+                Logger.Log(txt, LogLevel.Brief);
                 s_frmMain.PopTrayBalloon(txt, ToolTipIcon.Warning);
                 return;
             }
@@ -3595,7 +3595,7 @@ namespace ALRINO.Scheduler
             catch (System.FormatException exc2)
             {
                 string txt = "Bad To address \"" + to + "\" " + exc2.Message;
-                Logger.Log(txt, LogLevel.normal);
+                Logger.Log(txt, LogLevel.Brief);
                 s_frmMain.PopTrayBalloon(txt, ToolTipIcon.Warning);
                 return;
             }
@@ -3617,17 +3617,17 @@ namespace ALRINO.Scheduler
             var saveProtocol = System.Net.ServicePointManager.SecurityProtocol;
             switch (s_EmailTransportSecurity) {
                 case EmailTransportTypes.TLS:
-                    Logger.Log("Email: using TLS security with "+s_EmailSmtpServer, LogLevel.exotic);
+                    Logger.Log("Email: using TLS security with "+s_EmailSmtpServer, LogLevel.Debug);
                     System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls;
                     Sender.EnableSsl = true;
                     break;
                 case EmailTransportTypes.SSL3:
-                    Logger.Log("Email: using SSL3 security with "+s_EmailSmtpServer, LogLevel.exotic);
+                    Logger.Log("Email: using SSL3 security with "+s_EmailSmtpServer, LogLevel.Debug);
                     System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Ssl3;
                     Sender.EnableSsl = true;
                     break;
                 default:  // none
-                    Logger.Log("Email: using no transport security with "+s_EmailSmtpServer, LogLevel.exotic);
+                    Logger.Log("Email: using no transport security with "+s_EmailSmtpServer, LogLevel.Debug);
                     break;
             }
 
@@ -3655,7 +3655,7 @@ namespace ALRINO.Scheduler
                     exc = exc.InnerException;
                     txt += "\r\n" + exc.Message;
                 }
-                Logger.Log(txt, LogLevel.normal);
+                Logger.Log(txt, LogLevel.Brief);
                 s_frmMain.PopTrayBalloon(txt, ToolTipIcon.Warning);
             }
         }
@@ -3677,7 +3677,7 @@ namespace ALRINO.Scheduler
         private static string RunDeadCommand(string inText) {
             string deadCmd = s_Profile.GetValue(s_engSectName, "dead executable", "");
             if (deadCmd == "") {
-                Logger.Log("No operator intervention command tool specified", LogLevel.normal);
+                Logger.Log("No operator intervention command tool specified", LogLevel.Brief);
                 return "";
             }
 
@@ -3696,7 +3696,7 @@ namespace ALRINO.Scheduler
             if (p.StartInfo.FileName == "") {
                 throw new ApplicationException("Can't find operator intervention tool "+deadCmd);
             }
-            Logger.Log("Running "+p.StartInfo.FileName, LogLevel.normal);
+            Logger.Log("Running "+p.StartInfo.FileName, LogLevel.Brief);
 
             // Suppress the cscript logo
             string addtl = "";
@@ -3704,7 +3704,7 @@ namespace ALRINO.Scheduler
                 addtl += "//NoLogo ";
             }
             p.StartInfo.Arguments = addtl+s_Profile.GetValue(s_engSectName, "dead command line");
-            Logger.Log("Arguments: '"+p.StartInfo.Arguments+"'",LogLevel.normal);
+            Logger.Log("Arguments: '"+p.StartInfo.Arguments+"'",LogLevel.Brief);
             p.StartInfo.WorkingDirectory = s_Path;
             p.StartInfo.UseShellExecute = false;    // for redirect
             p.StartInfo.CreateNoWindow = true;      // don't bring up a new command window
@@ -3725,9 +3725,9 @@ namespace ALRINO.Scheduler
             if (p.ExitCode != 0) {
                 string txt = "**Operator-intervention program exited with error status "
                     + p.ExitCode.ToString() + ".";
-                Logger.Log(txt, LogLevel.normal);
-                Logger.Log("StdOut: '"+sout+"'",LogLevel.normal);
-                Logger.Log("StdErr: '"+serr+"'",LogLevel.normal);
+                Logger.Log(txt, LogLevel.Brief);
+                Logger.Log("StdOut: '"+sout+"'",LogLevel.Brief);
+                Logger.Log("StdErr: '"+serr+"'",LogLevel.Brief);
                 txt += " See the Scheduler Engine Log.";
                 s_frmMain.PopTrayBalloon(txt, ToolTipIcon.Warning);
                 stdout.Close();
@@ -3738,8 +3738,8 @@ namespace ALRINO.Scheduler
             stdout.Close();
             stderr.Close();
             p.Close();
-            Logger.Log("Results look OK, the tool returned this text:",LogLevel.normal);
-            Logger.Log("  '"+sout+"'",LogLevel.normal);
+            Logger.Log("Results look OK, the tool returned this text:",LogLevel.Brief);
+            Logger.Log("  '"+sout+"'",LogLevel.Brief);
             return sout;
         }
 

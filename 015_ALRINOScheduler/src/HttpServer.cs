@@ -39,14 +39,14 @@ namespace ALRINO.Scheduler
                     _web = new HttpListener();
                     _web.Prefixes.Add("http://+:" + n + "/");
                     _web.Start();
-                    Logger.Log("HTTP command receiver is listening on port " + n, LogLevel.Information);
+                    Logger.Log("HTTP command receiver is listening on port " + n, LogLevel.Normal);
                 }
                 catch (HttpListenerException e)
                 {
-                    Logger.Log("HTTP command listener is not active: " + e.Message, LogLevel.Warning);
-                    Logger.Log("  Unless you specifically need this, you can ignore this message. Otherwise, if this is ", LogLevel.Warning);
-                    Logger.Log("  Windows 8-11, you will need to add permission (ACL) to listen on port " + n + ".", LogLevel.Warning);
-                    Logger.Log("  See Scheduler Help > Configuring the Program > Noteworthy Configuration Options, at the bottom.", LogLevel.Warning);
+                    Logger.Log("HTTP command listener is not active: " + e.Message, LogLevel.Brief);
+                    Logger.Log("  Unless you specifically need this, you can ignore this message. Otherwise, if this is ", LogLevel.Brief);
+                    Logger.Log("  Windows 8-11, you will need to add permission (ACL) to listen on port " + n + ".", LogLevel.Brief);
+                    Logger.Log("  See Scheduler Help > Configuring the Program > Noteworthy Configuration Options, at the bottom.", LogLevel.Brief);
                     return;
                 }
                 while (_web.IsListening)
@@ -66,7 +66,7 @@ namespace ALRINO.Scheduler
                     if (!q.LocalEndPoint.Address.Equals(q.RemoteEndPoint.Address))
                     {
                         msg = "Local requests only, sorry";
-                        Logger.Log("HTTP COMMAND " + msg, LogLevel.Warning);
+                        Logger.Log("HTTP COMMAND " + msg, LogLevel.Brief);
                         SendResponse(r, 403, "Forbidden", msg);
                     }
                     else switch (q.HttpMethod.ToUpper())
@@ -78,12 +78,12 @@ namespace ALRINO.Scheduler
                                     Engine.InterruptDispatcher(false);
                                     msg = "Dispatcher has been interrupted";
                                     SendResponse(r, 202, "Accepted", msg);
-                                    Logger.Log("HTTP INTERRUPT " + msg, LogLevel.Message);
+                                    Logger.Log("HTTP INTERRUPT " + msg, LogLevel.Normal);
                                     break;
                                 case "/intstoprunning":
                                     Engine.InterruptDispatcher(true);
                                     msg = "Dispatcher has been interrupted, and all running Plans were stopped/failed.";
-                                    Logger.Log("HTTP INTERRUPT " + msg, LogLevel.Message);
+                                    Logger.Log("HTTP INTERRUPT " + msg, LogLevel.Normal);
                                     SendResponse(r, 202, "Accepted", msg);
                                     break;
                                 case "/startdisp":
@@ -94,7 +94,7 @@ namespace ALRINO.Scheduler
                                         Engine.Enabled = true;
                                         msg = "Dispatcher has been started.";
                                     }
-                                    Logger.Log("HTTP COMMAND " + msg, LogLevel.Message);
+                                    Logger.Log("HTTP COMMAND " + msg, LogLevel.Normal);
                                     SendResponse(r, 202, "Accepted", msg);
                                     break;
                                 case "/stopdisp":
@@ -105,12 +105,12 @@ namespace ALRINO.Scheduler
                                         Engine.Enabled = false;
                                         msg = "Dispatcher has been stopped.";
                                     }
-                                    Logger.Log("HTTP COMMAND " + msg, LogLevel.Message);
+                                    Logger.Log("HTTP COMMAND " + msg, LogLevel.Normal);
                                     SendResponse(r, 202, "Accepted", msg);
                                     break;
                                 default:
                                     msg = "Command not recognized.";
-                                    Logger.Log("HTTP COMMAND " + msg, LogLevel.Warning);
+                                    Logger.Log("HTTP COMMAND " + msg, LogLevel.Brief);
                                     SendResponse(r, 404, "Not Found", msg);
                                     break;
                             }
@@ -123,10 +123,10 @@ namespace ALRINO.Scheduler
                             break;
                     }
                 }
-                Logger.Log("HTTP command receiver shutting down", LogLevel.Information);
+                Logger.Log("HTTP command receiver shutting down", LogLevel.Normal);
             }
             catch (ThreadInterruptedException) { }
-            catch (Exception e) { Logger.Log(e.ToString(), LogLevel.Error); }
+            catch (Exception e) { Logger.Log(e.ToString(), LogLevel.Brief); }
         }
     }
 }

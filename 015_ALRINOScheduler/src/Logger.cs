@@ -63,13 +63,13 @@ namespace ALRINO.Scheduler
         {
             if (s_LogFile == null)
             {
-                s_Level = (LogLevel)((ALRINO.Profile.Profile)Engine.Profile).GetValue("logger", "level", (int)LogLevel.Information);
+                s_Level = (LogLevel)((ALRINO.Profile.Profile)Engine.Profile).GetValue("logger", "level", (int)LogLevel.Normal);
 
                 s_UserLogDir = ((ALRINO.Profile.Profile)Engine.Profile).GetValue("logger", "log directory", "");
                 if (s_UserLogDir != "")
-                    s_LogDir = s_UserLogDir + "\\";
+                    s_LogDir = s_UserLogDir + Path.DirectorySeparatorChar;
                 else
-                    s_LogDir = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\ACP Astronomy\\Scheduler Engine Logs\\";
+                    s_LogDir = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "ACP Astronomy", "Scheduler Engine Logs") + Path.DirectorySeparatorChar;
 
                 if (!Directory.Exists(s_LogDir))
                 {
@@ -124,7 +124,7 @@ namespace ALRINO.Scheduler
                 }
                 if (path != "")
                 {
-                    string file = path + "\\CurrentLogPath.txt";
+                    string file = Path.Combine(path, "CurrentLogPath.txt");
                     try
                     {
 						File.WriteAllText(file, s_LogName + "\r\n");
@@ -132,7 +132,7 @@ namespace ALRINO.Scheduler
                     catch (Exception ex)
                     {
                         s_LogFile.WriteLine("** Failed to update the engine log location for the web UI.");
-                        s_LogFile.WriteLine("** " + ex.Message, LogLevel.Error);
+                        s_LogFile.WriteLine("** " + ex.Message);
                         s_LogFile.WriteLine("** To solve, manually delete the file " + file);
                     }
                 }

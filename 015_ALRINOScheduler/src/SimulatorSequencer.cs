@@ -60,17 +60,17 @@ namespace ALRINO.Scheduler
 
 		private bool PostProcess(Image I)
 		{
-			Logger.Log("[sim] Post-processing...",LogLevel.Minor);
+			Logger.Log("[sim] Post-processing...",LogLevel.Debug);
 			NoisySleep(m_PostProcTime);
 			double flipper = m_Random.Next(0,99999999)/(double)(1.0e8);
 			if(flipper >= m_CloudProbability)
 			{
-				Logger.Log("[sim] ... Completed. Image is good.",LogLevel.Minor);
+				Logger.Log("[sim] ... Completed. Image is good.",LogLevel.Debug);
 				return true;
 			}
 			else 
 			{
-				Logger.Log("[sim] ... Failed. Image is below requirements (clouds?).",LogLevel.Minor);
+				Logger.Log("[sim] ... Failed. Image is below requirements (clouds?).",LogLevel.Debug);
 				return false;
 			}
 		}
@@ -98,7 +98,7 @@ namespace ALRINO.Scheduler
 		/// </summary>
 		private void DisableUnsafeInterrupts()
 		{
-			Logger.Log("[sim] Disable weather unsafe interrupts",LogLevel.Moderate);
+			Logger.Log("[sim] Disable weather unsafe interrupts",LogLevel.Normal);
 			m_enableUnsafeInterrupts = false;
 
 		}
@@ -108,7 +108,7 @@ namespace ALRINO.Scheduler
 		/// </summary>
 		private void EnableUnsafeInterrupts()
 		{
-			Logger.Log("[sim] Enable weather unsafe interrupts",LogLevel.Moderate);
+			Logger.Log("[sim] Enable weather unsafe interrupts",LogLevel.Normal);
 			m_enableUnsafeInterrupts = true;
 		}
 
@@ -234,12 +234,12 @@ namespace ALRINO.Scheduler
 					{
 						dt = SkyMath.JulianToDateUtc(
 							Double.Parse(File.ReadAllText(m_LastAfTimePath).Trim()));
-						Logger.Log("[sim] Last AF Time "+dt.ToString("dd-MMM-yyyy HH:mm:ss")+" UTC", LogLevel.Minor);
+						Logger.Log("[sim] Last AF Time "+dt.ToString("dd-MMM-yyyy HH:mm:ss")+" UTC", LogLevel.Debug);
 					}
 					catch(Exception exc)
 					{
-						Logger.Log("[sim] **SERIOUS ERROR: Failed to read LastAFTime.txt file. Contact DC-3 Dreams", LogLevel.Fault);
-						Logger.Log("  "+exc.Message, LogLevel.Fault);
+						Logger.Log("[sim] **SERIOUS ERROR: Failed to read LastAFTime.txt file. Contact DC-3 Dreams", LogLevel.Brief);
+						Logger.Log("  "+exc.Message, LogLevel.Brief);
 					}
 				}
 
@@ -254,12 +254,12 @@ namespace ALRINO.Scheduler
 					StreamWriter fout = File.CreateText(m_LastAfTimePath);
 					fout.WriteLine(SkyMath.DateUtcToJulian(value).ToString());
 					fout.Close();
-					Logger.Log("[sim] WRITE Last AF Time "+value.ToString("dd-MMM-yyyy HH:mm:ss")+" UTC", LogLevel.Minor);
+					Logger.Log("[sim] WRITE Last AF Time "+value.ToString("dd-MMM-yyyy HH:mm:ss")+" UTC", LogLevel.Debug);
 				}
 				catch(Exception exc)
 				{
-					Logger.Log("[sim] **SERIOUS ERROR: Failed to write simulator LastAFTime.txt file. Contact DC-3 Dreams", LogLevel.Fault);
-					Logger.Log("  "+exc.Message, LogLevel.Fault);
+					Logger.Log("[sim] **SERIOUS ERROR: Failed to write simulator LastAFTime.txt file. Contact DC-3 Dreams", LogLevel.Brief);
+					Logger.Log("  "+exc.Message, LogLevel.Brief);
 				}
 			}
 		}
@@ -284,7 +284,7 @@ namespace ALRINO.Scheduler
 					// Allow weather to go unsafe without interruption when true?
 					if(m_enableUnsafeInterrupts)
 					{
-						Logger.Log("[sim] == WEATHER SAFETY SCRIPT ==", LogLevel.Moderate);
+						Logger.Log("[sim] == WEATHER SAFETY SCRIPT ==", LogLevel.Normal);
 						// If we have a dome or roof, run the closing script
 						if(m_DomeAvailable)
 						{
@@ -294,10 +294,10 @@ namespace ALRINO.Scheduler
 							}
 						}
 						else
-							Logger.Log("[sim] No dome/roof to close.", LogLevel.Moderate);
+							Logger.Log("[sim] No dome/roof to close.", LogLevel.Normal);
 					}
 					else
-						Logger.Log("[sim] == WEATHER UNSAFE - INTERRUPTS INHIBITED ==", LogLevel.Moderate);
+						Logger.Log("[sim] == WEATHER UNSAFE - INTERRUPTS INHIBITED ==", LogLevel.Normal);
 				}
 
 				// Remember this for comparison during next cycle
@@ -392,7 +392,7 @@ namespace ALRINO.Scheduler
 		/// <remarks>
 		/// Inherits from ISequencer
 		/// </remarks>
-		public int GermanFlipTime{get{return m_AlignMode==AlignModeType.GermanPolar?m_GermanFlipTime:0;}}
+		public int GermanFlipTime{get{return m_AlignMode==AlignModeType.German?m_GermanFlipTime:0;}}
 
 		/// <summary>
 		/// Should the observatory automatically configure for flats?
@@ -497,7 +497,7 @@ namespace ALRINO.Scheduler
 				return 0;
 
 			// Check for GEM flip
-			if(m_AlignMode == AlignModeType.GermanPolar)
+			if(m_AlignMode == AlignModeType.German)
 			{
 				double lst = SkyMath.LstNow;
 
@@ -532,7 +532,7 @@ namespace ALRINO.Scheduler
 		public bool Attach()
 		{
 			// Load parameters
-			Logger.Log("Attach Simulator sequencer",LogLevel.Minor);
+			Logger.Log("Attach Simulator sequencer",LogLevel.Debug);
 
 			m_Latitude = Engine.Profile.GetValue("sim sequencer", "latitude",34.0);
 			m_Longitude = Engine.Profile.GetValue("sim sequencer", "longitude",-111.0);
@@ -602,7 +602,7 @@ namespace ALRINO.Scheduler
 		/// </remarks>
 		public void Release()
 		{
-			Logger.Log("Release Simulator sequencer",LogLevel.Minor);
+			Logger.Log("Release Simulator sequencer",LogLevel.Debug);
 
 			// Close devices and release object pointers
 			m_WX.Disconnect();
@@ -635,7 +635,7 @@ namespace ALRINO.Scheduler
 			// Reject observation request if below horizon limits.
 			if(Alt < m_Horizon)
 			{
-				Logger.Log("[sim] Request coordinates below physical altitude limit. Failed",LogLevel.Minor);
+				Logger.Log("[sim] Request coordinates below physical altitude limit. Failed",LogLevel.Debug);
 				return Engine.AcquisitionStatus.AcquireFailure;
 			}
 
@@ -647,7 +647,7 @@ namespace ALRINO.Scheduler
 				int tslew = SlewTime(Obs.RA,Obs.Dec,Obs.PA);
 				if(tslew > 0)
 				{
-					Logger.Log("[sim] Slewing to coordinates",LogLevel.Minor);
+					Logger.Log("[sim] Slewing to coordinates",LogLevel.Debug);
 					NoisySleep(tslew);
 					// Update position
 					m_RA = Obs.RA;
@@ -658,23 +658,23 @@ namespace ALRINO.Scheduler
 				foreach(Image I in Obs.Images)
 				{
 					// Change state to active
-					I.Status = Image.StatusValue.Active;
+					I.Status = Image.StatusValue.Running;
 					I.StartTime = Clock.UtcNow;
 					I.Update(true);
 
-					Logger.Log("[sim] Acquiring image " + I.Name,LogLevel.Minor);
+					Logger.Log("[sim] Acquiring image " + I.Name,LogLevel.Debug);
 
 					// Call AF control
 					if(Obs.AutoFocus)
 					{
-						Logger.Log("[sim] Doing requested autofocus",LogLevel.Minor);
+						Logger.Log("[sim] Doing requested autofocus",LogLevel.Debug);
 						DoAutoFocus();
 					}
 
 					// Switch filters if needed, real filter switching time ...
 					if(I.Filter.ToLower() != m_Filter.ToLower())
 					{
-						Logger.Log("[sim] Switching filter from "+m_Filter+" to "+I.Filter,LogLevel.Minor);
+						Logger.Log("[sim] Switching filter from "+m_Filter+" to "+I.Filter,LogLevel.Debug);
 						NoisySleep(m_FilterSwitchTime);
 						m_Filter = I.Filter;
 					}
@@ -684,7 +684,7 @@ namespace ALRINO.Scheduler
 					int stime = (int)(I.ExposureInterval * I.RepeatCount);
 					if( (!m_Guiding)&&(stime > m_MaxUnguidedExposure) )
 					{
-						Logger.Log("[sim] "+stime.ToString()+" sec. total exposure(s); starting guider.",LogLevel.Minor);
+						Logger.Log("[sim] "+stime.ToString()+" sec. total exposure(s); starting guider.",LogLevel.Debug);
 						NoisySleep(m_GuiderStartTime);
 						m_Guiding = true;
 					}
@@ -692,13 +692,13 @@ namespace ALRINO.Scheduler
 					// Loop, taking multiple images if called for ...
 					for(int imgNum = 0; imgNum < I.RepeatCount; ++imgNum)
 					{
-						Logger.Log("[sim] Opening imager shutter ("+(imgNum+1).ToString()+")",LogLevel.Minor);
+						Logger.Log("[sim] Opening imager shutter ("+(imgNum+1).ToString()+")",LogLevel.Debug);
 						Clock.Sleep((int)I.ExposureInterval);
 
-						Logger.Log("[sim] Imager shutter closed, downloading image", LogLevel.Minor);
+						Logger.Log("[sim] Imager shutter closed, downloading image", LogLevel.Debug);
 
 						NoisySleep(m_ImagerDownloadTime/I.Binning);
-						Logger.Log("[sim] Image downloaded.", LogLevel.Minor);
+						Logger.Log("[sim] Image downloaded.", LogLevel.Debug);
 
 						// Check weather - Important! Before we start wasting time!
 						if(!m_WX.Safe)
@@ -713,7 +713,7 @@ namespace ALRINO.Scheduler
 							Obs.Plan.Status = Plan.StatusValue.Failed;
 							Obs.Plan.FailureReason = "Observation "+Obs.Name+" failed for unsafe weather.";
 							Obs.Plan.Update(true);
-							Logger.Log("[sim] ABORT: Acquisition process was interrupted by weather unsafe.", LogLevel.Fault);
+							Logger.Log("[sim] ABORT: Acquisition process was interrupted by weather unsafe.", LogLevel.Brief);
 							rval = Engine.AcquisitionStatus.WeatherFailure;
 							break;
 						}
@@ -743,7 +743,7 @@ namespace ALRINO.Scheduler
 					// Do any stack operations that are called for
 					if(I.AutoStack&&(I.RepeatCount > 1))
 					{
-						Logger.Log("[sim] Auto-Stacking repeated images", LogLevel.Minor);
+						Logger.Log("[sim] Auto-Stacking repeated images", LogLevel.Debug);
 						NoisySleep(m_ImageStackTime);
 					}
 
@@ -762,14 +762,14 @@ namespace ALRINO.Scheduler
 				I.FailureReason = "Interrupted during acquisition";
 				I.Update(true);
 
-				Logger.Log("[sim] Interrupted acquisition", LogLevel.Minor);
+				Logger.Log("[sim] Interrupted acquisition", LogLevel.Debug);
 
 				rval = Engine.AcquisitionStatus.Interrupted;
 			}
             
 			if(m_Guiding)
 			{
-				Logger.Log("[sim] Guider has been stopped", LogLevel.Minor);
+				Logger.Log("[sim] Guider has been stopped", LogLevel.Debug);
 			}
 
 			// Return result
@@ -781,7 +781,7 @@ namespace ALRINO.Scheduler
 		/// </summary>
 		public bool AbortRequest()
 		{
-			Logger.Log("Simulator sequencer abort requested", LogLevel.Fault);
+			Logger.Log("Simulator sequencer abort requested", LogLevel.Brief);
 			return true;
 		}
 
@@ -814,7 +814,7 @@ namespace ALRINO.Scheduler
 				flatTime = "Dawn";
 			else
 				flatTime = "Dusk";
-			Logger.Log("[sim] "+flatTime+" "+flatType+" flat acquisition would now occur", LogLevel.Moderate);
+			Logger.Log("[sim] "+flatTime+" "+flatType+" flat acquisition would now occur", LogLevel.Normal);
 
 			// Make sure screen can change changes, set up for screen-flats
 			// here -- Doesn't even do filter changes.
@@ -837,11 +837,11 @@ namespace ALRINO.Scheduler
 		public void DoAutoFocus()
 		{
 			ValidateIsRunning("DoAutoFocus()");
-			Logger.Log("[sim] AutoFocus would start now", LogLevel.Moderate);
+			Logger.Log("[sim] AutoFocus would start now", LogLevel.Normal);
 			System.Threading.Thread.Sleep(5000);
 			NoisySleep(m_AutoFocusTime);
 			LastAfTime = Clock.UtcNow;
-			Logger.Log("[sim] Last AF time recorded", LogLevel.Moderate);
+			Logger.Log("[sim] Last AF time recorded", LogLevel.Normal);
 		}
 		
 		/// <summary>
@@ -852,7 +852,7 @@ namespace ALRINO.Scheduler
 			ValidateIsRunning("DoCalFrames()");
 			DisableUnsafeInterrupts();
 
-			Logger.Log("[sim] Calibration frame acquisition would start now", LogLevel.Moderate);
+			Logger.Log("[sim] Calibration frame acquisition would start now", LogLevel.Normal);
 			System.Threading.Thread.Sleep(5000);
 			Clock.Sleep(1200);
 
@@ -870,12 +870,12 @@ namespace ALRINO.Scheduler
 			bool bDomeStartedOpen = false;
 
 			System.Threading.Thread.Sleep(5000);
-			Logger.Log("[sim] Startup the observatory.", LogLevel.Moderate);
+			Logger.Log("[sim] Startup the observatory.", LogLevel.Normal);
 
 			// Dome control if we have it ...
 			if(DomeAvailable&&DomeOpen)
 			{
-				Logger.Log("[sim] Starting with open dome, unsafe weather will cause operator intervention error",LogLevel.Fault);
+				Logger.Log("[sim] Starting with open dome, unsafe weather will cause operator intervention error",LogLevel.Brief);
 				bDomeStartedOpen = true;
 			}
 			else
@@ -886,7 +886,7 @@ namespace ALRINO.Scheduler
 			}
 
 			// Run the startup script and leave weather interrupts turned off until it completes
-			Logger.Log("[sim] Observatory startup script would now run",LogLevel.Moderate);
+			Logger.Log("[sim] Observatory startup script would now run",LogLevel.Normal);
 
 			// Over time this startup procedure might conceivably let it go unsafe, but the
 			// operator will have to assume intervention responsibility in that case.
@@ -921,7 +921,7 @@ namespace ALRINO.Scheduler
 			// unsafe weather.
 			DisableUnsafeInterrupts();
 
-			Logger.Log("[sim] Shutdown the observatory.",LogLevel.Moderate);
+			Logger.Log("[sim] Shutdown the observatory.",LogLevel.Normal);
 
 			// Wait for scope ready ...
 			Clock.Sleep(300);
@@ -951,14 +951,14 @@ namespace ALRINO.Scheduler
 				throw new System.ApplicationException(
 					"INTERNAL ERROR: Attempt to open dome with unsafe weather");
 
-			Logger.Log("[sim] Open the observatory dome/roof",LogLevel.Moderate);
+			Logger.Log("[sim] Open the observatory dome/roof",LogLevel.Normal);
 
 			for(int i=0;i<40;++i)
 			{
 				// Watch for interruption
 				if(!WeatherSafe)
 				{
-					Logger.Log("[sim] Weather went unsafe while dome was opening",LogLevel.Fault);
+					Logger.Log("[sim] Weather went unsafe while dome was opening",LogLevel.Brief);
 					return false;
 				}
 
@@ -984,7 +984,7 @@ namespace ALRINO.Scheduler
 				throw new System.ApplicationException(
 					"INTERNAL ERROR: Attempt to control non-existent dome/roof (not configured)");
 
-			Logger.Log("[sim] Close the observatory dome/roof",LogLevel.Moderate);
+			Logger.Log("[sim] Close the observatory dome/roof",LogLevel.Normal);
 
 			System.Threading.Thread.Sleep(5000);
 			
@@ -1001,7 +1001,7 @@ namespace ALRINO.Scheduler
 		{
 			if(!m_WX.Connected)
 			{
-				Logger.Log("[sim] Connect weather", LogLevel.Major);
+				Logger.Log("[sim] Connect weather", LogLevel.Brief);
 				m_WX.Connect();
 			}
 		}
@@ -1014,7 +1014,7 @@ namespace ALRINO.Scheduler
 			ValidateIsRunning("SlewToAltAz()");
 
 			// OP_SLEW_AZ_EL, Az, El
-			Logger.Log("[sim] Moving scope to idle position alt="+Alt.ToString("00")+" az="+Az.ToString("000"), LogLevel.Moderate);
+			Logger.Log("[sim] Moving scope to idle position alt="+Alt.ToString("00")+" az="+Az.ToString("000"), LogLevel.Normal);
 			System.Threading.Thread.Sleep(5000);
 		}
 

@@ -56,13 +56,13 @@ namespace ALRINO.Scheduler
 				{
 					// This is like the above message, but done now because of a subsequent exception (can't seem to get this in
 					// the right place without a try-catch).
-					Logger.Log("**Failed to create an instance of the sky server " + m_sSkyServerID, LogLevel.Fault);
+					Logger.Log("**Failed to create an instance of the sky server " + m_sSkyServerID, LogLevel.Brief);
 					throw ae;
 				}
 				catch(Exception e)
 				{
-					Logger.Log("**Failed to create an instance of the sky server " + m_sSkyServerID, LogLevel.Fault);
-					Logger.Log("**There is probably a start-up problem within the sky server.", LogLevel.Fault);
+					Logger.Log("**Failed to create an instance of the sky server " + m_sSkyServerID, LogLevel.Brief);
+					Logger.Log("**There is probably a start-up problem within the sky server.", LogLevel.Brief);
 					throw e;
 				}
 			}
@@ -109,15 +109,15 @@ namespace ALRINO.Scheduler
 				}
 				catch (TargetInvocationException tie)
 				{
-					Logger.Log("**Error within the sky condition server " + m_sSkyServerID, LogLevel.Fault);
-					Logger.Log("**Since a sky server is configured, we cannot continue without sky info", LogLevel.Fault);
+					Logger.Log("**Error within the sky condition server " + m_sSkyServerID, LogLevel.Brief);
+					Logger.Log("**Since a sky server is configured, we cannot continue without sky info", LogLevel.Brief);
 					throw new System.Exception(tie.InnerException.Message);
 				}
 				catch(System.Exception exc)
 				{
-					Logger.Log("**Error trying to use the sky condition server " + m_sSkyServerID, LogLevel.Fault);
-					Logger.Log("**This appears to be a fatal error within the sky condition server itself", LogLevel.Fault);
-					Logger.Log("**Since a sky server is configured, we cannot continue without sky info", LogLevel.Fault);
+					Logger.Log("**Error trying to use the sky condition server " + m_sSkyServerID, LogLevel.Brief);
+					Logger.Log("**This appears to be a fatal error within the sky condition server itself", LogLevel.Brief);
+					Logger.Log("**Since a sky server is configured, we cannot continue without sky info", LogLevel.Brief);
 					throw exc;
 				}
 			}

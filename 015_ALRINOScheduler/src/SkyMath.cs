@@ -833,8 +833,8 @@ namespace ALRINO.Scheduler
 					break;
 				default:
 					// An unknown name returns false with RA and Dec set to 0.
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(planet);
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(eph);
+					planet = null;
+					eph = null;
 					RA = 0.0;
 					Dec = 0.0;
 					return false;
@@ -849,9 +849,9 @@ namespace ALRINO.Scheduler
 			RA = pv.RightAscension;
 			Dec = pv.Declination;
 			// clean-up required
-			System.Runtime.InteropServices.Marshal.ReleaseComObject(planet);
+			planet = null;
 			// Both objects are released once the position values have been copied out.
-			System.Runtime.InteropServices.Marshal.ReleaseComObject(eph);
+			eph = null;
 			return true;
 		}
 
@@ -878,7 +878,7 @@ namespace ALRINO.Scheduler
 					mpcorb = new MPCORB();
 					if (mpcorb == null)
 					{
-						Logger.Log("(tried minor planet but the MPCORB database is not installed)", LogLevel.Always);
+						Logger.Log("(tried minor planet but the MPCORB database is not installed)", LogLevel.Brief);
 						Name = "No MPCORB";
 						RA = Dec = 0.0;
 						return false;
@@ -901,8 +901,8 @@ namespace ALRINO.Scheduler
 					}
 					catch(Exception) {}
 					// clean-up
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(planet);
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(eph);
+					planet = null;
+					eph = null;
 					return false;
 				}
 				// Copies the looked-up elements into the ephemeris before the database is closed.
@@ -940,8 +940,8 @@ namespace ALRINO.Scheduler
 					Name = e.Message;
 					RA = Dec = 0.0;
 					// clean-up
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(planet);
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(eph);
+					planet = null;
+					eph = null;
 					return false;
 				}
 			}
@@ -959,8 +959,8 @@ namespace ALRINO.Scheduler
 			RA = pv.RightAscension;
 			Dec = pv.Declination;
 			// clean-up
-			System.Runtime.InteropServices.Marshal.ReleaseComObject(planet);
- 			System.Runtime.InteropServices.Marshal.ReleaseComObject(eph);
+			planet = null;
+ 			eph = null;
 			return true;
 		}
 
@@ -987,7 +987,7 @@ namespace ALRINO.Scheduler
 					comet = new MPCCOMET();
 					if (comet == null)
 					{
-						Logger.Log("(tried comet but the MPCCOMET database is not installed)", LogLevel.Always);
+						Logger.Log("(tried comet but the MPCCOMET database is not installed)", LogLevel.Brief);
 						Name = "No MPCCOMET";
 						RA = Dec = 0.0;
 						return false;
@@ -1006,8 +1006,8 @@ namespace ALRINO.Scheduler
 					}
 					catch(Exception) {}
 					// clean-up
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(planet);
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(eph);
+					planet = null;
+					eph = null;
 					return false;
 				}
 				planet.Name = Name = comet.Name;
@@ -1056,8 +1056,8 @@ namespace ALRINO.Scheduler
 					Name = e.Message;
 					RA = Dec = 0.0;
 					// clean-up
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(planet);
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(eph);
+					planet = null;
+					eph = null;
 					return false;
 				}
 			}
@@ -1065,8 +1065,8 @@ namespace ALRINO.Scheduler
 			RA = pv.RightAscension;
 			Dec = pv.Declination;	
 			// clean-up
-			System.Runtime.InteropServices.Marshal.ReleaseComObject(planet);
- 			System.Runtime.InteropServices.Marshal.ReleaseComObject(eph);
+			planet = null;
+ 			eph = null;
 			return true;
 		}
 

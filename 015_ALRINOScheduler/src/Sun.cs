@@ -14,7 +14,7 @@ public class Sun
    // Lunar arguments (degrees) for periodic terms
    //
 
-   private double[,] m_cLg = {
+   internal static double[,] m_cLg = {
       {  6.29, 134.9, 477198.85  },
       { -1.27, 259.2, -413335.38 },
       {  0.66, 235.7, 890534.23  },
@@ -27,7 +27,7 @@ public class Sun
    // Lunar argument specifiers for periodic terms
    //
 
-   private double[,] m_cLa = {
+   internal static double[,] m_cLa = {
       {  5.13, 93.3, 483202.03  },
       {  0.28, 228.2, 960400.87 },
       { -0.28, 318.3,   6003.18 },
@@ -38,7 +38,7 @@ public class Sun
    // Lunar argument specifiers for periodic terms
    //
 
-   private double[,] m_cPe = {
+   internal static double[,] m_cPe = {
       { 0.0518, 134.9, 477198.80  },
       { 0.0095, 259.2, -413335.38 },
       { 0.0078, 235.7, 890534.23  },

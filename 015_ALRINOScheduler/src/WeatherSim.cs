@@ -92,7 +92,7 @@ namespace ALRINO.Scheduler
         public void Connect()
         {
             // get type of business logic ProgID
-			m_tWX = Type.GetTypeFromProgID("WeatherSim.Weather");
+			try { m_tWX = Type.GetTypeFromProgID("WeatherSim.Weather"); } catch (NotImplementedException) { m_tWX = null; }  // Mono: no COM activation
 
 			// if we can get it
 			if(m_tWX != null)
@@ -150,7 +150,7 @@ namespace ALRINO.Scheduler
                 }
                 catch (System.Runtime.InteropServices.COMException)
                 {
-                    Logger.Log("** Weather simulator was forcibly killed!", LogLevel.MINIMAL);
+                    Logger.Log("** Weather simulator was forcibly killed!", LogLevel.Brief);
 
                 }
 

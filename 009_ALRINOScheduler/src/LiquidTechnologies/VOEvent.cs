@@ -16,10 +16,6 @@ namespace LiquidTechnologies
 			{
 			}//namespace Attributes
 
-			namespace Conversions
-			{
-			}//namespace Conversions
-
 			namespace Exceptions
 			{
 			}//namespace Exceptions

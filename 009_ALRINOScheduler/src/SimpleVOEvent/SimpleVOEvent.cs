@@ -1,6 +1,6 @@
 using System;
 using ALRINO.Scheduler.VOEvent;
-using ALRINO.Scheduler.VOEvent.Enumerations;
+using static ALRINO.Scheduler.VOEvent.Enumerations;
 using System.Collections.Generic;
 
 namespace ALRINO.Scheduler.SimpleVOEvent {

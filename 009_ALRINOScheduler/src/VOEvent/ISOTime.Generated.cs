@@ -1,5 +1,5 @@
 using LiquidTechnologies.Runtime.Net20;
-using LiquidTechnologies.Runtime.Net20.Conversions;
+using static LiquidTechnologies.Runtime.Net20.Conversions;
 
 namespace ALRINO.Scheduler.VOEvent
 {

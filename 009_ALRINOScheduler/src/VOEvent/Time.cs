@@ -70,11 +70,11 @@ namespace ALRINO.Scheduler.VOEvent
 			m_Unit = Enumerations.TimeUnitTypes.S;
 			m_IsValidUnit = false;
 			m_TimeInstant = new TimeInstant("TimeInstant");
-			m_Errors = new ALRINO.Scheduler.VOEventParser.XmlObjectCollection<Double1>("Error", "", ((uint)(0)), ((uint)(2)), false);
+			m_Errors = new ALRINO.Scheduler.VOEventParser.XmlObjectCollection<Double1>("Error", "", 0, 2, false);
 			m_Name = "";
 			m_IsValidName = false;
-			m_Resolutions = new ALRINO.Scheduler.VOEventParser.XmlObjectCollection<Double1>("Resolution", "", ((uint)(0)), ((uint)(2)), false);
-			m_Sizes = new ALRINO.Scheduler.VOEventParser.XmlObjectCollection<Double1>("Size", "", ((uint)(0)), ((uint)(2)), false);
+			m_Resolutions = new ALRINO.Scheduler.VOEventParser.XmlObjectCollection<Double1>("Resolution", "", 0, 2, false);
+			m_Sizes = new ALRINO.Scheduler.VOEventParser.XmlObjectCollection<Double1>("Size", "", 0, 2, false);
 		}
 
 		public override System.Object Clone()

@@ -4,7 +4,7 @@ using System.Resources;
 
 
 using LiquidTechnologies.Runtime.Net20;
-using LiquidTechnologies.Runtime.Net20.Conversions;
+using static LiquidTechnologies.Runtime.Net20.Conversions;
 
 using ALRINO.Scheduler.VOEventParser;
 

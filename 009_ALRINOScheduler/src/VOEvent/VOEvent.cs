@@ -16,7 +16,7 @@ namespace ALRINO.Scheduler.VOEvent
         protected String m_Idref;
         protected Boolean m_IsValidUcd;
         protected String m_Ucd;
-        protected Enumerations.Type m_Type;
+        protected W3C.Schema.xlink.Enumerations.Type m_Type;
         protected Boolean m_IsValidType;
         protected Boolean m_IsValidHref;
         protected String m_Href;
@@ -47,7 +47,7 @@ namespace ALRINO.Scheduler.VOEvent
             m_IsValidIdref = false;
             m_Ucd = "";
             m_IsValidUcd = false;
-            m_Type=Enumerations.Type.Simple;
+            m_Type=W3C.Schema.xlink.Enumerations.Type.Simple;
             m_IsValidType = true;
             m_Href = "";
             m_IsValidHref = false;
@@ -185,7 +185,7 @@ namespace ALRINO.Scheduler.VOEvent
         }
 
         [AttributeInfoEnum("type", "http://www.w3.org/1999/xlink", "IsValidType", typeof(ALRINO.Scheduler.W3C.Schema.xlink.Enumerations), "TypeFromString", "TypeToString", "simple")]
-        public Enumerations.Type Type
+        public W3C.Schema.xlink.Enumerations.Type Type
         {
             get {
                 if ( !m_IsValidType )
@@ -212,7 +212,7 @@ namespace ALRINO.Scheduler.VOEvent
             {
                 if (value != m_IsValidType)
                 {
-                    Type = Enumerations.Type.Simple;
+                    Type = W3C.Schema.xlink.Enumerations.Type.Simple;
                     m_IsValidType = value;
                 }
             }
