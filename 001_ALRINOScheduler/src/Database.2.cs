@@ -1342,7 +1342,7 @@ namespace ALRINO.Scheduler
                 SafeExecuteNonQuery(m_CMD);
 
                 // Add the columns specified
-                string[] colDef = ColumnDefs.Split(',');
+                string[] colDef = ColumnDefs.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (string col in colDef)
                 {
                     string[] nameType = col.Split('=');
