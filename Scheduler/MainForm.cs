@@ -1,5 +1,10 @@
 using System;
+using System.Collections;
 using System.Drawing;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Ipc;
+using System.Runtime.Serialization.Formatters;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -52,6 +57,13 @@ namespace ALRINO.Scheduler
         {
             base.OnLoad(e);
             Engine.TheMainForm = this;
+            // The remoting service of the Browser and the VOEvent receiver (they pass callbacks: full filter level)
+            BinaryServerFormatterSinkProvider provider = new BinaryServerFormatterSinkProvider();
+            provider.TypeFilterLevel = TypeFilterLevel.Full;
+            IDictionary props = new Hashtable();
+            props["portName"] = "ACPSchedulerIpc";
+            ChannelServices.RegisterChannel(new IpcChannel(props, null, provider), false);
+            RemotingServices.Marshal(new SchedulerRemoteServer(this), "SchedulerRemote");
             m_Engine = new Thread(Engine.Run);
             m_Engine.Name = "Dispatcher";
             m_Engine.Start();
