@@ -7,12 +7,6 @@ namespace NOVAS
 {
 	public enum BodyType { MAJOR_PLANET, MINOR_PLANET, COMET }
 
-	public class PositionVector
-	{
-		public double RightAscension { get; internal set; }		// hours, J2000
-		public double Declination { get; internal set; }			// degrees, J2000
-	}
-
 	public class Planet
 	{
 		public Ephemeris Ephemeris { get; set; }
@@ -52,7 +46,7 @@ namespace NOVAS
 					Nova.ln_get_hyp_body_equ_coords(tjd, ref o, out p);
 				}
 			}
-			return new PositionVector { RightAscension = p.ra / 15.0, Declination = p.dec };
+			return PositionVector.Of(p.ra / 15.0, p.dec);
 		}
 	}
 	public class PlanetClass : Planet {}

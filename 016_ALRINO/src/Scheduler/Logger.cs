@@ -36,11 +36,11 @@ namespace ALRINO.Scheduler
 				s_UserLogDir = directory;
 				if (s_UserLogDir != "")
 				{	// User specified custom log directory.
-					s_LogDir = s_UserLogDir + "\\";
+					s_LogDir = s_UserLogDir + Path.DirectorySeparatorChar;
 				}
 				else
 				{	// Default log directory.
-					s_LogDir = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\ACP Astronomy\VOEvent Receiver Logs\";
+					s_LogDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ACP Astronomy", "VOEvent Receiver Logs") + Path.DirectorySeparatorChar;
 				}
 				// Create the directories if needed.
 				if (!Directory.Exists(s_LogDir))

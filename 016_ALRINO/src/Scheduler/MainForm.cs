@@ -107,7 +107,7 @@ namespace ALRINO.Scheduler
             c_Conf = new RcvrConfig(this);
             propGrid.SelectedObject = c_Conf;
             
-            c_RcvrDataPath = c_Conf.Path + "\\ReceiverData";
+            c_RcvrDataPath = Path.Combine(c_Conf.Path, "ReceiverData");
 
             c_DB = null;
 
@@ -677,7 +677,7 @@ namespace ALRINO.Scheduler
                 string rtml;
                 try
                 {
-                    rtml = File.ReadAllText(c_RcvrDataPath + "\\" + template);
+                    rtml = File.ReadAllText(Path.Combine(c_RcvrDataPath, template));
                     rtml = rtml.Replace("##PROJ##", projName);
                 }
                 catch (Exception e1)
@@ -859,7 +859,7 @@ namespace ALRINO.Scheduler
 
             try
             {
-                xml = File.ReadAllText(c_RcvrDataPath + "\\FakeEventTemplate" + menuPrefix + ".xml");
+                xml = File.ReadAllText(Path.Combine(c_RcvrDataPath, "FakeEventTemplate" + menuPrefix + ".xml"));
                 xml = xml.Replace("##DATE##", late.ToString("s"));
                 xml = xml.Replace("##RA##", ra.ToString("0.000000"));
                 xml = xml.Replace("##DEC##", dec.ToString("0.00000"));
@@ -1079,8 +1079,8 @@ namespace ALRINO.Scheduler
             Process p = new Process();
             string command;
 
-            if (File.Exists(c_RcvrDataPath + "\\" + c_Conf.FilterExecutable))
-                p.StartInfo.FileName = c_Conf.FilterExecutable;
+            if (File.Exists(Path.Combine(c_RcvrDataPath, c_Conf.FilterExecutable)))
+                p.StartInfo.FileName = Path.Combine(c_RcvrDataPath, c_Conf.FilterExecutable);
             else if (File.Exists(Environment.GetEnvironmentVariable("SystemRoot") + "\\system32\\" + c_Conf.FilterExecutable))
                 p.StartInfo.FileName = Environment.GetEnvironmentVariable("SystemRoot") + "\\system32\\" + c_Conf.FilterExecutable;
 
@@ -1138,8 +1138,8 @@ namespace ALRINO.Scheduler
             Process p = new Process();
             string command;
 
-            if (File.Exists(c_RcvrDataPath + "\\" + c_Conf.PatcherExecutable))
-                p.StartInfo.FileName = c_Conf.PatcherExecutable;
+            if (File.Exists(Path.Combine(c_RcvrDataPath, c_Conf.PatcherExecutable)))
+                p.StartInfo.FileName = Path.Combine(c_RcvrDataPath, c_Conf.PatcherExecutable);
             else if (File.Exists(Environment.GetEnvironmentVariable("SystemRoot") + "\\system32\\" + c_Conf.PatcherExecutable))
                 p.StartInfo.FileName = Environment.GetEnvironmentVariable("SystemRoot") + "\\system32\\" + c_Conf.PatcherExecutable;
 

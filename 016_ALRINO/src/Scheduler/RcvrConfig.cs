@@ -33,11 +33,11 @@ namespace ALRINO.Scheduler
 			frmMain = frm;
 			m_AppPath = Assembly.GetEntryAssembly().Location;
 			int index = m_AppPath.LastIndexOf("\\VOReceiver\\bin\\");
-            if (index == -1) index = m_AppPath.LastIndexOf('\\');
+            if (index == -1) index = m_AppPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
             
             m_AppPath = m_AppPath.Remove(index, m_AppPath.Length-index);
 
-            string CfgFile = m_AppPath + "\\VOReceiver.exe.xml";
+            string CfgFile = System.IO.Path.Combine(m_AppPath, "VOReceiver.exe.xml");
             if (!File.Exists(CfgFile))
             {
                 P = new Xml(CfgFile);
