@@ -120,7 +120,7 @@ namespace SecAdjustForUac
 					traceClassInstall);
 
 				// Now see if the database exists.  If not, we need to do some tweaks.
-				string fileName = m_fldPath + "\\SchedulerData.mdb";
+				string fileName = Path.Combine (m_fldPath, "SchedulerData.mdb");
 				// An existing database is kept; only a missing one is created from the template.
 				if (!File.Exists (fileName))
 				{
@@ -128,7 +128,7 @@ namespace SecAdjustForUac
 						traceClassInstall);
 					// File.Copy throws if the template is missing. The copy keeps the template's
 					// attributes, which is why the read-only flag is cleared next.
-					File.Copy (m_fldPath + "\\Empty SchedulerData.mdb", fileName);
+					File.Copy (Path.Combine (m_fldPath, "Empty SchedulerData.mdb"), fileName);
 
 					// Turn off the readonly flag
 					File.SetAttributes(fileName, File.GetAttributes(fileName)
@@ -188,7 +188,7 @@ namespace SecAdjustForUac
 			Trace.WriteLine ("subinacl " + cmd, traceClassInstall);
 			Process proc = new Process();
 			proc.StartInfo = new ProcessStartInfo(
-				m_fldPath + "\\subinacl.exe", cmd);
+				Path.Combine (m_fldPath, "subinacl.exe"), cmd);
 			proc.StartInfo.WorkingDirectory = m_fldPath;
 			proc.StartInfo.CreateNoWindow = true;
 			proc.StartInfo.UseShellExecute = false;

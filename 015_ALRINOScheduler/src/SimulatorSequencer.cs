@@ -575,7 +575,7 @@ namespace ALRINO.Scheduler
 
 			// Determine the path for the simulator LastAfTime.txt file, which we use
 			// locally if the latest AF time requested was nonsense.
-			m_LastAfTimePath = "C:\\Users\\Public\\Documents\\SimLastAFTime.txt";
+			m_LastAfTimePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments), "SimLastAFTime.txt");
 
 			m_ObsIsRunning = false;
 

@@ -92,7 +92,7 @@ namespace ALRINO.Scheduler
         public void Connect()
         {
             // get type of business logic ProgID
-			try { m_tWX = Type.GetTypeFromProgID("WeatherSim.Weather"); } catch (NotImplementedException) { m_tWX = null; }  // Mono: no COM activation
+			try { m_tWX = Type.GetTypeFromProgID("WeatherSim.Weather"); } catch (NotImplementedException) { m_tWX = Type.GetType("WeatherSim.Weather, WeatherSim"); }  // Mono: no COM activation, the managed simulator
 
 			// if we can get it
 			if(m_tWX != null)
@@ -154,7 +154,7 @@ namespace ALRINO.Scheduler
 
                 }
 
-                Marshal.ReleaseComObject(m_oWX);
+                if (Marshal.IsComObject(m_oWX)) Marshal.ReleaseComObject(m_oWX);
             }
 
             // clean up
