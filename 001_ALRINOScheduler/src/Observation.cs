@@ -839,7 +839,7 @@ namespace ALRINO.Scheduler
 							}
 
 							// Step past the end of this constraint's element
-							if (!X.Read())
+							if (!X.IsEmptyElement && !X.Read())
 								break;
 						}
 					}

@@ -423,7 +423,7 @@ namespace ALRINO.Scheduler
 						if (con.Active)
 							cbSkyCondition.SelectedValue = Convert.ToInt32(((object[]) con.ParamValue)[0]);
 						else
-							cbSkyCondition.SelectedValue = Convert.ToInt32(SkyConditionValue.Photometric);
+							cbSkyCondition.SelectedValue = Convert.ToInt32(SkyConditionValue.Excellent);
 
 						lblConstraint1.Visible = false;
 						lblConstType1.Visible = false;						

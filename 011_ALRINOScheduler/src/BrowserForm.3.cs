@@ -379,7 +379,7 @@ namespace ALRINO.Scheduler
 						case NodeType.Plan:
 							Plan plan = (Plan)node.Tag;
 
-							if (plan.Status == Plan.StatusValue.RUNNING )
+							if (plan.Status == Plan.StatusValue.Running )
 							{
 								mnuDisablePlan.Enabled			= false;
 								mnuDisablePlan.Text				= "Can't disable running Plan";
@@ -396,7 +396,7 @@ namespace ALRINO.Scheduler
 							}
 							else
 							{
-								if (plan.Status == Plan.StatusValue.DRAFT)
+								if (plan.Status == Plan.StatusValue.Disabled)
 								{
 									mnuDisablePlan.Enabled		= false;
 								}
@@ -423,7 +423,7 @@ namespace ALRINO.Scheduler
 						case NodeType.Observation:
 							Observation obs = ((Observation)node.Tag);
 
-							if (obs.Plan.Status == Plan.StatusValue.RUNNING)
+							if (obs.Plan.Status == Plan.StatusValue.Running)
 							{
 								mnuAddNewImageSet.Enabled			= false;
 								mnuAddNewImageSet.Text				= "Can't add to running Plan";
@@ -456,7 +456,7 @@ namespace ALRINO.Scheduler
 						case NodeType.ImageSet:
 							Image img = ((Image)node.Tag);
 
-							if (img.Observation.Plan.Status == Plan.StatusValue.RUNNING)
+							if (img.Observation.Plan.Status == Plan.StatusValue.Running)
 							{
 								mnuDuplicateImageSet.Enabled		= false;
 								mnuDuplicateImageSet.Text			= "Can't duplicate in running Plan";
@@ -619,7 +619,7 @@ namespace ALRINO.Scheduler
 
 		private void mnuImportDatabase_Click(object sender, System.EventArgs e)
 		{
-			if (MessageBox.Show(this.frmMain, 
+			if (MessageBox.Show(frmMain, 
 								"This will replace everything in the database. All of the current data will be lost.\r\nAre you sure?",
 								"Database Import",
 								MessageBoxButtons.YesNo,

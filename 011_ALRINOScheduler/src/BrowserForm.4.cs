@@ -284,7 +284,7 @@ namespace ALRINO.Scheduler
 							{
 							sp = (Plan)tn.Tag;
 							string action = (string)((MenuItem) sender).Tag;
-							if ((action == "all") && (sp.Status != Plan.StatusValue.InProgress)) 
+							if ((action == "all") && (sp.Status != Plan.StatusValue.Running)) 
 								{
 								sp.Resubmit();
 								SetPlanIcon(tn);
@@ -299,7 +299,7 @@ namespace ALRINO.Scheduler
 					break;
 				case NodeType.Plan : 
 					sp = (Plan)m_SelectedNode.Tag;
-					if ( sp.Status != Plan.StatusValue.InProgress )
+					if ( sp.Status != Plan.StatusValue.Running )
 					{
 						sp.Resubmit();
 						SetPlanIcon(m_SelectedNode);
@@ -505,7 +505,7 @@ namespace ALRINO.Scheduler
 			if (GetNodeType(m_SelectedNode) != NodeType.Plan) return;
 			m_SelectedNode.Collapse();
 			Plan sp = (Plan)m_SelectedNode.Tag;
-			if (sp.Status != Plan.StatusValue.InProgress)
+			if (sp.Status != Plan.StatusValue.Running)
 			{
 				sp.Disable();
 				SetPlanIcon(m_SelectedNode);
@@ -522,7 +522,7 @@ namespace ALRINO.Scheduler
 			{
 				TreeNode sn = m_SelectedNode.Nodes[i];
 				Plan sp = (Plan)sn.Tag;
-				if (sp.Status == Plan.StatusValue.Complete)
+				if (sp.Status == Plan.StatusValue.Completed)
 				{
 					m_DB.DeletePlan(sp);
 					sn.Remove();
@@ -564,7 +564,7 @@ namespace ALRINO.Scheduler
 			foreach (TreeNode plan in m_SelectedNode.Nodes)
 			{
 				Plan sp = (Plan)plan.Tag;
-				if (sp.Status != Plan.StatusValue.InProgress)
+				if (sp.Status != Plan.StatusValue.Running)
 				{
 					sp.Disable();
 				}

@@ -497,9 +497,9 @@ namespace ALRINO.Scheduler
 				{
 					switch (E.ChangeType)
 					{
-						case Database.ChangeTypeValue.Created:
+						case Database.ChangeTypeValue.Addition:
 							break;
-						case Database.ChangeTypeValue.Deleted:
+						case Database.ChangeTypeValue.Deletion:
 							TN = this.TreeFindEventNode(E);
 							if (TN == null)
 								continue;
@@ -508,9 +508,9 @@ namespace ALRINO.Scheduler
 							//UpdateUI() is done within the handler for the tvDB SelectedNode Changed, called above
 							B = true;
 							break;
-						case Database.ChangeTypeValue.Renamed:
+						case (Database.ChangeTypeValue)2:
 							break;
-						case Database.ChangeTypeValue.DataChanged:
+						case Database.ChangeTypeValue.Modification:
 							TN = this.TreeFindEventNode(E);
 							if (TN != null)
 							{

@@ -582,7 +582,7 @@ namespace ALRINO.Scheduler {
             // 
             this.picSplash.BackColor = Color.Black;
             this.picSplash.Cursor = Cursors.Hand;
-            this.picSplash.Image = ((Image)(resources.GetObject("picSplash.Image")));
+            this.picSplash.Image = ((System.Drawing.Image)(resources.GetObject("picSplash.Image")));
             this.picSplash.Location = new System.Drawing.Point(0, 10);
             this.picSplash.Name = "picSplash";
             this.picSplash.Size = new System.Drawing.Size(530, 500);
@@ -1901,7 +1901,7 @@ namespace ALRINO.Scheduler {
             this.gpUserPanel.ColorLeft = SystemColors.ControlLight;
             this.gpUserPanel.ColorRight = SystemColors.ControlLight;
             this.gpUserPanel.Dock = DockStyle.Left;
-            this.gpUserPanel.DownImage = ((Image)(resources.GetObject("gpUserPanel.DownImage")));
+            this.gpUserPanel.DownImage = ((System.Drawing.Image)(resources.GetObject("gpUserPanel.DownImage")));
             this.gpUserPanel.HotTrack = true;
             this.gpUserPanel.HotTrackColor = SystemColors.HotTrack;
             this.gpUserPanel.ImageList = null;
@@ -1915,7 +1915,7 @@ namespace ALRINO.Scheduler {
             this.gpUserPanel.TabIndex = 7;
             this.gpUserPanel.TabPages = session1;
             this.gpUserPanel.TransparentColor = Color.Magenta;
-            this.gpUserPanel.UpImage = ((Image)(resources.GetObject("gpUserPanel.UpImage")));
+            this.gpUserPanel.UpImage = ((System.Drawing.Image)(resources.GetObject("gpUserPanel.UpImage")));
             this.gpUserPanel.AfterLabelEdit += new LabelEditEventHandler(this.gpUserPanel_AfterLabelEdit);
             this.gpUserPanel.TabPageMouseDown += new MouseEventHandler(this.gpUserPanel_TabPageMouseDown);
             this.gpUserPanel.SelectedIndexChanged += new EventHandler(this.gpUserPanel_SelectedIndexChanged);

@@ -249,7 +249,7 @@ namespace ALRINO.Scheduler
 				{
 					if (License.Valid)
 					{
-						if (License.Type == LicenseType.EvalPeriod  &&  License.DaysLeft <= 10)
+						if (License.Type == License.LicenseType.Demo  &&  License.DaysLeft <= 10)
 						{
 							MessageBox.Show("Only " + License.DaysLeft + " days left for evaluating ACP Scheduler. To buy a license go to http://store.example/.",
 								"Demo Expires Soon", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -278,10 +278,10 @@ namespace ALRINO.Scheduler
 			m_AppPath = Assembly.GetEntryAssembly().Location;
 			int iPos = m_AppPath.LastIndexOf("\\Browser\\bin\\");
 			if (iPos == -1)
-				iPos = m_AppPath.LastIndexOf("\\");
+				iPos = m_AppPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
 			m_AppPath = m_AppPath.Remove(iPos, m_AppPath.Length - iPos);
 
-			m_Profile = new ALRINO.Profile.Xml(m_AppPath + "\\Scheduler.exe.xml");
+			m_Profile = new ALRINO.Profile.Xml(System.IO.Path.Combine(m_AppPath, "Scheduler.exe.xml"));
 			m_LastFolder = m_Profile.GetValue("browser", "last folder", "");
 			m_bUserPriorities = m_Profile.GetValue("engine", "user priorities", true);
 
@@ -633,10 +633,10 @@ namespace ALRINO.Scheduler
 			case Plan.StatusValue.Failed:
 				N.ImageIndex = N.SelectedImageIndex = 3;
 				break;
-			case Plan.StatusValue.Expired:
+			case Plan.StatusValue.Running:
 				N.ImageIndex = N.SelectedImageIndex = 4;
 				break;
-			case Plan.StatusValue.Suspended:
+			case Plan.StatusValue.Deferred:
 				N.ImageIndex = N.SelectedImageIndex = 6;
 				break;
 			default:
@@ -657,13 +657,13 @@ namespace ALRINO.Scheduler
 			case Observation.StatusValue.Failed:
 				N.ImageIndex = N.SelectedImageIndex = 3;
 				break;
-			case Observation.StatusValue.Sample:
+			case Observation.StatusValue.Running:
 				N.ImageIndex = N.SelectedImageIndex = 4;
 				break;
-			case Observation.StatusValue.Unknown:
+			case Observation.StatusValue.Disabled:
 				N.ImageIndex = N.SelectedImageIndex = 2;
 				break;
-			case Observation.StatusValue.Suspended:
+			case Observation.StatusValue.Vetoed:
 				N.ImageIndex = N.SelectedImageIndex = 6;
 				break;
 			default:
@@ -693,10 +693,10 @@ namespace ALRINO.Scheduler
 			case Image.StatusValue.Failed:
 				N.ImageIndex = N.SelectedImageIndex = 3;
 				break;
-			case Image.StatusValue.Sample:
+			case Image.StatusValue.Running:
 				N.ImageIndex = N.SelectedImageIndex = 4;
 				break;
-			case Image.StatusValue.Unknown:
+			case Image.StatusValue.Disabled:
 				N.ImageIndex = N.SelectedImageIndex = 6;
 				break;
 			default:

@@ -43,7 +43,7 @@ namespace ALRINO.ACP
             m_Targets = new List<Target>();
             // An empty server name creates the object on the local machine; construction fails if
             // the ProgID cannot be created.
-            m_Plan = Interaction.CreateObject("ACP.Plan", "");
+            m_Plan = Activator.CreateInstance(Type.GetType("ACP.Plan, ACP", true));  // the ProgID's class, from the stand-in assembly
         }
 
         public void Init(CompilerLogger Logger, string User)
@@ -65,7 +65,7 @@ namespace ALRINO.ACP
                 m_Plan, new object[] { });
             // Drops this wrapper's hold on the COM object; the next line makes later use fail fast
             // instead of reaching a released object.
-            Marshal.ReleaseComObject(m_Plan);
+            if (Marshal.IsComObject(m_Plan)) Marshal.ReleaseComObject(m_Plan);
             m_Plan = null;
         }
 

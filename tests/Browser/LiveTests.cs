@@ -1,0 +1,95 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using ALRINO.Scheduler;
+using Xunit;
+
+namespace ALRINO.Scheduler.Tests
+{
+    public class LiveTests
+    {
+        private static ISchedulerRemote Scheduler()
+        {
+            return (ISchedulerRemote)Activator.GetObject(typeof(ISchedulerRemote), "ipc://ACPSchedulerIpc/SchedulerRemote");
+        }
+
+        [Fact]
+        public void Tree_FollowsTheSchedulersChanges()
+        {
+            using (Install inst = new Install())
+            {
+                // One pending plan near the meridian at the simulated clock's start (at the equator)
+                Database db = inst.Db;
+                db.CurrentUser = new User("Alice", db).ID;
+                Project r = db.AddNewProject();
+                r.Name = "Stars";
+                r.Update();
+                Plan p = db.AddNewPlan(r.ID);
+                p.Name = "Leo";
+                p.Update(false);
+                Observation o = db.AddNewObservation(p.ID);
+                o.RA = 11.8;
+                o.Update(false);
+                db.AddNewImage(o.ID).Update(false);
+
+                TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+                l.Start();
+                int port = ((IPEndPoint)l.LocalEndpoint).Port;
+                l.Stop();
+                ALRINO.Profile.Xml prof = new ALRINO.Profile.Xml(Path.Combine(inst.Dir, "Scheduler.exe.xml"));
+                prof.SetValue("engine", "daylight dispatch", true);
+                prof.SetValue("engine", "http command port", port);
+                prof.SetValue("logger", "log directory", Path.Combine(inst.Dir, "logs"));
+                prof.SetValue("clock", "real time", false);
+                prof.SetValue("clock", "simulation time", "20-Mar-2024 00:00:00");
+                prof.SetValue("clock", "simulation rate", 10);
+                prof.SetValue("sim sequencer", "latitude", 0.0);
+                prof.SetValue("sim sequencer", "longitude", 0.0);
+                prof.SetValue("sim sequencer", "has dome", false);
+                prof.SetValue("sim sequencer", "cloud probability", 0.0);
+                prof.SetValue("sim sequencer", "web doc root", inst.Dir);
+
+                ProcessStartInfo si = new ProcessStartInfo("mono", "\"" + Path.Combine(inst.Dir, "Scheduler.exe") + "\" /simulate");
+                si.UseShellExecute = false;
+                si.WorkingDirectory = inst.Dir;
+                si.EnvironmentVariables["MONO_REGISTRY_PATH"] = Install.Reg;
+                using (Process sch = Process.Start(si))
+                {
+                    try
+                    {
+                        for (int n = 0; n < 60 && !sch.HasExited; n++)
+                        {
+                            try { if (Scheduler().WebDocRoot == inst.Dir) break; }
+                            catch (Exception) { }
+                            Thread.Sleep(1000);
+                        }
+                        Assert.False(sch.HasExited, "another Scheduler serves ipc://ACPSchedulerIpc");
+
+                        // The Browser subscribes at its start; the dispatcher then runs the plan
+                        inst.Start();
+                        Assert.EndsWith("Dynamic display from Scheduler enabled", Ui.Get<StatusBar>("statusBar").Text);
+                        TreeNode leo = Ui.Node("Stars", "Leo");
+                        Assert.Equal(0, leo.ImageIndex);
+                        for (int n = 0; n < 120 && leo.ImageIndex != 1; n++)
+                        {
+                            try { new WebClient().DownloadString("http://localhost:" + port + "/startdisp"); }
+                            catch (WebException) { }
+                            Thread.Sleep(1000);
+                        }
+                        Assert.Equal(1, leo.ImageIndex);		// completed, as the Scheduler reported it
+                        Assert.Equal(Plan.StatusValue.Completed, ((Plan)leo.Tag).Status);
+                    }
+                    finally
+                    {
+                        if (!sch.HasExited) sch.Kill();
+                        sch.WaitForExit();
+                    }
+                }
+            }
+        }
+    }
+}
