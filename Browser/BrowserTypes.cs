@@ -86,20 +86,6 @@ namespace ALRINO.Scheduler
 		}
 	}
 
-	/// <summary>
-	/// Keeps a remote object's lease alive by renewing it for RenewalTime at each request; the same
-	/// as the VOEvent receiver's MainForm.RemoteSponsor.
-	/// </summary>
-	public class RemoteSponsor : System.Runtime.Remoting.Lifetime.ClientSponsor,
-							System.Runtime.Remoting.Lifetime.ISponsor
-	{
-		TimeSpan System.Runtime.Remoting.Lifetime.ISponsor.Renewal(
-			System.Runtime.Remoting.Lifetime.ILease lease)
-		{
-			return RenewalTime;
-		}
-	}
-
 	public partial class BrowserForm
 	{
 		// Mono scales the form up for its wider default font and, doing so, moves the detail pages'

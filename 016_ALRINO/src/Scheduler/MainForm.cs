@@ -1629,15 +1629,5 @@ namespace ALRINO.Scheduler
             this.ResumeLayout(false);
             this.PerformLayout();
         }
-
-        public class RemoteSponsor : System.Runtime.Remoting.Lifetime.ClientSponsor,
-                                System.Runtime.Remoting.Lifetime.ISponsor
-        {
-            TimeSpan System.Runtime.Remoting.Lifetime.ISponsor.Renewal(
-                System.Runtime.Remoting.Lifetime.ILease lease)
-            {
-                return RenewalTime;
-            }
-        }
     }
 }
