@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Reflection;
 using System.Threading;
@@ -81,11 +82,9 @@ namespace ALRINO.Scheduler.Tests
 
         public static Form[] Open()
         {
-            FormCollection c = System.Windows.Forms.Application.OpenForms;
-            Form[] a = new Form[c.Count];
-            for (int i = 0; i < a.Length; i++)
-                a[i] = c[i];
-            return a;
+            for (;;)    // taken again while the Browser's thread changes them
+                try { return System.Windows.Forms.Application.OpenForms.Cast<Form>().ToArray(); }
+                catch (InvalidOperationException) { }
         }
 
         public static C Find<C>(Control parent, Func<C, bool> match) where C : Control

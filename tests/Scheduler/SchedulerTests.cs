@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -191,8 +192,8 @@ namespace ALRINO.Scheduler.Tests
                 for (int n = 0; n < 100 && box == null; n++)
                 {
                     Thread.Sleep(100);
-                    foreach (Form f in Application.OpenForms)
-                        box = f;
+                    try { box = Application.OpenForms.Cast<Form>().LastOrDefault(); }
+                    catch (InvalidOperationException) { }   // changed by the program's thread meanwhile
                 }
                 Assert.NotNull(box);        // the refusal, and no main form
                 Assert.IsNotType<MainForm>(box);
