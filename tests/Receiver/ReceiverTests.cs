@@ -54,10 +54,11 @@ namespace ALRINO.Scheduler.Tests
         public void Click(params string[] path) { Main.BeginInvoke((MethodInvoker)(() => Menu(path).PerformClick())); }
 
         // A context menu command of the tray or the settings grid, and what the window shows
-        public void Command(string item) { Main.BeginInvoke((MethodInvoker)(() => ((MenuItem)Field(item)).PerformClick())); }
+        private IAsyncResult m_Command;
+        public void Command(string item) { m_Command = Main.BeginInvoke((MethodInvoker)(() => ((MenuItem)Field(item)).PerformClick())); }
         public string State { get { return Ui(() => Main.Visible + " " + Main.WindowState + " " + ((MenuItem)Field("ctxMenuTrayRestore")).Enabled); } }
 
-        // The message box on show: presses its button once it is up, returns its caption once it is gone
+        // The message box a command shows: presses its button once it is up, returns its caption once the command is done
         public string Answer(string button)
         {
             for (int n = 0; n < 100; n++, Thread.Sleep(100))
@@ -68,8 +69,7 @@ namespace ALRINO.Scheduler.Tests
                     catch (Exception e) when (e is ObjectDisposedException || e is InvalidOperationException) { }  // closed meanwhile
                     if (b == null) continue;
                     f.BeginInvoke((MethodInvoker)b.PerformClick);
-                    for (int m = 0; m < 50 && Forms().Contains(f); m++)
-                        Thread.Sleep(100);
+                    m_Command.AsyncWaitHandle.WaitOne(5000);   // the command that showed it has returned
                     return f.Text;
                 }
             return null;
