@@ -99,8 +99,8 @@ namespace ALRINO.Scheduler.Tests
                 run.WaitLog("[sim] AutoFocus would start now");
                 File.Create(Path.Combine(run.Dir, "WeatherUnsafe")).Close();
                 run.WaitLog("-- Weather Unsafe --");
-                Thread.Sleep(3000);
-                P = run.Plan(P.ID);
+                for (int n = 0; n < 150 && (P = run.Plan(P.ID)).Status != Plan.StatusValue.Pending; n++)  // up to 30 s for the resubmission
+                    Thread.Sleep(200);
                 Assert.Equal(Plan.StatusValue.Pending, P.Status);
                 Assert.Equal(1, P.RetryCount);
                 File.Delete(Path.Combine(run.Dir, "WeatherUnsafe"));
