@@ -216,11 +216,15 @@ namespace ALRINO.Scheduler.Tests
         [DllImport("libX11")] static extern int XFree(IntPtr p);
         [DllImport("libX11")] static extern IntPtr XInternAtom(IntPtr d, string name, bool onlyIfExists);
         [DllImport("libX11")] static extern int XSendEvent(IntPtr d, IntPtr w, bool propagate, IntPtr mask, IntPtr[] ev);
+        [DllImport("libX11")] static extern IntPtr XSetErrorHandler(ErrorHandler h);
+        delegate int ErrorHandler(IntPtr d, IntPtr e);
+        static readonly ErrorHandler s_Ignore = (d, e) => 0;    // a window closed meanwhile (BadWindow) would end the process
 
         public static int Close(string title)
         {
             IntPtr d = XOpenDisplay(IntPtr.Zero);
             Assert.NotEqual(IntPtr.Zero, d);
+            XSetErrorHandler(s_Ignore);
             IntPtr root, parent, children;
             int n, sent = 0;
             XQueryTree(d, XDefaultRootWindow(d), out root, out parent, out children, out n);
