@@ -1,12 +1,10 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Runtime.Remoting.Channels;
 using System.Threading;
 using System.Windows.Forms;
 using ALRINO.Scheduler;
-using Microsoft.Win32;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -18,7 +16,6 @@ namespace ALRINO.Scheduler.Tests
     // once per domain); Start runs the Browser program in this domain on its own thread
     public sealed class Install : IDisposable
     {
-        public const string Key = @"Software\Telvetia\ACP Scheduler";
         public static readonly string Reg = Path.Combine(Path.GetTempPath(), "browsertest-reg-" + Guid.NewGuid().ToString("N"));
         public static readonly string Bin = Path.GetDirectoryName(typeof(Install).Assembly.Location);
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "browsertest-" + Guid.NewGuid().ToString("N"));
@@ -47,19 +44,7 @@ namespace ALRINO.Scheduler.Tests
 
         public Install(int firstRunDaysAgo = 0)
         {
-            string inst = Path.Combine(Bin, "../../../install");
-            foreach (string f in Directory.GetFiles(inst, "*", SearchOption.AllDirectories))
-            {
-                string to = Path.Combine(Dir, f.Substring(inst.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(f, to);
-            }
-            File.Copy(Path.Combine(inst, "Empty SchedulerData.mdb"), Path.Combine(Dir, "SchedulerData.mdb"), true);
-            using (RegistryKey k = Registry.LocalMachine.CreateSubKey(Key))
-            {
-                k.SetValue("InstallPath", Dir);
-                k.SetValue("FirstRun", DateTime.UtcNow.AddDays(-firstRunDaysAgo).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
-            }
+            TestInstall.Copy(Dir, firstRunDaysAgo);
             Database db = new Database();
             db.ConnectNoConstraints();
             foreach (string f in Directory.GetFiles(Path.Combine(Dir, "ConstraintPlugIns"), "*.dll"))

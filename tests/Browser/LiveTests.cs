@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using ALRINO.Scheduler;
@@ -36,21 +35,9 @@ namespace ALRINO.Scheduler.Tests
                 o.Update(false);
                 db.AddNewImage(o.ID).Update(false);
 
-                TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-                l.Start();
-                int port = ((IPEndPoint)l.LocalEndpoint).Port;
-                l.Stop();
-                ALRINO.Profile.Xml prof = new ALRINO.Profile.Xml(Path.Combine(inst.Dir, "Scheduler.exe.xml"));
+                int port = TestInstall.FreePort();
+                ALRINO.Profile.Xml prof = TestInstall.Simulation(inst.Dir, port, "20-Mar-2024 00:00:00");
                 prof.SetValue("engine", "daylight dispatch", true);
-                prof.SetValue("engine", "http command port", port);
-                prof.SetValue("logger", "log directory", Path.Combine(inst.Dir, "logs"));
-                prof.SetValue("clock", "real time", false);
-                prof.SetValue("clock", "simulation time", "20-Mar-2024 00:00:00");
-                prof.SetValue("clock", "simulation rate", 10);
-                prof.SetValue("sim sequencer", "latitude", 0.0);
-                prof.SetValue("sim sequencer", "longitude", 0.0);
-                prof.SetValue("sim sequencer", "has dome", false);
-                prof.SetValue("sim sequencer", "cloud probability", 0.0);
                 prof.SetValue("sim sequencer", "web doc root", inst.Dir);
 
                 ProcessStartInfo si = new ProcessStartInfo("mono", "\"" + Path.Combine(inst.Dir, "Scheduler.exe") + "\" /simulate");

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -13,7 +12,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using ALRINO.Scheduler;
-using Microsoft.Win32;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -97,7 +95,6 @@ namespace ALRINO.Scheduler.Tests
     // receiver runs in a domain of its own, as its program starts, and this is its broker.
     public sealed class Receiver : IDisposable
     {
-        public const string Key = @"Software\Telvetia\ACP Scheduler";
         public static readonly string Reg = Path.Combine(Path.GetTempPath(), "rcvtest-reg-" + Guid.NewGuid().ToString("N"));
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "rcvtest-" + Guid.NewGuid().ToString("N"));
         public readonly Window Window;
@@ -111,23 +108,10 @@ namespace ALRINO.Scheduler.Tests
         public Receiver()
         {
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Reg);
-            string inst = Path.Combine(Path.GetDirectoryName(typeof(Receiver).Assembly.Location), "../../../install");
-            foreach (string f in Directory.GetFiles(inst, "*", SearchOption.AllDirectories))
-            {
-                string to = Path.Combine(Dir, f.Substring(inst.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(f, to);
-            }
-            File.Copy(Path.Combine(inst, "Empty SchedulerData.mdb"), Path.Combine(Dir, "SchedulerData.mdb"), true);
-            File.Delete(Path.Combine(Dir, "Scheduler.exe.xml"));
+            TestInstall.Copy(Dir);
             File.Delete(Path.Combine(Dir, "VOReceiver.exe.xml"));
-            using (RegistryKey k = Registry.LocalMachine.CreateSubKey(Key))
-            {
-                k.SetValue("InstallPath", Dir);
-                k.SetValue("FirstRun", DateTime.UtcNow.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
-            }
             ALRINO.Profile.Xml prof = new ALRINO.Profile.Xml(Path.Combine(Dir, "Scheduler.exe.xml"));
-            prof.SetValue("engine", "http command port", FreePort());
+            prof.SetValue("engine", "http command port", TestInstall.FreePort());
             prof.SetValue("logger", "log directory", Path.Combine(Dir, "logs"));
             prof.SetValue("sim sequencer", "latitude", 60.0);
             prof.SetValue("sim sequencer", "has dome", false);
@@ -181,15 +165,6 @@ namespace ALRINO.Scheduler.Tests
                 Directory.Delete(Dir, true);
                 Directory.Delete(Reg, true);
             }
-        }
-
-        private static int FreePort()
-        {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
         }
 
         // One broker message over VTP, and the receiver's answer

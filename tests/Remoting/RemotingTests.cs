@@ -4,14 +4,12 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Ipc;
 using System.Runtime.Serialization.Formatters;
 using System.Threading;
 using ALRINO.Scheduler;
-using Microsoft.Win32;
 using Xunit;
 
 namespace ALRINO.Scheduler.Tests
@@ -57,35 +55,10 @@ namespace ALRINO.Scheduler.Tests
         private static int RunScheduler(Action<ISchedulerRemote> client, Func<int, bool> done)
         {
             string dir = Path.Combine(Path.GetTempPath(), "remtest-" + Guid.NewGuid().ToString("N"));
-            string inst = Path.Combine(Path.GetDirectoryName(typeof(RemotingTests).Assembly.Location), "../../../install");
-            foreach (string f in Directory.GetFiles(inst, "*", SearchOption.AllDirectories))
-            {
-                string to = Path.Combine(dir, f.Substring(inst.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(f, to);
-            }
-            File.Copy(Path.Combine(inst, "Empty SchedulerData.mdb"), Path.Combine(dir, "SchedulerData.mdb"), true);
-            File.Delete(Path.Combine(dir, "Scheduler.exe.xml"));
-            using (RegistryKey k = Registry.LocalMachine.CreateSubKey(@"Software\Telvetia\ACP Scheduler"))
-            {
-                k.SetValue("InstallPath", dir);
-                k.SetValue("FirstRun", DateTime.UtcNow.ToString("yyyy-MM-dd"));
-            }
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            ALRINO.Profile.Xml prof = new ALRINO.Profile.Xml(Path.Combine(dir, "Scheduler.exe.xml"));
+            TestInstall.Copy(dir);
+            int port = TestInstall.FreePort();
+            ALRINO.Profile.Xml prof = TestInstall.Simulation(dir, port, "20-Mar-2024 00:00:00");
             prof.SetValue("engine", "daylight dispatch", true);
-            prof.SetValue("engine", "http command port", port);
-            prof.SetValue("logger", "log directory", Path.Combine(dir, "logs"));
-            prof.SetValue("clock", "real time", false);
-            prof.SetValue("clock", "simulation time", "20-Mar-2024 00:00:00");
-            prof.SetValue("clock", "simulation rate", 10);
-            prof.SetValue("sim sequencer", "latitude", 0.0);
-            prof.SetValue("sim sequencer", "longitude", 0.0);
-            prof.SetValue("sim sequencer", "has dome", false);
-            prof.SetValue("sim sequencer", "cloud probability", 0.0);
             prof.SetValue("sim sequencer", "web doc root", dir);
 
             Database db = new Database();

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -20,7 +19,6 @@ namespace ALRINO.Scheduler.Tests
     // once per domain), and a copy of the built install folder with a fresh database
     public sealed class Install : IDisposable
     {
-        public const string Key = @"Software\Telvetia\ACP Scheduler";
         public static readonly string Reg = Path.Combine(Path.GetTempPath(), "schedtest-reg-" + Guid.NewGuid().ToString("N"));
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "schedtest-" + Guid.NewGuid().ToString("N"));
         private readonly string m_OldReg = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
@@ -33,20 +31,7 @@ namespace ALRINO.Scheduler.Tests
         public Install(int firstRunDaysAgo = 0)
         {
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Reg);
-            string inst = Path.Combine(Path.GetDirectoryName(typeof(Install).Assembly.Location), "../../../install");
-            foreach (string f in Directory.GetFiles(inst, "*", SearchOption.AllDirectories))
-            {
-                string to = Path.Combine(Dir, f.Substring(inst.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(f, to);
-            }
-            File.Copy(Path.Combine(inst, "Empty SchedulerData.mdb"), Path.Combine(Dir, "SchedulerData.mdb"), true);
-            File.Delete(Path.Combine(Dir, "Scheduler.exe.xml"));
-            using (RegistryKey k = Registry.LocalMachine.CreateSubKey(Key))
-            {
-                k.SetValue("InstallPath", Dir);
-                k.SetValue("FirstRun", DateTime.UtcNow.AddDays(-firstRunDaysAgo).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
-            }
+            TestInstall.Copy(Dir, firstRunDaysAgo);
         }
 
         public void Dispose()
@@ -54,8 +39,6 @@ namespace ALRINO.Scheduler.Tests
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", m_OldReg);
             Directory.Delete(Dir, true);
         }
-
-        public ALRINO.Profile.Xml Profile { get { return new ALRINO.Profile.Xml(Path.Combine(Dir, "Scheduler.exe.xml")); } }
 
         public Database Connect()
         {
@@ -82,21 +65,9 @@ namespace ALRINO.Scheduler.Tests
         {
             using (Install inst = new Install())
             {
-                TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-                l.Start();
-                int port = ((IPEndPoint)l.LocalEndpoint).Port;
-                l.Stop();
-                ALRINO.Profile.Xml prof = inst.Profile;
+                int port = TestInstall.FreePort();
+                ALRINO.Profile.Xml prof = TestInstall.Simulation(inst.Dir, port, "20-Mar-2024 00:00:00");
                 prof.SetValue("engine", "daylight dispatch", true);
-                prof.SetValue("engine", "http command port", port);
-                prof.SetValue("logger", "log directory", Path.Combine(inst.Dir, "logs"));
-                prof.SetValue("clock", "real time", false);         // a simulated clock that sleeps no time
-                prof.SetValue("clock", "simulation time", "20-Mar-2024 00:00:00");
-                prof.SetValue("clock", "simulation rate", 10);
-                prof.SetValue("sim sequencer", "latitude", 0.0);
-                prof.SetValue("sim sequencer", "longitude", 0.0);
-                prof.SetValue("sim sequencer", "has dome", false);
-                prof.SetValue("sim sequencer", "cloud probability", 0.0);
 
                 // One project, one plan of two observations near the meridian at the clock's start
                 Database db = inst.Connect();
@@ -167,10 +138,10 @@ namespace ALRINO.Scheduler.Tests
         {
             using (new Install())
             {
-                using (RegistryKey k = Registry.LocalMachine.CreateSubKey(Install.Key))
+                using (RegistryKey k = Registry.LocalMachine.CreateSubKey(TestInstall.Key))
                     k.DeleteValue("FirstRun");
                 Assert.Equal(30, License.DaysLeft);
-                using (RegistryKey k = Registry.LocalMachine.CreateSubKey(Install.Key))
+                using (RegistryKey k = Registry.LocalMachine.CreateSubKey(TestInstall.Key))
                 {
                     Assert.Equal(DateTime.UtcNow.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), k.GetValue("FirstRun"));
                     k.SetValue("FirstRun", "someday");

@@ -1,13 +1,10 @@
 using System;
 using System.Diagnostics;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using System.Threading;
-using Microsoft.Win32;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -20,7 +17,7 @@ namespace ALRINO.Scheduler.Tests
     {
         public static readonly string Reg = Path.Combine(Path.GetTempPath(), "schedjobs-reg-" + Guid.NewGuid().ToString("N"));
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "schedjobs-" + Guid.NewGuid().ToString("N"));
-        public readonly int Port = FreePort();
+        public readonly int Port = TestInstall.FreePort();
         public readonly ALRINO.Profile.Xml Profile;
         private Process m_Proc;
         private string m_Out = "";
@@ -34,40 +31,10 @@ namespace ALRINO.Scheduler.Tests
         public Run(string utc)
         {
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Reg);
-            string inst = Path.Combine(Path.GetDirectoryName(typeof(Run).Assembly.Location), "../../../install");
-            foreach (string f in Directory.GetFiles(inst, "*", SearchOption.AllDirectories))
-            {
-                string to = Path.Combine(Dir, f.Substring(inst.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(f, to);
-            }
-            File.Copy(Path.Combine(inst, "Empty SchedulerData.mdb"), Path.Combine(Dir, "SchedulerData.mdb"), true);
-            foreach (string f in new string[] { "Scheduler.exe.xml", "SimLastAFTime.txt", "WeatherUnsafe" })
+            TestInstall.Copy(Dir);
+            foreach (string f in new string[] { "SimLastAFTime.txt", "WeatherUnsafe" })
                 File.Delete(Path.Combine(Dir, f));     // the state of runs there
-            using (RegistryKey k = Registry.LocalMachine.CreateSubKey(@"Software\Telvetia\ACP Scheduler"))
-            {
-                k.SetValue("InstallPath", Dir);
-                k.SetValue("FirstRun", DateTime.UtcNow.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
-            }
-            Profile = new ALRINO.Profile.Xml(Path.Combine(Dir, "Scheduler.exe.xml"));
-            Profile.SetValue("engine", "http command port", Port);
-            Profile.SetValue("logger", "log directory", Path.Combine(Dir, "logs"));
-            Profile.SetValue("clock", "real time", false);
-            Profile.SetValue("clock", "simulation time", utc);
-            Profile.SetValue("clock", "simulation rate", 10);
-            Profile.SetValue("sim sequencer", "latitude", 0.0);
-            Profile.SetValue("sim sequencer", "longitude", 0.0);
-            Profile.SetValue("sim sequencer", "has dome", false);
-            Profile.SetValue("sim sequencer", "cloud probability", 0.0);
-        }
-
-        public static int FreePort()
-        {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
+            Profile = TestInstall.Simulation(Dir, Port, utc);
         }
 
         public Database Connect()
