@@ -158,6 +158,7 @@ namespace ALRINO.Scheduler.Tests
                 MethodInfo main = typeof(MainForm).Assembly.GetType("ALRINO.Scheduler.Program")
                     .GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
                 Thread t = new Thread(() => main.Invoke(null, new object[] { new string[0] }));
+                t.IsBackground = true;      // a box left open fails the test, not the runner's exit
                 t.Start();
                 Form box = null;
                 for (int n = 0; n < 100 && box == null; n++)

@@ -244,6 +244,7 @@ namespace ALRINO.Scheduler.Tests
             if (box != null)
                 for (int n = 0; n < 100 && X11.Close(box) == 0; n++)
                     Thread.Sleep(100);
+            Assert.Equal(0, Task.WaitAny(new Task[] { commit }, 60000));     // no box left open
             commit.GetAwaiter().GetResult();
         }
 
