@@ -13,7 +13,7 @@ runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tool
 passed=0; failed=0; status=0
 for proj in $(grep -o 'tests/[^"]*\.Tests\.csproj' ALRINO.slnx); do
   name=$(basename "$proj" .csproj)
-  out=$(timeout -k 10 900 mono "$runner" "$(dirname "$proj")/bin/$name.dll" -noshadow -verbose 2>&1) || status=1
+  out=$(timeout -k 10 600 mono "$runner" "$(dirname "$proj")/bin/$name.dll" -noshadow -verbose 2>&1) || status=1
   echo "$out"
   sum=$(echo "$out" | grep -E "^ +$name +Total: *[0-9]+, Errors: *[0-9]+, Failed: *[0-9]+") || { status=1; echo "$name: no test summary"; continue; }
   t=$(echo "$sum" | sed -E 's/.*Total: *([0-9]+).*/\1/'); e=$(echo "$sum" | sed -E 's/.*Errors: *([0-9]+).*/\1/'); f=$(echo "$sum" | sed -E 's/.*Failed: *([0-9]+).*/\1/')
