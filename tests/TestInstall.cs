@@ -1,14 +1,16 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Windows.Forms;
 using Microsoft.Win32;
 
 namespace ALRINO.Scheduler.Tests
 {
     // What the test projects that run a program share: a copy of the built install folder, a free
-    // port, and the Scheduler's settings for a simulated clock at a site on the equator
+    // port, the Scheduler's settings for a simulated clock at a site on the equator, and the open forms
     public static class TestInstall
     {
         public const string Key = @"Software\Telvetia\ACP Scheduler";
@@ -57,6 +59,14 @@ namespace ALRINO.Scheduler.Tests
             prof.SetValue("sim sequencer", "has dome", false);
             prof.SetValue("sim sequencer", "cloud probability", 0.0);
             return prof;
+        }
+
+        // A copy of the open forms, taken again while the program's thread changes them
+        public static Form[] OpenForms()
+        {
+            for (;;)
+                try { return System.Windows.Forms.Application.OpenForms.Cast<Form>().ToArray(); }
+                catch (InvalidOperationException) { }
         }
     }
 }

@@ -60,7 +60,7 @@ namespace ALRINO.Scheduler.Tests
         {
             for (int n = 0; n < 5 && m_Ended != null && !m_Ended.WaitOne(0); n++)
             {
-                foreach (Form f in Ui.Open())		// dialogs left open, then the main window
+                foreach (Form f in TestInstall.OpenForms())		// dialogs left open, then the main window
                     if (f.IsHandleCreated)
                         f.BeginInvoke((MethodInvoker)f.Close);
                 m_Ended.WaitOne(2000);
@@ -137,7 +137,7 @@ namespace ALRINO.Scheduler.Tests
         public Form Start()
         {
             BrowserForm.frmMain = null;
-            Form[] before = Ui.Open();
+            Form[] before = TestInstall.OpenForms();
             s_Runs.Add(m_Ended = new ManualResetEvent(false));
             return WaitForm(before);
         }
@@ -148,7 +148,7 @@ namespace ALRINO.Scheduler.Tests
             for (int n = 0; n < 100; n++)
             {
                 Thread.Sleep(100);
-                foreach (Form f in Ui.Open())
+                foreach (Form f in TestInstall.OpenForms())
                     if (f.IsHandleCreated && f.Visible && Array.IndexOf(not, f) == -1 && !(f is Rilling.Common.UI.Forms.MessageBalloon))
                         return f;
             }

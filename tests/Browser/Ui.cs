@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Drawing;
 using System.Reflection;
 using System.Threading;
@@ -46,7 +45,7 @@ namespace ALRINO.Scheduler.Tests
         {
             Exception err = null;
             List<Form> open = new List<Form>();
-            open.AddRange(Open());
+            open.AddRange(TestInstall.OpenForms());
             IAsyncResult ar = Form.BeginInvoke((MethodInvoker)delegate { try { a(); } catch (Exception e) { err = e; } });
             foreach (Action<Form> answer in answers)
             {
@@ -78,13 +77,6 @@ namespace ALRINO.Scheduler.Tests
         public static void Menu(string item, params Action<Form>[] answers)
         {
             Menu(Get<MenuItem>(item), answers);
-        }
-
-        public static Form[] Open()
-        {
-            for (;;)    // taken again while the Browser's thread changes them
-                try { return System.Windows.Forms.Application.OpenForms.Cast<Form>().ToArray(); }
-                catch (InvalidOperationException) { }
         }
 
         public static C Find<C>(Control parent, Func<C, bool> match) where C : Control

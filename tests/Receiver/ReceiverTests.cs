@@ -24,19 +24,13 @@ namespace ALRINO.Scheduler.Tests
         private static Form Main { get { return Application.OpenForms["MainForm"]; } }
         private static object Field(string name) { return Main.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Main); }
         private static T Ui<T>(Func<T> f) { return (T)Main.Invoke(f); }
-        private static Form[] Forms()    // a copy of the open forms, taken again while the window's thread changes them
-        {
-            for (;;)
-                try { return Application.OpenForms.Cast<Form>().ToArray(); }
-                catch (InvalidOperationException) { }
-        }
         public override object InitializeLifetimeService() { return null; }
 
         public bool Started { get { return Main != null && Main.IsHandleCreated; } }
         public void Sync() { Ui(() => 0); }    // returns once the window's thread is free (an event handled)
         public void Close()
         {
-            foreach (Form f in Forms())
+            foreach (Form f in TestInstall.OpenForms())
                 f.BeginInvoke((MethodInvoker)f.Close);
         }
 
@@ -60,7 +54,7 @@ namespace ALRINO.Scheduler.Tests
         public string Answer(string button)
         {
             for (int n = 0; n < 100; n++, Thread.Sleep(100))
-                foreach (Form f in Forms().Where(x => x != Main && x.Visible))
+                foreach (Form f in TestInstall.OpenForms().Where(x => x != Main && x.Visible))
                 {
                     Button b = null;
                     try { b = (Button)f.Invoke((Func<Button>)(() => f.Controls.OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == button))); }

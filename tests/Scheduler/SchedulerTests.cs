@@ -164,8 +164,7 @@ namespace ALRINO.Scheduler.Tests
                 for (int n = 0; n < 100 && box == null; n++)
                 {
                     Thread.Sleep(100);
-                    try { box = Application.OpenForms.Cast<Form>().LastOrDefault(); }
-                    catch (InvalidOperationException) { }   // changed by the program's thread meanwhile
+                    box = TestInstall.OpenForms().LastOrDefault();
                 }
                 Assert.NotNull(box);        // the refusal, and no main form
                 Assert.IsNotType<MainForm>(box);
