@@ -340,15 +340,15 @@ namespace ALRINO.Scheduler {
 
                     // get paths from ACP
                     ACP.Application acpApp = new ApplicationClass();
-                    m_ACPScriptsPath = acpApp.Path + "\\Scripts";
-                    m_ConfigFilePath = acpApp.ConfigPath + "\\Scheduler";
+                    m_ACPScriptsPath = Path.Combine(acpApp.Path, "Scripts");
+                    m_ConfigFilePath = Path.Combine(acpApp.ConfigPath, "Scheduler");
                     Directory.CreateDirectory(m_ConfigFilePath); // Make sure the Scheduler dir exists
 					m_WebIP = acpApp.WebIPAddress;
 					m_WebPort = acpApp.WebIPPort;
 					m_WebTLSActive = acpApp.TLSSecurityActive;
 					m_TLSPort = acpApp.TLSIPPort;
 					m_TLSDomain = acpApp.TLSCertificateDomain;
-					Marshal.ReleaseComObject(acpApp);
+					if (Marshal.IsComObject(acpApp)) Marshal.ReleaseComObject(acpApp);
 
                     // declare we are active in ACP
                     bool ACPIdle = m_ACPUtil.ScriptActive;	// warmup
@@ -431,23 +431,23 @@ namespace ALRINO.Scheduler {
 			try {
 				if (m_ACPUtil != null) {
 					m_ACPUtil.Scheduler.DispatcherEnabled = false;	// Stop any ACP Dispatch
-					Marshal.ReleaseComObject(m_ACPUtil);
+					if (Marshal.IsComObject(m_ACPUtil)) Marshal.ReleaseComObject(m_ACPUtil);
 					m_ACPUtil = null;
 				}
 
 				if (m_ACPTelescope != null) {
-					Marshal.ReleaseComObject(m_ACPTelescope);
+					if (Marshal.IsComObject(m_ACPTelescope)) Marshal.ReleaseComObject(m_ACPTelescope);
 					m_ACPTelescope = null;
 				}
 
 				if (m_ACPRotator != null) {
-					Marshal.ReleaseComObject(m_ACPRotator);
+					if (Marshal.IsComObject(m_ACPRotator)) Marshal.ReleaseComObject(m_ACPRotator);
 					m_ACPRotator = null;
 				}
 
 				if (m_ACPVoice != null) {
 					m_ACPVoice.Speak("ACP Scheduler has released me.");
-					Marshal.ReleaseComObject(m_ACPVoice);
+					if (Marshal.IsComObject(m_ACPVoice)) Marshal.ReleaseComObject(m_ACPVoice);
 					m_ACPVoice = null;
 				}
 			} catch (Exception ex) {
@@ -468,7 +468,7 @@ namespace ALRINO.Scheduler {
 
 			m_ACPVoice.Speak("The scheduler is starting " + Obs.Name);
 			Logger.Log("Send Observation " + Obs.Name + " to ACP Sequencer", LogLevel.Normal);
-			if (!RunScript(Engine.Path + "\\AcquireScheduler.vbs", "")) {
+			if (!RunScript(Path.Combine(Engine.Path, "AcquireScheduler.vbs"), "")) {
 				Obs.AcquireNow = false;
 				Obs.Update(false);					// we set the value ourselves, no need for late refresh
 				return Engine.AcquisitionStatus.SequencerFailure;
@@ -565,7 +565,7 @@ namespace ALRINO.Scheduler {
 
 		public void DoAutoFlats(bool isDawn) {
 			string flatType = (isDawn ? "Dawn" : "Dusk");
-			string flatPath = m_ACPUtil.Prefs.LocalUser.DefaultPlanDir + "\\Scheduler" + flatType + "Flats.txt";
+			string flatPath = Path.Combine(m_ACPUtil.Prefs.LocalUser.DefaultPlanDir, "Scheduler" + flatType + "Flats.txt");
 			if (!File.Exists(flatPath)) {
 				Logger.Log("ERROR: " + flatType + " flats requested, but no Scheduler" + flatType + "Flats.txt plan file found", LogLevel.Brief);
 				return;
@@ -580,7 +580,7 @@ namespace ALRINO.Scheduler {
 				}
 				m_ACPVoice.Speak("The scheduler is starting " + flatType + " auto flats.");
 				Logger.Log("Start ACP AutoFlat script for " + flatType + " flats", LogLevel.Normal);		// log this before launch
-				RunScript(m_ACPScriptsPath + "\\AutoFlat.vbs", flatPath);
+				RunScript(Path.Combine(m_ACPScriptsPath, "AutoFlat.vbs"), flatPath);
 			} finally {
 				if (m_ScreenFlats) {
 					m_ACPWeather.EnableUnsafeInterrupts();
@@ -593,11 +593,11 @@ namespace ALRINO.Scheduler {
 			m_bFunctionTestMode = false;
 			m_ACPVoice.Speak("The scheduler is starting an auto focus operation.");
 			Logger.Log("Start special ACP AutoFocus script for scheduler", LogLevel.Normal);	// log this before launch
-			RunScript(Engine.Path + "\\AutoFocusScheduler.vbs", "");
+			RunScript(Path.Combine(Engine.Path, "AutoFocusScheduler.vbs"), "");
 		}
 
 		public void DoCalFrames() {
-			string calPath = m_ACPUtil.Prefs.LocalUser.DefaultPlanDir + "\\SchedulerCalFrames.txt";
+			string calPath = Path.Combine(m_ACPUtil.Prefs.LocalUser.DefaultPlanDir, "SchedulerCalFrames.txt");
 			m_bFunctionTestMode = false;
 			if (!File.Exists(calPath)) {
 				Logger.Log("ERROR: Dawn cal frames requested, but no SchedulerCalFrames.txt plan file found", LogLevel.Brief);
@@ -609,7 +609,7 @@ namespace ALRINO.Scheduler {
 				Logger.Log("Weather safety is now disabled", LogLevel.Normal);
 				m_ACPVoice.Speak("The scheduler is doing dawn calibration frames.");
 				Logger.Log("Start ACP Sequencer's SchedulerCalFrames.txt observing plan", LogLevel.Normal);
-				RunScript(m_ACPScriptsPath + "\\AcquireImages.js", calPath);
+				RunScript(Path.Combine(m_ACPScriptsPath, "AcquireImages.js"), calPath);
 			} finally {
 				m_ACPWeather.EnableUnsafeInterrupts();
 				Logger.Log("Weather safety is re-enabled", LogLevel.Normal);
@@ -1019,7 +1019,7 @@ namespace ALRINO.Scheduler {
 		}
 
 		private string FindSpecialScript(string scrPath, string scrName) {
-			string scrBase = scrPath + "\\" + scrName;
+			string scrBase = Path.Combine(scrPath, scrName);
 			if (File.Exists(scrBase + ".vbs")) {
 				return scrBase + ".vbs";
 			}
@@ -1045,7 +1045,7 @@ namespace ALRINO.Scheduler {
 			if (script == "") {
 				return "";
 			}
-			string dstPath = m_ConfigFilePath + "\\" + Path.GetFileName(script);
+			string dstPath = Path.Combine(m_ConfigFilePath, Path.GetFileName(script));
 			File.Move(script, dstPath);
 			return dstPath;
 		}
