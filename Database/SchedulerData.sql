@@ -20,7 +20,7 @@ CREATE TABLE Project (
     ContactOrganization TEXT NOT NULL DEFAULT '',
     Observers TEXT NOT NULL DEFAULT '',
     ExternalID TEXT NOT NULL DEFAULT '',
-    Disabled BIT NOT NULL DEFAULT 0
+    Disabled BIT NOT NULL DEFAULT 1
 );
 
 CREATE TABLE Plan (

@@ -236,8 +236,8 @@ namespace ALRINO.Scheduler.Tests
             {
                 DateTime now = new DateTime(2024, 5, 1, 22, 0, 0);
                 Plan ready = t.NewPlan("ready", 1), paused = t.NewPlan("paused", 1), running = t.NewPlan("running", 1, t.DB.Project(paused.ProjectID));
-                Project pr = paused.Project;
-                pr.Disabled = true;
+                Project pr = ready.Project;
+                pr.Disabled = false;  // resumed; a new project starts paused, as "paused" stays
                 pr.Update();
                 running.Status = Plan.StatusValue.Running;
                 running.Update(true);
@@ -279,6 +279,21 @@ namespace ALRINO.Scheduler.Tests
                 ready.Update(true);
                 Assert.Equal(new[] { ready.ID }, IDs(t.DB.PlansForMonitorMode(now)));
                 Assert.Empty(t.DB.PlansForMonitorMode(now.AddDays(-1.5)));
+            }
+        }
+
+        [Fact]
+        public void NewProject_StartsPaused_ItsPlansAreNotRunUntilResumed()
+        {
+            using (TestDb t = new TestDb())
+            {
+                Plan p = t.NewPlan("new", 1);
+                Project r = p.Project;
+                Assert.True(r.Disabled);
+                Assert.Empty(t.DB.Plans(Plan.StatusValue.Pending));
+                r.Disabled = false;
+                r.Update();
+                Assert.Equal(new[] { p.ID }, IDs(t.DB.Plans(Plan.StatusValue.Pending)));
             }
         }
 
