@@ -99,7 +99,7 @@ namespace ALRINO.Scheduler
         }
         public double HA
         {
-            set { m_HA = value; }
+            set { m_HA = (value > 12.0 ? value - 24.0 : value) * 15.0; } // hours, 0 to 24, to degrees, -180 to 180
         }
         public double Az
         {

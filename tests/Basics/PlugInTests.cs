@@ -51,6 +51,17 @@ namespace ALRINO.Tests
 			Assert.Equal(Utc.AddMinutes(10), c.EstimatedTime);   // wait for the exposure's length
 		}
 
+		[Fact]
+		public void AltAzRotationTakesTheEnginesHourAngleInHours()
+		{
+			AltAzRotationConstraint c = new AltAzRotationConstraint();
+			c.UTC = Utc;
+			c.Lat = 34.0; c.Dec = 45.28; c.HA = 1.7; c.Az = 307.7; c.Alt = 67.5; c.PA = 0.0;   // Deneb 1.7 h west, as the engine passes it
+			c.UpLimit = 75.0; c.MinElev = 10.0; c.Duration = 600.0;
+			c.AlignMode = AlignModeType.AltAz;
+			Assert.Equal(ConstraintResult.Allow, c.Allowable());
+		}
+
 		// Test double of the engine's host: records what a plug-in logs.
 		class LogHost : IConstraintHost
 		{
