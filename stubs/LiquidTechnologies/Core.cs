@@ -161,6 +161,8 @@ namespace LiquidTechnologies.Runtime
 					i++;
 				}
 			}
+			Member lacking = group ? null : meta.Elems.FirstOrDefault(x => x.A.Mnd && !done.Contains(x));
+			if (lacking != null) throw o.Error("The mandatory element " + lacking.A.Name + " is missing from " + o._elementName, false);
 			return done.Count > 0;
 		}
 
@@ -344,7 +346,7 @@ namespace LiquidTechnologies.Runtime
 	public abstract class MemberAttribute : Attribute
 	{
 		internal string Name, Ns, Valid, MinI, MaxI, MinE, MaxE, FromString, ToStringMethod;
-		internal bool IsAttribute, Cls, Col, Pseudo, Choice;
+		internal bool IsAttribute, Cls, Col, Pseudo, Choice, Mnd;
 		internal Type Class, EnumClass;
 
 		protected MemberAttribute(bool isAttribute, string name, string ns, string valid)

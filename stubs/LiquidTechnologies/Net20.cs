@@ -228,12 +228,12 @@ namespace LiquidTechnologies.Runtime.Net20
 
 	public class ElementInfoSeqClsMndAttribute : ElementInfoSeqClsOptAttribute
 	{
-		public ElementInfoSeqClsMndAttribute(string name, string ns, XmlObjectBase.XmlElementType type, Type cls, bool isAbstract) : base(name, ns, type, cls) { }
+		public ElementInfoSeqClsMndAttribute(string name, string ns, XmlObjectBase.XmlElementType type, Type cls, bool isAbstract) : base(name, ns, type, cls) { Mnd = true; }
 	}
 
 	public class ElementInfoAllClsMndAttribute : ElementInfoSeqClsOptAttribute
 	{
-		public ElementInfoAllClsMndAttribute(string name, string ns, XmlObjectBase.XmlElementType type, Type cls, bool isAbstract) : base(name, ns, type, cls) { }
+		public ElementInfoAllClsMndAttribute(string name, string ns, XmlObjectBase.XmlElementType type, Type cls, bool isAbstract) : base(name, ns, type, cls) { Mnd = true; }
 	}
 
 	public class ElementInfoSeqClsColAttribute : MemberAttribute

@@ -218,6 +218,7 @@ namespace LiquidTechnologies.Runtime.Net35
 			: base(false, name, ns, null)
 		{
 			Limits(minInclusive, maxInclusive, minExclusive, maxExclusive);
+			Mnd = true;
 		}
 	}
 
@@ -267,7 +268,7 @@ namespace LiquidTechnologies.Runtime.Net35
 
 	public class ElementInfoSeqClsMndAttribute : ElementInfoSeqClsOptAttribute
 	{
-		public ElementInfoSeqClsMndAttribute(string name, string ns, XmlObjectBase.XmlElementType type, Type cls, bool isAbstract) : base(name, ns, type, cls) { }
+		public ElementInfoSeqClsMndAttribute(string name, string ns, XmlObjectBase.XmlElementType type, Type cls, bool isAbstract) : base(name, ns, type, cls) { Mnd = true; }
 	}
 
 	public class ElementInfoSeqClsColAttribute : MemberAttribute

@@ -199,6 +199,18 @@ namespace Xml.Tests
 		}
 
 		[Fact]
+		public void ARequestWithoutItsUserNameIsRefused_AndNoUserAdded()
+		{
+			using (ImportDb t = new ImportDb())
+			{
+				Importer imp = new Importer(t.DB);
+				Assert.StartsWith("Bad RTML message", Assert.Throws<ApplicationException>(() => imp.ImportString(Request("").Replace("<UserName>jim</UserName>", ""))).Message);
+				Assert.Empty(t.DB.Users());
+				Assert.Equal(0, t.PlanCount);
+			}
+		}
+
+		[Fact]
 		public void AFailingRequestRollsBackTheWholeImport()
 		{
 			using (ImportDb t = new ImportDb())
