@@ -107,6 +107,21 @@ namespace Xml.Tests
 		}
 
 		[Fact]
+		public void AnEventReadThenWrittenTwiceHasEachItemOnce()
+		{
+			Document d = new Document();
+			d.XML = Event;
+			Assert.Single(d.Parameters);     // the lists loaded from what was read
+			Assert.Single(d.ParameterGroups);
+			Assert.Single(d.Inferences);
+			Assert.Single(d.HowDescriptions);
+			Assert.Single(d.CitationsIvorns);
+			Assert.Contains("TrigID", d.XML);                // the first write
+			Document back = new Document { XML = d.XML };   // the second write
+			Assert.Equal(new[] { 1, 1, 1, 1, 1 }, new[] { back.Parameters.Count, back.ParameterGroups.Count, back.Inferences.Count, back.HowDescriptions.Count, back.CitationsIvorns.Count });
+		}
+
+		[Fact]
 		public void ReadingSkipsUnknownParts_ButRefusesMalformedMessages()
 		{
 			Document d = new Document();

@@ -111,6 +111,18 @@ public partial class Document
         }
     }
 
+    // Takes out of a model list the items of one kind, before XML writes them again from their list.
+    private static void RemoveChoices<T>(IList<T> groups, string element, Func<T, string> selected)
+    {
+        for (int i = groups.Count - 1; i >= 0; i--)
+        {
+            if (selected(groups[i]) == element)
+            {
+                groups.RemoveAt(i);
+            }
+        }
+    }
+
     private XmlDateTime DateTimeToXml(DateTime t, bool mil)
     {
         return new XmlDateTime((short)t.Year, (byte)t.Month, (byte)t.Day, 

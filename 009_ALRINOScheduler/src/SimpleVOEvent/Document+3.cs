@@ -21,6 +21,7 @@ public partial class Document
             {
                 VOEvent.How_Group m;
                 this.AssureHow();
+                RemoveChoices(this._VO.How.How_Groups, "Description", g => g.ChoiceSelectedElement);
                 foreach (Description d in this._HowDescs)
                 {
                     m = new VOEvent.How_Group();
@@ -32,6 +33,7 @@ public partial class Document
             {
                 VOEvent.How_Group m;
                 this.AssureHow();
+                RemoveChoices(this._VO.How.How_Groups, "Reference", g => g.ChoiceSelectedElement);
                 foreach (Reference r in this._HowRefs)
                 {
                     m = new VOEvent.How_Group();
@@ -44,6 +46,7 @@ public partial class Document
             {
                 VOEvent.What_Group m;
                 this.AssureWhat();
+                RemoveChoices(this._VO.What.What_Groups, "Description", g => g.ChoiceSelectedElement);
                 foreach (Description d in this._WhatDescs)
                 {
                     m = new VOEvent.What_Group();
@@ -55,6 +58,7 @@ public partial class Document
             {
                 VOEvent.What_Group m;
                 this.AssureWhat();
+                RemoveChoices(this._VO.What.What_Groups, "Reference", g => g.ChoiceSelectedElement);
                 foreach (Reference r in this._WhatRefs)
                 {
                     m = new VOEvent.What_Group();
@@ -67,6 +71,7 @@ public partial class Document
             {
                 VOEvent.What_Group m;
                 this.AssureWhat();
+                RemoveChoices(this._VO.What.What_Groups, "Param", g => g.ChoiceSelectedElement);
                 foreach (Parameter p in this._Params)
                 {
                     m = new VOEvent.What_Group();
@@ -78,6 +83,7 @@ public partial class Document
             {
                 VOEvent.What_Group m;
                 this.AssureWhat();
+                RemoveChoices(this._VO.What.What_Groups, "Group", g => g.ChoiceSelectedElement);
                 foreach (ParameterGroup g in this._ParamGrps)
                 {
                     m = new VOEvent.What_Group();
@@ -89,6 +95,7 @@ public partial class Document
             {
                 VOEvent.Citations_Group m;
                 this.AssureCitations();
+                RemoveChoices(this._VO.Citations.Citations_Groups, "EventIVORN", g => g.ChoiceSelectedElement);
                 foreach (IVORN id in this._CitesIvorns)
                 {
                     m = new VOEvent.Citations_Group();
@@ -100,6 +107,7 @@ public partial class Document
             {
                 VOEvent.Citations_Group m;
                 this.AssureCitations();
+                RemoveChoices(this._VO.Citations.Citations_Groups, "Description", g => g.ChoiceSelectedElement);
                 foreach (Description d in this._CitesDescs)
                 {
                     m = new VOEvent.Citations_Group();
@@ -111,6 +119,7 @@ public partial class Document
             {
                 VOEvent.Citations_Group m;
                 this.AssureCitations();
+                RemoveChoices(this._VO.Citations.Citations_Groups, "Reference", g => g.ChoiceSelectedElement);
                 foreach (Reference r in this._CitesRefs)
                 {
                     m = new VOEvent.Citations_Group();
@@ -122,6 +131,7 @@ public partial class Document
             if (this._Infs != null)
             {
                 this.AssureWhy();
+                this._VO.Why.Inferences.Clear();
                 foreach (Inference inf in this._Infs)
                 {
                     this._VO.Why.Inferences.Add(inf.ToVOInference());
