@@ -176,7 +176,7 @@ namespace ACP
 							string e = t.Elements = raw.TrimEnd();
 							bool comet = Regex.IsMatch(e.Substring(94), "[PCDI]-?[A-Z]?/");
 							t.Type = comet ? 3 : 2;
-							t.Name = comet ? e.Substring(102).Trim() : e.Length > 166 ? e.Substring(166).Trim() : e.Substring(0, 7).Trim();
+							t.Name = comet ? e.Substring(102).Trim() : e.Length > 166 ? e.Substring(166, Math.Min(28, e.Length - 166)).Trim() : e.Substring(0, 7).Trim();
 						}
 						else if (Array.IndexOf(Planets, line) != -1) { t.Name = line; t.Type = 6; }
 						else { PrintLine("Line " + n + ": target \"" + line + "\" has no coordinates"); ok = false; next = new Target(); continue; }
