@@ -60,7 +60,7 @@ public interface _SchedulerConfig
       get {
         string L = P.GetValue("logger", "log directory", "");
         if (L == "")
-          L = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\ACP Astronomy\Scheduler Engine Logs\";
+          L = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ACP Astronomy", "Scheduler Engine Logs") + System.IO.Path.DirectorySeparatorChar;
         return L;
         }
       }

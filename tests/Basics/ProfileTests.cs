@@ -40,5 +40,14 @@ namespace ALRINO.Tests
 			Assert.Equal(-9.0, c.SunDownAlt);
 			Assert.True(c.UserPriorities);
 		}
+
+		[Fact]
+		public void SchedulerConfigNamesTheFolderTheEnginesLoggerWritesByDefault()
+		{
+			string path = Path.Combine(Path.GetDirectoryName(typeof(SchedulerConfig).Assembly.Location), "Scheduler.exe.xml");
+			File.Delete(path);   // no "log directory" set
+			Assert.Equal(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ACP Astronomy", "Scheduler Engine Logs") + Path.DirectorySeparatorChar,
+				new SchedulerConfig().LogDirectory);
+		}
 	}
 }
