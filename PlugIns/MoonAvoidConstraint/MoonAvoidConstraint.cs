@@ -132,7 +132,7 @@ namespace ALRINO.Scheduler
 				return ConstraintResult.Allow;
 			}
 			double distance = (double)m_Param[0];
-			if (m_Param[1] != null)
+			if (m_Param[1] != null && (double)m_Param[1] > 0)
 			{
 				double ratio = (m_Host.MoonPhase - 0.5) * LUNATION / (double)m_Param[1];
 				distance = distance / (1.0 + ratio * ratio);

@@ -116,6 +116,14 @@ namespace ALRINO.Tests
 		}
 
 		[Fact]
+		public void MoonAvoidWithAWidthOfZeroKeepsThePlainDistance()
+		{
+			TestHost h = new TestHost { Phase = 0.3, MoonDist = 8.7 };
+			MoonAvoidConstraint c = PlugIn<MoonAvoidConstraint>(h, 40.0, 0.0);   // the database keeps a width of 0 for none
+			Assert.Equal(ConstraintResult.Veto, c.Allowable());
+		}
+
+		[Fact]
 		public void EngineLoadsEveryPlugInAndTheDatabaseReadsTheirTables()
 		{
 			string inst = Path.Combine(Path.GetDirectoryName(typeof(PlugInsTests).Assembly.Location), "../../../install");
