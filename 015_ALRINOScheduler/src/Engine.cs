@@ -2740,7 +2740,7 @@ namespace ALRINO.Scheduler
                 double ra, dec;
                 if (O.Elements.Trim() != "")   // Minor planet, comet, or NEO
                 {
-                    if (System.Text.RegularExpressions.Regex.IsMatch(O.Elements.Substring(94), "[PCDI]-?[A-Z]?/"))
+                    if (O.Elements.Length > 94 && System.Text.RegularExpressions.Regex.IsMatch(O.Elements.Substring(94), "[PCDI]-?[A-Z]?/"))
                     {
                         O.Type = "Comet";
                         bok = SkyMath.Comet(O.Elements, tUtc, out CometDetails, out ra, out dec);

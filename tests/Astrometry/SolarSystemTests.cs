@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using ALRINO.Scheduler;
+using ALRINO.Scheduler.Tests;
 using Xunit;
 
 namespace ALRINO.Tests
@@ -57,6 +58,29 @@ namespace ALRINO.Tests
 			} finally {
 				File.Delete(Path.Combine(dir, "MPCORB.DAT"));
 				File.Delete(Path.Combine(dir, "CometEls.txt"));
+			}
+		}
+
+		[Fact]
+		public void AnObservationsElementsMayBeADesignationToLookUp()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "astro-" + Guid.NewGuid().ToString("N"));
+			string mpc = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MPCORB.DAT");
+			TestInstall.Copy(dir);
+			File.WriteAllText(mpc, Orlan + "\n");
+			Database db = new Database();
+			try {
+				db.ConnectNoConstraints();
+				db.CurrentUser = new User("Tester", db).ID;
+				Plan p = db.AddNewPlan(db.AddNewProject().ID);
+				Observation o = db.AddNewObservation(p.ID);
+				o.Elements = "Orlan";
+				Assert.True(Engine.CalculateObsPosition(p, o, new DateTime(2004, 7, 1)));
+				Assert.Equal("Minor Planet", o.Type);
+			} finally {
+				db.Disconnect();
+				File.Delete(mpc);
+				Directory.Delete(dir, true);
 			}
 		}
 	}
