@@ -26,6 +26,7 @@ namespace ALRINO.Scheduler.Tests
                 db.CurrentUser = new User("Alice", db).ID;
                 Project r = db.AddNewProject();
                 r.Name = "Stars";
+                r.Disabled = false;  // a new project starts paused: resumed, as a user would
                 r.Update();
                 Plan p = db.AddNewPlan(r.ID);
                 p.Name = "Leo";

@@ -64,7 +64,10 @@ namespace ALRINO.Scheduler.Tests
             Database db = new Database();
             db.ConnectNoConstraints();
             db.CurrentUser = new User("Tester", db).ID;
-            Plan P = db.AddNewPlan(db.AddNewProject().ID);
+            Project R = db.AddNewProject();
+            R.Disabled = false;  // a new project starts paused: resumed, as a user would
+            R.Update();
+            Plan P = db.AddNewPlan(R.ID);
             Observation O = db.AddNewObservation(P.ID);
             O.RA = 11.8;
             O.Update(false);

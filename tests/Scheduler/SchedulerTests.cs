@@ -72,7 +72,10 @@ namespace ALRINO.Scheduler.Tests
                 // One project, one plan of two observations near the meridian at the clock's start
                 Database db = inst.Connect();
                 db.CurrentUser = new User("Tester", db).ID;
-                Plan P = db.AddNewPlan(db.AddNewProject().ID);
+                Project R = db.AddNewProject();
+                R.Disabled = false;  // a new project starts paused: resumed, as a user would
+                R.Update();
+                Plan P = db.AddNewPlan(R.ID);
                 P.Name = "Pass";
                 P.Update(false);
                 for (int i = 0; i < 2; i++)

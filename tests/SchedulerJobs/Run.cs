@@ -50,7 +50,10 @@ namespace ALRINO.Scheduler.Tests
         public Plan AddPlan(string name, int exposures, float exposure, double ra, Action<Plan, Observation> set = null)
         {
             Database db = Connect();
-            Plan P = db.AddNewPlan(db.AddNewProject().ID);
+            Project R = db.AddNewProject();
+            R.Disabled = false;  // a new project starts paused: resumed, as a user would
+            R.Update();
+            Plan P = db.AddNewPlan(R.ID);
             P.Name = name;
             Observation O = db.AddNewObservation(P.ID);
             O.Name = name + " obs";
