@@ -96,7 +96,7 @@ namespace ALRINO.Scheduler.VOEvent2
 
 		protected ObservationLocation(string elementName) : base(elementName) { }
 
-		[ww.ElementInfoSeqClsMnd("AstroCoordSystem", "", ww.XmlObjectBase.XmlElementType.Element, typeof(AstroCoordSystem), false)]
+		[ww.ElementInfoSeqClsOpt("AstroCoordSystem", "", ww.XmlObjectBase.XmlElementType.Element, typeof(AstroCoordSystem))]
 		public AstroCoordSystem AstroCoordSystem { get; set; } = new AstroCoordSystem();
 
 		[ww.ElementInfoSeqClsOpt("AstroCoords", "", ww.XmlObjectBase.XmlElementType.Element, typeof(AstroCoords))]
