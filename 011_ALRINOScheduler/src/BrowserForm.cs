@@ -290,6 +290,7 @@ namespace ALRINO.Scheduler
 			// CUSTOM MODIFY:  Added TreeLabelEdit so I could trap empty labels ('' instead
 			//			of raising exception).  tvDB.LabelEdit must now be false (set in Designer).
 			tvDB.ValidateLabelEdit+=new ALRINO.TreeLE.ValidateLabelEditEventHandler(tvDB_ValidateLabelEdit);
+			BindAfterValidators(tabBrowse);
 
 			ArrayList SkyConditions = new ArrayList();
 			SkyConditions.Add(new NameValue("Excellent", 3));
@@ -711,6 +712,28 @@ namespace ALRINO.Scheduler
 				N.Text = img.Name + " (" + img.RepeatCount.ToString() + ")";
 			else
 				N.Text = img.Name;
+		}
+
+		// Mono's bindings take the value in a Validating handler of their own that undoes the validators'
+		// e.Cancel and stays on the field when its bindings are cleared; the detail pages' bindings
+		// take it here instead, after the validators, and only through the field's present bindings.
+		private void BindAfterValidators(Control parent)
+		{
+			foreach (Control c in parent.Controls)
+			{
+				c.DataBindings.DefaultDataSourceUpdateMode = DataSourceUpdateMode.Never;
+				c.Validating += new System.ComponentModel.CancelEventHandler(MainForm_ValidateBindings);
+				BindAfterValidators(c);
+			}
+		}
+
+		private void MainForm_ValidateBindings(object sender, System.ComponentModel.CancelEventArgs e)
+		{
+			foreach (Binding b in ((Control)sender).DataBindings)
+			{
+				try { if (!e.Cancel) b.WriteValue(); }
+				catch { e.Cancel = true; }
+			}
 		}
 
 		private void MainForm_ValidateNonBlank(object sender, System.ComponentModel.CancelEventArgs e)

@@ -164,6 +164,36 @@ namespace ALRINO.Scheduler.Tests
             }
         }
 
+        [Fact]
+        public void DetailPage_WritesOnlyTheItemItShows()
+        {
+            using (Install inst = new Install())
+            {
+                inst.Sample();
+                inst.Start();
+                Plan m31 = (Plan)Ui.Select("Galaxies", "M31").Tag;
+                Plan m33 = (Plan)Ui.Select("Galaxies", "M33").Tag;
+                Type("txtPriority", "4");
+                Assert.Equal(4, m33.BasePriority);
+                Assert.NotEqual(4, m31.BasePriority);
+            }
+        }
+
+        [Fact]
+        public void DetailPage_RefusedValueIsNotSaved()
+        {
+            using (Install inst = new Install())
+            {
+                inst.Sample();
+                inst.Start();
+                Ui.Select("Galaxies", "M31", "Field 2");
+                Type("txtTFP", "100");
+                Assert.Same(Ui.Get<TextBox>("txtTFP"), Ui.Form.ActiveControl);
+                Ui.Do(Ui.Get<Button>("btnSaveObs").PerformClick);
+                Assert.NotEqual(100, ((Observation)FindPlan(inst.Db, "M31").Observations[1]).TimeFromPrevious);
+            }
+        }
+
         public static Plan FindPlan(Database db, string name)
         {
             db.CurrentUser = 0;
