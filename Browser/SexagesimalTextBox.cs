@@ -19,7 +19,7 @@ namespace ALRINO
 			get
 			{
 				string s = base.Text;
-				try { return s.Trim() == "" ? s : Sexagesimal.Parse(s).ToString(CultureInfo.CurrentCulture); }
+				try { return s.IndexOfAny("0123456789".ToCharArray()) < 0 ? s : Sexagesimal.Parse(s).ToString(CultureInfo.CurrentCulture); }
 				catch (FormatException) { return s; }		// left to the binding's parse error
 			}
 			set

@@ -194,6 +194,20 @@ namespace ALRINO.Scheduler.Tests
             }
         }
 
+        [Fact]
+        public void DetailPage_RaWithoutDigitsIsAParseError()
+        {
+            using (Install inst = new Install())
+            {
+                inst.Sample();
+                inst.Start();
+                Observation o = (Observation)Ui.Select("Galaxies", "M31", "Field 1").Tag;
+                Type("txtRA", "abc");
+                Assert.Equal("abc", Ui.Get<TextBox>("txtRA").Lines[0]);
+                Assert.Equal(0.7, o.RA, 6);
+            }
+        }
+
         public static Plan FindPlan(Database db, string name)
         {
             db.CurrentUser = 0;
