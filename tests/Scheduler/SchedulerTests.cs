@@ -121,62 +121,6 @@ namespace ALRINO.Scheduler.Tests
             }
         }
 
-        [Fact]
-        public void Dispatcher_SendsObservationToAcpStandIn()
-        {
-            using (Install inst = new Install())
-            {
-                int port = TestInstall.FreePort();
-                ALRINO.Profile.Xml prof = TestInstall.Simulation(inst.Dir, port, "20-Mar-2024 00:00:00");
-                prof.SetValue("engine", "daylight dispatch", true);
-                prof.SetValue("logger", "level", (int)LogLevel.Debug);
-                using (RegistryKey k = Registry.LocalMachine.CreateSubKey(@"Software\Telvetia\ACP"))
-                    k.SetValue("ver", "9.1.0");     // as ACP's installer leaves it
-                Database db = inst.Connect();
-                db.CurrentUser = new User("Tester", db).ID;
-                Project R = db.AddNewProject();
-                R.Disabled = false;
-                R.Update();
-                Plan P = db.AddNewPlan(R.ID);
-                Observation O = db.AddNewObservation(P.ID);
-                O.RA = 11.8;
-                O.Update(false);
-                db.AddNewImage(O.ID);
-                db.Disconnect();
-
-                string log = "";
-                using (Process p = inst.Start(""))
-                {
-                    try
-                    {
-                        for (int n = 0; n < 120 && !log.Contains("ACP data acquisition failed"); n++)
-                        {
-                            Thread.Sleep(1000);
-                            try { new WebClient().DownloadString("http://localhost:" + port + "/startdisp"); }
-                            catch (WebException) { }  // not listening yet
-                            string[] logs = Directory.Exists(Path.Combine(inst.Dir, "logs")) ? Directory.GetFiles(Path.Combine(inst.Dir, "logs"), "2*.txt") : new string[0];
-                            if (logs.Length > 0)
-                                using (StreamReader r = new StreamReader(new FileStream(logs[0], FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-                                    log = r.ReadToEnd();
-                        }
-                    }
-                    finally
-                    {
-                        p.Kill();
-                        p.WaitForExit();
-                        Registry.LocalMachine.DeleteSubKey(@"Software\Telvetia\ACP");
-                    }
-                }
-                Assert.DoesNotContain("Failed to start ACP sequencer", log);
-                Assert.Contains("Send Observation New Observation to ACP Sequencer", log);
-                Assert.Contains("Loaded " + Path.Combine(inst.Dir, "AcquireScheduler.vbs") + " successfully", log);
-                // The stand-in has no script host: the observation fails as the sequencer gives it
-                db = inst.Connect();
-                Assert.Equal("Run failed for unknown reason", db.Observation(O.ID).FailureReason);
-                db.Disconnect();
-            }
-        }
-
         [Theory]
         [InlineData(0, 30)]
         [InlineData(29, 1)]

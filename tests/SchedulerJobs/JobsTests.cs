@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
+using Microsoft.Win32;
 using Xunit;
 
 namespace ALRINO.Scheduler.Tests
@@ -113,6 +114,37 @@ namespace ALRINO.Scheduler.Tests
                     "++ Weather Safe ++", "++ Observatory Startup ++",
                     "Acquire data for Observation Wet obs", "Plan Wet completed successfully.");
                 Assert.Equal(2, run.Count("Acquire data for Observation Wet obs"));    // none while unsafe
+            }
+        }
+
+        [Fact]
+        public void AcpSequencer_AttachesToItsStandInAndIsSentTheObservation()
+        {
+            using (Run run = new Run("20-Mar-2024 00:00:00"))
+            {
+                run.Profile.SetValue("engine", "daylight dispatch", true);
+                run.Profile.SetValue("logger", "level", (int)LogLevel.Debug);
+                using (RegistryKey k = Registry.LocalMachine.CreateSubKey(@"Software\Telvetia\ACP"))
+                    k.SetValue("ver", "9.1.0");     // as ACP's installer leaves it
+                try
+                {
+                    Plan P = run.AddPlan("Acp", 1, 60, 11.8);
+                    run.Start(false, false);
+                    run.WaitLog("++ Weather Safe ++");     // attached: the dispatcher follows ACP's from here
+                    Assert.Equal("Dispatcher has been started.", run.Get("/startdisp"));
+                    run.WaitLog("ACP data acquisition failed", 120);
+                    Assert.DoesNotContain("Failed to start ACP sequencer", run.Log);
+                    run.InOrder("Attach ACP sequencer", "Send Observation Acp obs to ACP Sequencer",
+                        "Loaded " + Path.Combine(run.Dir, "AcquireScheduler.vbs") + " successfully");
+                    // The stand-in has no script host: the observation fails as the sequencer gives it
+                    Database db = run.Connect();
+                    Assert.Equal("Run failed for unknown reason", ((Observation)db.Plan(P.ID).Observations[0]).FailureReason);
+                    db.Disconnect();
+                }
+                finally
+                {
+                    Registry.LocalMachine.DeleteSubKey(@"Software\Telvetia\ACP");
+                }
             }
         }
 

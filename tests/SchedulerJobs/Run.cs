@@ -80,14 +80,14 @@ namespace ALRINO.Scheduler.Tests
             return P;
         }
 
-        // The Scheduler on the simulator; the dispatcher is switched on once it listens for commands.
-        // One Scheduler a machine (its remoting port): wait while another one runs.
-        public void Start(bool enable = true)
+        // The Scheduler on the simulator (or on the sequencer of its settings); the dispatcher is switched
+        // on once it listens for commands. One Scheduler a machine (its remoting port): wait while another one runs.
+        public void Start(bool enable = true, bool simulate = true)
         {
             for (int n = 0; ; n++)
             {
                 m_Out = "";
-                ProcessStartInfo si = new ProcessStartInfo("mono", "\"" + Path.Combine(Dir, "Scheduler.exe") + "\" /simulate");
+                ProcessStartInfo si = new ProcessStartInfo("mono", "\"" + Path.Combine(Dir, "Scheduler.exe") + "\"" + (simulate ? " /simulate" : ""));
                 si.UseShellExecute = false;
                 si.WorkingDirectory = Dir;
                 si.EnvironmentVariables["MONO_REGISTRY_PATH"] = Reg;
