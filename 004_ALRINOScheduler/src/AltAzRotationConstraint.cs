@@ -196,7 +196,7 @@ namespace ALRINO.Scheduler
 
             if (m_HA < 0 && Math.Abs(m_Dec - m_Lat) < 90.0 - m_UpLimit)
             {
-                timeOfUplimitTurning = timeOfUplimitTurning.AddHours((-HA_remaining-(90.0-m_UpLimit)) / 15.0);
+                timeOfUplimitTurning = m_UTC.AddHours((-HA_remaining-(90.0-m_UpLimit)) / 15.0);
             }
 
             bool crossFlag = false;

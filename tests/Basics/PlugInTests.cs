@@ -62,6 +62,18 @@ namespace ALRINO.Tests
 			Assert.Equal(ConstraintResult.Allow, c.Allowable());
 		}
 
+		[Fact]
+		public void AltAzRotationEastOfTheMeridianIsAllowedUntilItNearsTheUpLimit()
+		{
+			AltAzRotationConstraint c = new AltAzRotationConstraint();
+			c.UTC = Utc;
+			c.Lat = 52.5; c.Dec = 45.28; c.HA = 21.86; c.Az = 96.2; c.Alt = 67.9; c.PA = 0.0;   // Deneb rising, 68° and climbing
+			c.UpLimit = 75.0; c.MinElev = 10.0; c.Duration = 600.0;
+			c.AlignMode = AlignModeType.AltAz;
+			Assert.Equal(ConstraintResult.Allow, c.Allowable());
+			Assert.InRange((c.EstimatedTime - Utc).TotalHours, 0.5, 2.0);
+		}
+
 		// Test double of the engine's host: records what a plug-in logs.
 		class LogHost : IConstraintHost
 		{
