@@ -335,7 +335,10 @@ namespace ALRINO.Scheduler
                         CMD.Parameters.AddWithValue(ParamName[i], m_ParamValue[i].ToString());
                     }
                     else
-                    { CMD.CommandText += m_ParamValue[i].ToString(); }
+                    {
+                        CMD.CommandText += "?";
+                        CMD.Parameters.AddWithValue(ParamName[i], m_ParamValue[i]);
+                    }
                 }
                 CMD.CommandText += " WHERE ObservationID="
                     + m_Parent.ID.ToString() + ";";
@@ -363,7 +366,10 @@ namespace ALRINO.Scheduler
                         CMD.Parameters.AddWithValue(ParamName[i], m_ParamValue[i].ToString());
                     }
                     else
-                    { CMD.CommandText += m_ParamValue[i].ToString(); }
+                    {
+                        CMD.CommandText += "?";
+                        CMD.Parameters.AddWithValue(ParamName[i], m_ParamValue[i]);
+                    }
                 }
                 CMD.CommandText += ");";
             }

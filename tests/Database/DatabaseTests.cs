@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Xml;
 using ALRINO.Scheduler;
 using Microsoft.Win32;
@@ -145,6 +147,32 @@ namespace ALRINO.Scheduler.Tests
                 Assert.Equal("M31 obs 1", ((Observation)obs[1]).Name);
                 Assert.Single(((Observation)obs[1]).Images);
                 Assert.Equal(3, t.DB.Project(p.ProjectID).Plans.Count);
+            }
+        }
+
+        [Fact]
+        public void ConstraintValues_AreSavedUnderACommaDecimalCulture()
+        {
+            CultureInfo saved = Thread.CurrentThread.CurrentCulture;
+            using (TestDb t = new TestDb())
+            {
+                t.Plugin("HourAngle", "EastLimit=double,WestLimit=double");
+                t.DB.Connect();
+                Observation o = t.NewPlan("A", 1).FirstObservation;
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                try
+                {
+                    o.Constraints["HourAngle"].ParamValue[0] = -1.5;
+                    o.Constraints["HourAngle"].ParamValue[1] = 2.5;
+                    o.Update(true);     // inserts the row
+                    o.Constraints["HourAngle"].ParamValue[1] = 3.5;
+                    o.Update(true);     // updates it
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = saved;
+                }
+                Assert.Equal(new object[] { -1.5, 3.5 }, t.DB.Observation(o.ID).Constraints["HourAngle"].ParamValue);
             }
         }
 
