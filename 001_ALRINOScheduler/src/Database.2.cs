@@ -1346,6 +1346,7 @@ namespace ALRINO.Scheduler
                 foreach (string col in colDef)
                 {
                     string[] nameType = col.Split('=');
+                    if (nameType.Length < 2) continue;
                     string colSQL = "ALTER TABLE " + tableName + " ADD COLUMN " +
                         nameType[0].Trim() + " ";
                     string colType = nameType[1].Trim().ToLower();
@@ -1367,6 +1368,7 @@ namespace ALRINO.Scheduler
                     }
                     switch (colType)
                     {
+                        case "boolean":
                         case "bool":
                             {
                                 colSQL += "BIT";
