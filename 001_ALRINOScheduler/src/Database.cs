@@ -489,11 +489,11 @@ public class Plan
 			if (X.Name.StartsWith(planName))
 			{
 				match = regex.Match(X.Name);
-				if (match.Success)
+				if (match.Success && match.Groups[1].Value.Trim() == planName)
 				{
 					max = Math.Max(max, int.Parse(match.Groups[2].Value));
 				}
-				else
+				else if (X.Name == planName)
 				{
 					max = Math.Max(max, 0);
 				}
@@ -582,7 +582,7 @@ public class Plan
 
 	public void ImportXml (XmlTextReader X)
 	{
-		if (X.NodeType != XmlNodeType.Element && X.Name != "Plan")
+		if (X.NodeType != XmlNodeType.Element || X.Name != "Plan")
 			throw (new Exception ("Import sync error - Node not <Plan>"));
 		CultureInfo	SaveCulture = Thread.CurrentThread.CurrentCulture;
 		Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
@@ -966,7 +966,7 @@ public class Project
 
 	public void ImportXml (XmlTextReader X)
 	{
-		if (X.NodeType != XmlNodeType.Element && X.Name != "Project")
+		if (X.NodeType != XmlNodeType.Element || X.Name != "Project")
 			throw (new Exception ("Import sync error - Node not <Project>"));
 		while (X.Read ())
 		{

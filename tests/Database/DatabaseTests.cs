@@ -147,6 +147,8 @@ namespace ALRINO.Scheduler.Tests
                 Assert.Equal("M31 obs 1", ((Observation)obs[1]).Name);
                 Assert.Single(((Observation)obs[1]).Images);
                 Assert.Equal(3, t.DB.Project(p.ProjectID).Plans.Count);
+                Plan m3 = t.NewPlan("M3", 0, t.DB.Project(p.ProjectID));
+                Assert.Equal("M3 (1)", m3.Duplicate().Name);    // the copies of M31 are not counted
             }
         }
 
