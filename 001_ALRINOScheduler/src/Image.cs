@@ -700,7 +700,7 @@ namespace ALRINO.Scheduler
 		{
 			//make sure we are in the right element
             if ((X.NodeType != XmlNodeType.Element)
-                && (X.Name != "ImageSet")) 
+                || (X.Name != "ImageSet")) 
             {
                 throw (new Exception("Import sync error - Node not <ImageSet>"));
             }
@@ -712,83 +712,87 @@ namespace ALRINO.Scheduler
 			Thread.CurrentThread.CurrentCulture=CultureInfo.InvariantCulture;
 
 			//now read the rest of the element (or whatever unknown garbage was inserted)
-			while (X.Read() &&
-                !((X.NodeType==XmlNodeType.EndElement)&&(X.Name=="ImageSet")))
-            {
-                string NodeName=X.Name;
-                if (!X.Read()) break;
-                string NodeValue=X.Value;
-                if (!X.Read()) break;
-                switch (NodeName)
+			try
+			{
+				while (X.Read() &&
+                    !((X.NodeType==XmlNodeType.EndElement)&&(X.Name=="ImageSet")))
                 {
-                    case "Name":
-                        m_Name=NodeValue;
-                        break;
-                    case "Description":
-                        m_Description=NodeValue;
-                        break;
-                    case "Sequence":
-                        m_Sequence=short.Parse(NodeValue);
-                        break;
-                    case "Filter":
-                        m_Filter=NodeValue;
-                        break;
-                    case "ExposureInterval":
-                        m_ExposureInterval=float.Parse(NodeValue);
-                        break;
-                    case "LimitingMagnitude":
-                        m_LimitingMagnitude=float.Parse(NodeValue);
-                        break;
-                    case "Binning":
-                        m_Binning=short.Parse(NodeValue);
-                        break;
-                    case "RepeatCount":
-                        m_RepeatCount=short.Parse(NodeValue);
-                        break;
-                    case "AutoStack":
-                        m_AutoStack=bool.Parse(NodeValue);
-                        break;
-                    case "Dither":
-                        m_Dither=float.Parse(NodeValue);
-                        break;
-                    case "DarkFrame":
-                        m_DarkFrame=bool.Parse(NodeValue);
-                        break;
-                    case "StartTime":
-                        m_StartTime=DateTime.Parse(NodeValue);
-                        m_StartTimeValid=true;
-                        break;
-                    case "CompletionTime":
-                        m_CompletionTime=DateTime.Parse(NodeValue);
-                        m_CompletionTimeValid=true;
-                        break;
-                    case "FailureReason":
-                        m_FailureReason=NodeValue;
-                        break;
-                    case "Directory":
-                        m_Directory=NodeValue;
-                        break;
-                    case "ImageFileList":
-                        m_ImageFileList=NodeValue;
-                        break;
-                    case "Bias":
-                        m_Bias=bool.Parse(NodeValue);
-                        break;
-                    case "Dark":
-                        m_Dark=bool.Parse(NodeValue);
-                        break;
-                    case "Flat":
-                        m_Flat=bool.Parse(NodeValue);
-                        break;
-                    case "HotPix":
-                        m_HotPix=bool.Parse(NodeValue);
-                        break;
+                    string NodeName=X.Name;
+                    if (!X.Read()) break;
+                    string NodeValue=X.Value;
+                    if (!X.Read()) break;
+                    switch (NodeName)
+                    {
+                        case "Name":
+                            m_Name=NodeValue;
+                            break;
+                        case "Description":
+                            m_Description=NodeValue;
+                            break;
+                        case "Sequence":
+                            m_Sequence=short.Parse(NodeValue);
+                            break;
+                        case "Filter":
+                            m_Filter=NodeValue;
+                            break;
+                        case "ExposureInterval":
+                            m_ExposureInterval=float.Parse(NodeValue);
+                            break;
+                        case "LimitingMagnitude":
+                            m_LimitingMagnitude=float.Parse(NodeValue);
+                            break;
+                        case "Binning":
+                            m_Binning=short.Parse(NodeValue);
+                            break;
+                        case "RepeatCount":
+                            m_RepeatCount=short.Parse(NodeValue);
+                            break;
+                        case "AutoStack":
+                            m_AutoStack=bool.Parse(NodeValue);
+                            break;
+                        case "Dither":
+                            m_Dither=float.Parse(NodeValue);
+                            break;
+                        case "DarkFrame":
+                            m_DarkFrame=bool.Parse(NodeValue);
+                            break;
+                        case "StartTime":
+                            m_StartTime=DateTime.Parse(NodeValue);
+                            m_StartTimeValid=true;
+                            break;
+                        case "CompletionTime":
+                            m_CompletionTime=DateTime.Parse(NodeValue);
+                            m_CompletionTimeValid=true;
+                            break;
+                        case "FailureReason":
+                            m_FailureReason=NodeValue;
+                            break;
+                        case "Directory":
+                            m_Directory=NodeValue;
+                            break;
+                        case "ImageFileList":
+                            m_ImageFileList=NodeValue;
+                            break;
+                        case "Bias":
+                            m_Bias=bool.Parse(NodeValue);
+                            break;
+                        case "Dark":
+                            m_Dark=bool.Parse(NodeValue);
+                            break;
+                        case "Flat":
+                            m_Flat=bool.Parse(NodeValue);
+                            break;
+                        case "HotPix":
+                            m_HotPix=bool.Parse(NodeValue);
+                            break;
+                    }
                 }
-            }
-			
-			//restore the original culture
-			Thread.CurrentThread.CurrentCulture=CI;
-            
+			}
+			finally
+			{
+				//restore the original culture
+				Thread.CurrentThread.CurrentCulture=CI;
+			}
 			//we ignore status (imported tasks are always disabled to prevent accidental running)
 			m_Status=StatusValue.Disabled;
 			Update(true);
