@@ -617,9 +617,9 @@ namespace ALRINO.Scheduler
 				if (O.Name.StartsWith(BaseName))
 				{
 					RM = R.Match(O.Name);
-					if (RM.Success)
+					if (RM.Success && RM.Groups[1].Value.Trim() == BaseName)
 						MaxSerial = Math.Max(MaxSerial, int.Parse(RM.Groups[2].Value));
-					else
+					else if (O.Name == BaseName)
 						MaxSerial = Math.Max(MaxSerial, 0);
 				}
 			}
@@ -786,7 +786,7 @@ namespace ALRINO.Scheduler
 
 		public void ImportXml(XmlTextReader X)
 		{
-			if (X.NodeType != XmlNodeType.Element && X.Name != "Observation")
+			if (X.NodeType != XmlNodeType.Element || X.Name != "Observation")
 				throw (new Exception("Import sync error - Node not <Observation>"));
 
 			CultureInfo savedCI = System.Threading.Thread.CurrentThread.CurrentCulture;
