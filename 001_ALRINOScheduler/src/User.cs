@@ -247,7 +247,7 @@ namespace ALRINO.Scheduler
 
 		public void ImportXml(XmlTextReader X)
 		{
-			if (X.NodeType != XmlNodeType.Element && X.Name != "User")
+			if (X.NodeType != XmlNodeType.Element || X.Name != "User")
 				throw new Exception("Import sync error - Node not <User>");
 			while (true)
 			{
