@@ -158,7 +158,7 @@ namespace ALRINO.Scheduler
 			// if west limit not specified, it is 12 hours past the east limit
 			eastlimit = Range12((double)m_Param[0]);
 			if (m_Param[1] == null)
-				westlimit = Range12((double)m_Param[0] + 12.0);
+				westlimit = eastlimit + 12.0;
 			else
 				westlimit = Range12((double)m_Param[1]);
 
@@ -171,6 +171,7 @@ namespace ALRINO.Scheduler
 			}
 
 			double deltahours;
+			if (westlimit > 12.0 && hourangle < eastlimit) hourangle += 24.0;
 
 			// it is within the range, it should be ok now
 			if (hourangle >= eastlimit && hourangle <= westlimit)

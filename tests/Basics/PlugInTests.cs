@@ -24,6 +24,23 @@ namespace ALRINO.Tests
 		}
 
 		[Fact]
+		public void HourAngleWithOnlyAnEastLimitAllowsTwelveHoursPastIt()
+		{
+			HourAngleConstraint c = new HourAngleConstraint();
+			c.UTC = Utc;
+			c.RA = 10.0;
+			c.Param = new object[] { 2.0, null };
+			c.LST = 15.0;                                        // HA +5h
+			Assert.Equal(ConstraintResult.Allow, c.Allowable());
+			Assert.Equal(9.0 * 0.9972695677, (c.EstimatedTime - Utc).TotalHours, 6);   // to HA +14h
+			c.LST = 23.0;                                        // HA +13h, shown as -11h
+			Assert.Equal(ConstraintResult.Allow, c.Allowable());
+			c.LST = 10.0;                                        // HA 0h: not yet
+			Assert.Equal(ConstraintResult.Veto, c.Allowable());
+			Assert.Equal(2.0 * 0.9972695677, (c.EstimatedTime - Utc).TotalHours, 6);
+		}
+
+		[Fact]
 		public void HourAngleWithReversedLimitsFails()
 		{
 			HourAngleConstraint c = new HourAngleConstraint();
