@@ -127,6 +127,7 @@ namespace Xml.Tests
 			Document d = new Document();
 			d.XML = Event.Replace("<How>", "<Instruments><Camera/></Instruments><How>").Replace("<Who>", "<Who flavour=\"x\">");
 			Assert.Equal(249.5883, d.RA);
+			Assert.Equal(249.5883, new Document { XML = Event.Replace("<Who>", "<Instrument>BAT</Instrument><Who>").Replace("<How>", "<Instrument>XRT</Instrument><How>") }.RA);	// what lies between two is kept
 			Assert.Equal(new DateTime(2008, 5, 16, 7, 29, 43), new Document { XML = Event.Replace("09:29:43", "09:29:43+02:00") }.Date);
 			string[] bad =
 			{

@@ -181,7 +181,7 @@ public partial class Document
                 v = v.Replace("<EventID", "<EventIVORN");
                 v = v.Replace("</EventID", "</EventIVORN");
 
-                Regex rx = new Regex(@"<Name>\s*(<Description>.*</Description>)\s*</Name>", RegexOptions.Singleline);
+                Regex rx = new Regex(@"<Name>\s*(<Description>.*?</Description>)\s*</Name>", RegexOptions.Singleline);
                 v = rx.Replace(v, "$1"); // VOEvent-X putting a Description element in a Name element.
 
                 v = v.Replace("units=\"", "unit=\"");
@@ -200,13 +200,13 @@ public partial class Document
                     }
                 }
 
-                rx = new Regex(@"<Instrument>.*</Instrument>", RegexOptions.Singleline);
+                rx = new Regex(@"<Instrument>.*?</Instrument>", RegexOptions.Singleline);
                 v = rx.Replace(v, "");
 
-                rx = new Regex(@"<Error2PA>.*</Error2PA>", RegexOptions.Singleline);
+                rx = new Regex(@"<Error2PA>.*?</Error2PA>", RegexOptions.Singleline);
                 v = rx.Replace(v, "");
 
-                rx = new Regex(@"<SpaceFrame>.*</SpaceFrame>", RegexOptions.Singleline);
+                rx = new Regex(@"<SpaceFrame>.*?</SpaceFrame>", RegexOptions.Singleline);
                 v = rx.Replace(v, "");
             }
 
@@ -836,6 +836,7 @@ public partial class Document
             
             if (unit != VOEvent.Enumerations.PosUnitTypes.Deg)
             {
+                this._RA = double.NaN;
                 throw new VOEventFormatException("Coordinates in " + unit.ToString() + " are not supported.");
             }
             return true;
@@ -916,6 +917,7 @@ public partial class Document
 
             if (unit != VOEvent.Enumerations.PosUnitTypes.Deg)
             {
+                this._DE = double.NaN;
                 throw new VOEventFormatException("Coordinates in " + unit.ToString() + " are not supported.");
             }
             return true;
