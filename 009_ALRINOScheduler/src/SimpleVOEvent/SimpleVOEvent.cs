@@ -71,7 +71,7 @@ namespace ALRINO.Scheduler.SimpleVOEvent {
         public Reference( string name, string type, string uri ) { _name = name; _type = type; _uri = uri; }
         public Reference( ALRINO.Scheduler.VOEvent.Reference R ) {
             if ( R == null )
-                _name = _type = _uri = null;
+                _name = _type = _uri = "";
             else {
                 _name = R.IsValidName ? R.Name : ""; // Name is optional for References
                 _type = R.IsValidType ? R.Type : ""; // same for Type
@@ -254,8 +254,8 @@ namespace ALRINO.Scheduler.SimpleVOEvent {
             _rel = ( I.IsValidRelation ) ? I.Relation : "";
             _name = ( I.IsValidName ) ? I.Name : "";
             _con = ( I.IsValidConcept ) ? I.Concept : "";
-            _desc = new Description( I.Description);
-            _ref = new Reference( I.Reference );
+            _desc = ( I.Description != null ) ? new Description( I.Description) : null;
+            _ref = ( I.Reference != null ) ? new Reference( I.Reference ) : null;
         }
 
         public ALRINO.Scheduler.VOEvent.Inference ToVOInference() {
