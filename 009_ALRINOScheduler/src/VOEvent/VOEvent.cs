@@ -335,7 +335,7 @@ namespace ALRINO.Scheduler.VOEvent
 			return (XmlObjectBase) this;
 		}
     }
-    [XmlObjectInfo(XmlObjectBase.XmlElementGroupType.Arbitrary, XmlObjectBase.XmlElementType.Pseudo, "Citations_Group", "http://www.ivoa.net/xml/VOEvent/v1.1", false, false, default(Conversions.ConversionType), null, false)]
+    [XmlObjectInfo(XmlObjectBase.XmlElementGroupType.Choice, XmlObjectBase.XmlElementType.Pseudo, "Citations_Group", "http://www.ivoa.net/xml/VOEvent/v1.1", false, false, default(Conversions.ConversionType), null, false)]
     public class Citations_Group : ALRINO.Scheduler.VOEventParser.XmlCommonBase
     {
         protected IVORN m_EventIVORN;
@@ -469,6 +469,7 @@ namespace ALRINO.Scheduler.VOEvent
 			return (XmlObjectBase) this;
 		}
     }
+    [XmlObjectInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Complex, "Why", "http://www.ivoa.net/xml/VOEvent/v1.1", true, false, default(Conversions.ConversionType), null, false)]
     public class Why : ALRINO.Scheduler.VOEventParser.XmlCommonBase
     {
         protected Boolean m_IsValidImportance;
