@@ -475,6 +475,7 @@ namespace ALRINO.Scheduler
 							break;
 
 						default:
+							tvDB.ContextMenu = null;
 							break;
 					}
 				}
@@ -724,41 +725,49 @@ namespace ALRINO.Scheduler
 
 			this.Refresh();
 
-			// Need to create new since global instance is closed...
-			reader = new System.Xml.XmlTextReader(System.IO.File.OpenText(ofnImport.FileName));
-			reader.XmlResolver = null;
-			reader.WhitespaceHandling = System.Xml.WhitespaceHandling.Significant;
-
-			reader.Read();
-			while (!(reader.NodeType == System.Xml.XmlNodeType.Element && reader.Name == "SchedulerData"))
+			try
 			{
-				reader.Read();
-			}
+				// Need to create new since global instance is closed...
+				reader = new System.Xml.XmlTextReader(System.IO.File.OpenText(ofnImport.FileName));
+				reader.XmlResolver = null;
+				reader.WhitespaceHandling = System.Xml.WhitespaceHandling.Significant;
 
-			while(true)
-			{	// This replicates the import routine from the global database class but creates needed Users
 				reader.Read();
-				if (reader.NodeType == System.Xml.XmlNodeType.EndElement && reader.Name == "SchedulerData")
+				while (!(reader.NodeType == System.Xml.XmlNodeType.Element && reader.Name == "SchedulerData"))
 				{
-					break;
+					reader.Read();
 				}
 
-				User usr = new User(m_DB);
-				m_DB.CurrentUser = usr.ID;
-				usr.ImportXml(reader);
+				while(true)
+				{	// This replicates the import routine from the global database class but creates needed Users
+					reader.Read();
+					if (reader.NodeType == System.Xml.XmlNodeType.EndElement && reader.Name == "SchedulerData")
+					{
+						break;
+					}
 
-				TabPage page = new TabPage(usr.Name);
-				page.Tag = usr;
-				gpUserPanel.TabPages.Add(page);
+					User usr = new User(m_DB);
+					m_DB.CurrentUser = usr.ID;
+					usr.ImportXml(reader);
+
+					TabPage page = new TabPage(usr.Name);
+					page.Tag = usr;
+					gpUserPanel.TabPages.Add(page);
+				}
+				reader.Close();
+
+				System.Threading.Thread.CurrentThread.CurrentCulture = oldci;
+
+				TreeLoadProjectsAndPlans();
 			}
-			reader.Close();
-
-			System.Threading.Thread.CurrentThread.CurrentCulture = oldci;
-
-			TreeLoadProjectsAndPlans();
-			refreshTimer.Enabled = true;
-			Cursor.Current = Cursors.Default;
-			tvDB.EndUpdate();
+			finally
+			{
+				reader.Close();
+				System.Threading.Thread.CurrentThread.CurrentCulture = oldci;
+				refreshTimer.Enabled = true;
+				Cursor.Current = Cursors.Default;
+				tvDB.EndUpdate();
+			}
 			MessageBox.Show(this, "Database import successful.",
 								"Database Import",
 								MessageBoxButtons.OK,
