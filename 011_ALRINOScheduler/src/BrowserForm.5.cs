@@ -25,20 +25,28 @@ namespace ALRINO.Scheduler
 
 			refreshTimer.Enabled = false;
 			Cursor.Current = Cursors.WaitCursor;
-			XmlTextWriter xmlExport = new XmlTextWriter(File.CreateText(ofnExport.FileName));
-			xmlExport.Formatting = Formatting.Indented;
-			xmlExport.Indentation = 2;
-			xmlExport.WriteStartDocument();
-			xmlExport.WriteComment(" Do not hand edit or create these documents yourself! ");
-			xmlExport.WriteStartElement("SchedulerData");
-			xmlExport.WriteAttributeString("version", m_DB.Version.ToString("0.00"));
-			U.ExportXml(xmlExport);
+			XmlTextWriter xmlExport = null;
+			try
+			{
+				xmlExport = new XmlTextWriter(File.CreateText(ofnExport.FileName));
+				xmlExport.Formatting = Formatting.Indented;
+				xmlExport.Indentation = 2;
+				xmlExport.WriteStartDocument();
+				xmlExport.WriteComment(" Do not hand edit or create these documents yourself! ");
+				xmlExport.WriteStartElement("SchedulerData");
+				xmlExport.WriteAttributeString("version", m_DB.Version.ToString("0.00"));
+				U.ExportXml(xmlExport);
 
-			xmlExport.WriteEndElement();
-			xmlExport.WriteEndDocument();
-			xmlExport.Close();
-			refreshTimer.Enabled = true;
-			Cursor.Current = Cursors.Default;
+				xmlExport.WriteEndElement();
+				xmlExport.WriteEndDocument();
+			}
+			finally
+			{
+				if (xmlExport != null)
+					xmlExport.Close();
+				refreshTimer.Enabled = true;
+				Cursor.Current = Cursors.Default;
+			}
 			string m = "Observer export successful.";
 			MessageBox.Show(this, m, "Database Export",
 				MessageBoxButtons.OK, MessageBoxIcon.Information);
