@@ -8,6 +8,7 @@ using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Ipc;
 using System.Runtime.Serialization.Formatters;
+using System.Security.Principal;
 using System.Threading;
 using ALRINO;
 using ALRINO.Scheduler;
@@ -358,6 +359,7 @@ namespace ALRINO.Scheduler
 			BinaryClientFormatterSinkProvider clientProvider = new BinaryClientFormatterSinkProvider();
 			IDictionary props = new Hashtable();
 			props["portName"] = "ACPSBrowserIpc";
+			props["authorizedGroup"] = WindowsIdentity.GetCurrent().Name;
 			m_Channel = new IpcChannel(props, clientProvider, provider);
 			ChannelServices.RegisterChannel(m_Channel, false);
 
