@@ -27,8 +27,8 @@ namespace ALRINO.ACP
         private object m_Plan;
 
         /// <summary>
-        /// Filled only by Read and never cleared, so each successful Read adds its targets after
-        /// any already held.
+        /// Filled only by Read; each successful Read replaces any targets already held with its
+        /// own.
         /// </summary>
         private List<Target> m_Targets;
 
@@ -326,10 +326,13 @@ namespace ALRINO.ACP
             // COM collections that support enumeration. Each element is wrapped in a new Target in
             // the order the collection yields them.
             if (functionReturnValue)
+            {
+                m_Targets.Clear();
                 foreach (object target in (System.Collections.IEnumerable)m_Plan.GetType().InvokeMember("Targets",
                     System.Reflection.BindingFlags.GetProperty, null,
                     m_Plan, new object[] { }))
                     m_Targets.Add(new Target(target));
+            }
             return functionReturnValue;
         }
 
