@@ -161,7 +161,10 @@ namespace ALRINO.RTML23
 				int ReqCount = 0;
 
 				if (root.Requests == null)
+				{
+					m_DB.CommitTransaction();
 					return;
+				}
 
 				foreach (Request rq in root.Requests)
 				{
