@@ -481,7 +481,7 @@ namespace ALRINO.Scheduler {
 						Obs.Refresh();
 						// The GUI is already showing the last read, so keep going till scheduler says stop:
 						if (Obs.Status == Observation.StatusValue.Running) Thread.Sleep(1000);	// want a changed status
-						else if (Obs.AcquireNow) continue;	// Must wait for AcquireNow to become false
+						else if (Obs.AcquireNow) Thread.Sleep(1000);	// Must wait for AcquireNow to become false
 						else break;
 					}
 				Logger.Log("Post-job status check done (stat=" + Obs.Status.ToString() + ")", LogLevel.Debug);
