@@ -78,6 +78,7 @@ namespace ALRINO.Scheduler
 					if ( s_Run )
 					{
 						s_Timer.Change ( Timeout.Infinite, Timeout.Infinite );
+						s_Run = false;
 					}
 					// Set to real-time
 					Rate = 1;
@@ -145,7 +146,7 @@ namespace ALRINO.Scheduler
 			String Default = DateTime.UtcNow.ToString ( "dd-MMM-yyyy HH:mm:ss", CultureInfo.InvariantCulture );
 			try
 			{
-				s_StartTime = Convert.ToDateTime ( Engine.Profile.GetValue ( "clock", "simulation time", Default ) );
+				s_StartTime = Convert.ToDateTime ( Engine.Profile.GetValue ( "clock", "simulation time", Default ), CultureInfo.InvariantCulture );
 			}
 			catch ( FormatException )
 			{
@@ -154,7 +155,7 @@ namespace ALRINO.Scheduler
 					MessageBox.Show ( "Corrupt simulated clock time detected. Using current UTC time.", "ACP Scheduler",
 							   MessageBoxButtons.OK, MessageBoxIcon.Information );
 				}
-				s_StartTime = Convert.ToDateTime ( Default );
+				s_StartTime = Convert.ToDateTime ( Default, CultureInfo.InvariantCulture );
 			}
 			s_ClockTicker = new ClockTicker ( s_StartTime, Engine.Profile.GetValue ( "clock", "simulation rate", 1 ) );
 			s_ClockTicker.Time = s_StartTime;
@@ -173,7 +174,7 @@ namespace ALRINO.Scheduler
 			Engine.Profile.SetValue ( "clock", "real time", s_RealTime );
 			Engine.Profile.SetValue ( "clock", "simulation running", s_Run );
 			Engine.Profile.SetValue ( "clock", "simulation time", s_ClockTicker.Time.ToString ( "dd-MMM-yyyy HH:mm:ss", CultureInfo.InvariantCulture ) );
-			Engine.Profile.SetValue ( "clock", "simulation rate", s_RealTime ? 1 : 10 );
+			Engine.Profile.SetValue ( "clock", "simulation rate", s_RealTime ? 1 : s_ClockTicker.Rate );
 			s_Timer.Dispose ();
 		}
 
