@@ -64,7 +64,7 @@ namespace ALRINO.Scheduler
             C.Az = Az;
             C.Alt = Alt;
             C.LST = LST;
-            C.UTC = Clock.UtcNow;
+            C.UTC = ObsTime;
             C.Duration = (double)Obs.EstimatedTime;
             C.Param = Obs.Constraints[C.Name].ParamValue;
         }
