@@ -1219,7 +1219,11 @@ namespace ALRINO.Scheduler
                     }
                     s_InterruptLevel = 0;  // Reset
                     if (!Enabled)
+                    {
+                        if (savedRate > 1)
+                            Clock.Rate = savedRate;
                         return false;
+                    }
                 }
             }
 
@@ -1434,8 +1438,9 @@ namespace ALRINO.Scheduler
                     // Clear the flag we are doing an exposure
                     s_SequencerBusy = false;
 
-                    AcquireTime += (Clock.UtcNow - TimeBeforeScheduling);
-                    s_cumSeqTime += AcquireTime;
+                    TimeSpan segmentTime = Clock.UtcNow - TimeBeforeScheduling;
+                    AcquireTime += segmentTime;
+                    s_cumSeqTime += segmentTime;
                     TimeBeforeScheduling = DateTime.UtcNow;
 
                     O_Next.Refresh();
@@ -3575,7 +3580,8 @@ namespace ALRINO.Scheduler
             {
                 foreach (string rcpt in toRcpts)
                 {
-                    if (rcpt.ToLower() == "your@email.here")
+                    string rcptLower = rcpt.Trim().ToLower();
+                    if (rcptLower == "your@email.here" || rcptLower == "your@address.here")
                         continue;
                     to = rcpt.Trim();
 
@@ -3719,8 +3725,11 @@ namespace ALRINO.Scheduler
             stdin.Write(inText);
             stdin.Close();  // so the child sees EOF on its standard input
 
+            string serr = "";
+            Thread errReader = new Thread(new ThreadStart(delegate() { serr = stderr.ReadToEnd(); }));
+            errReader.Start();  // drain stderr in parallel so the child cannot block on it
             string sout = stdout.ReadToEnd();  // This blocks until the child process is finished
-            string serr = stderr.ReadToEnd();
+            errReader.Join();
             p.WaitForExit();
             if (p.ExitCode != 0) {
                 string txt = "**Operator-intervention program exited with error status "

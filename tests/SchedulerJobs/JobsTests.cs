@@ -234,7 +234,7 @@ namespace ALRINO.Scheduler.Tests
                 run.Profile.SetValue("email alerts", "enable emails", true);
                 run.Profile.SetValue("email alerts", "mail server", "127.0.0.1:" + ((IPEndPoint)smtp.LocalEndpoint).Port);
                 run.Profile.SetValue("email alerts", "transport security", "None");
-                run.Profile.SetValue("email alerts", "to address", "observer@example.org");
+                run.Profile.SetValue("email alerts", "to address", "your@address.here, observer@example.org");   // the default left in the list
                 run.Start();
                 Assert.True(mail.Wait(60000), "No mail");
                 run.Close();
@@ -242,6 +242,7 @@ namespace ALRINO.Scheduler.Tests
             smtp.Stop();
             Assert.Contains("MAIL FROM:<acpscheduler@noreply.com>", mail.Result);
             Assert.Contains("RCPT TO:<observer@example.org>", mail.Result);
+            Assert.DoesNotContain("your@address.here", mail.Result);
             Assert.Contains("Subject: [Simulated Observatory] ACPS Startup", mail.Result);
             Assert.Contains("Observatory startup succeeded", mail.Result);
             Assert.Contains("Scheduler Engine Log:", mail.Result);
