@@ -18,10 +18,15 @@ namespace ALRINO.Scheduler
             Resp.AppendHeader("Server", "ACP Scheduler command receiver");
             byte[] b = Encoding.UTF8.GetBytes(Msg);
             Resp.ContentLength64 = b.Length;
-            Stream o = Resp.OutputStream;
-            o.Write(b, 0, b.Length);
-            o.Close();
-            Resp.Close();
+            try
+            {
+                Stream o = Resp.OutputStream;
+                o.Write(b, 0, b.Length);
+                o.Close();
+                Resp.Close();
+            }
+            catch (HttpListenerException) { Resp.Abort(); }
+            catch (IOException) { Resp.Abort(); }
         }
 
         public static void StopReceiver()
