@@ -159,7 +159,7 @@ namespace ALRINO.Scheduler
 				// Takes the correction that keeps the path near the centre of the table: an upward
 				// step while ns is in the lower half of the remaining column, otherwise a downward
 				// one, which also moves ns down.
-				den = 2.0 * ns < n - m ? C[ns+1] : D[ns--];
+				den = 2.0 * (ns + 1) < n - m ? C[ns+1] : D[ns--];
 				y += den;
 			}
 

@@ -62,6 +62,17 @@ namespace ALRINO.Tests
 		}
 
 		[Fact]
+		public void NeoEphemerisIsInterpolatedBetweenItsPoints()
+		{
+			// Two hourly points, RA 10.0000 -> 10.1000 and Dec 20.0000 -> 21.0000; 00:45 lies nearer the second
+			string eph = "2026-12-18 00    10.0000    20.0000|2026-12-18 01    10.1000    21.0000";
+			double ra, dec;
+			Assert.True(SkyMath.NEOEph(eph, new DateTime(2026, 12, 18, 0, 45, 0), out ra, out dec));
+			Assert.Equal(10.075, ra, 6);
+			Assert.Equal(20.75, dec, 6);
+		}
+
+		[Fact]
 		public void AnObservationsElementsMayBeADesignationToLookUp()
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "astro-" + Guid.NewGuid().ToString("N"));
