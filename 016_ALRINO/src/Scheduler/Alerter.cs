@@ -90,22 +90,29 @@ namespace ALRINO.Scheduler
                 p = null;
                 voPath = "";
                 projRoot = c_Sch.WebDocRoot;
-                newPlanRow = c_DB.Plan(item.ID);
-                voPath = projRoot + "\\VOEvent\\events\\rcvd\\" + newPlanRow.Project.ID.ToString("0000000000") + ".xml";
-                if (File.Exists(voPath))
+                try
                 {
-                    db_status = newPlanRow.Status;
-
-                    Logger.Log("Dequeued change in Plan " + newPlanRow.ID.ToString() + " - current status " + db_status.ToString(), LogLevel.Debug);
-
-                    if (db_status == Plan.StatusValue.Completed || db_status == Plan.StatusValue.Failed)
-                        p = newPlanRow;
-
-                    if (p != null)
+                    newPlanRow = c_DB.Plan(item.ID);
+                    voPath = projRoot + "\\VOEvent\\events\\rcvd\\" + newPlanRow.Project.ID.ToString("0000000000") + ".xml";
+                    if (File.Exists(voPath))
                     {
-                        SendVoAlert(p, voPath);
-                        p = null;   // signals for scan again
+                        db_status = newPlanRow.Status;
+
+                        Logger.Log("Dequeued change in Plan " + newPlanRow.ID.ToString() + " - current status " + db_status.ToString(), LogLevel.Debug);
+
+                        if (db_status == Plan.StatusValue.Completed || db_status == Plan.StatusValue.Failed)
+                            p = newPlanRow;
+
+                        if (p != null)
+                        {
+                            SendVoAlert(p, voPath);
+                            p = null;   // signals for scan again
+                        }
                     }
+                }
+                catch (Exception e)
+                {
+                    Logger.Log("[Alerter]**Error processing Plan change:\r\n" + e.ToString(), LogLevel.Brief);
                 }
             }
         }
@@ -147,7 +154,7 @@ namespace ALRINO.Scheduler
                             tmpBlob = image.ImageFileList.Split(new char[] { ',' });
                             if (tmpBlob.Length > 0)
                                 for (imgIdx = 0; imgIdx < tmpBlob.Length; imgIdx++)
-                                    if (tmpBlob[imgIdx].Trim() != "")
+                                    if (tmpBlob[imgIdx].Trim() != "" && !images.Contains(tmpBlob[imgIdx]))
                                         images.Add(tmpBlob[imgIdx]);
                         }
                 }
@@ -453,8 +460,14 @@ namespace ALRINO.Scheduler
                     if (c_SendToNetwork)
                     {
                         tcp = new SimpleTcp();
-                        response = tcp.SendMessage(unsignedVo, c_Conf.ReceiverAddress, c_Conf.ReceiverPort);
-                        tcp.Dispose();
+                        try
+                        {
+                            response = tcp.SendMessage(unsignedVo, c_Conf.ReceiverAddress, c_Conf.ReceiverPort);
+                        }
+                        finally
+                        {
+                            tcp.Dispose();
+                        }
                         if (!response.Contains("\"ack\""))
                             throw new Exception("Receiver response:\r\n" + response);
                     }
