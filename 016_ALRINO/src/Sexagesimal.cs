@@ -1,5 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
+using System.Globalization;
 
 namespace ALRINO
 {
@@ -48,14 +49,14 @@ namespace ALRINO
 			double d;
 
 			// the first is the base unit
-			d = Convert.ToDouble(Matches[0].Value);
+			d = Convert.ToDouble(Matches[0].Value, CultureInfo.InvariantCulture);
 
 			if (Matches.Count > 1)
 			{
-				d += Convert.ToDouble(Matches[1].Value) / 60;
+				d += Convert.ToDouble(Matches[1].Value, CultureInfo.InvariantCulture) / 60;
 
 				if (Matches.Count > 2)
-					d += Convert.ToDouble(Matches[2].Value) / 3600;
+					d += Convert.ToDouble(Matches[2].Value, CultureInfo.InvariantCulture) / 3600;
 
 			}
 			return d * Sign;
@@ -93,12 +94,12 @@ namespace ALRINO
 				}
 			}
 			// get seconds field
-			string SecondField = d3.ToString(FormatSpecifier);
+			string SecondField = d3.ToString(FormatSpecifier, CultureInfo.InvariantCulture);
 
 			// if rounding up to 60.000 then correct
 			if (SecondField.Substring(0, 2) == "60")
 			{
-				d1 = 0; SecondField = d1.ToString(FormatSpecifier);
+				d1 = 0; SecondField = d1.ToString(FormatSpecifier, CultureInfo.InvariantCulture);
 				d2++;
 				if (d2 == 60)
 				{
