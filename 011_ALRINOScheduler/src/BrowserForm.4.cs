@@ -15,22 +15,30 @@ namespace ALRINO.Scheduler
 			ofnExport.FileName = "SchedulerData";
 			if (ofnExport.ShowDialog() != DialogResult.OK) return;
 			Cursor.Current = Cursors.WaitCursor;
-			StreamWriter sw = File.CreateText(ofnExport.FileName);
 			CultureInfo cul = Thread.CurrentThread.CurrentCulture;
-			Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
-			XmlTextWriter xw = new XmlTextWriter(sw);
-			xw.Formatting = Formatting.Indented;
-			xw.Indentation = 2;
-			xw.WriteStartDocument();
-			xw.WriteComment(" Do not hand edit or create these documents yourself! ");
-			xw.WriteStartElement("SchedulerData");
-			xw.WriteAttributeString("version", m_DB.Version.ToString("0.00"));
-			m_DB.ExportXml(xw);
-			xw.WriteEndElement();
-			xw.WriteEndDocument();
-			xw.Close();
-			Thread.CurrentThread.CurrentCulture = cul;
-			Cursor.Current = Cursors.Default;
+			XmlTextWriter xw = null;
+			try
+			{
+				StreamWriter sw = File.CreateText(ofnExport.FileName);
+				Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+				xw = new XmlTextWriter(sw);
+				xw.Formatting = Formatting.Indented;
+				xw.Indentation = 2;
+				xw.WriteStartDocument();
+				xw.WriteComment(" Do not hand edit or create these documents yourself! ");
+				xw.WriteStartElement("SchedulerData");
+				xw.WriteAttributeString("version", m_DB.Version.ToString("0.00"));
+				m_DB.ExportXml(xw);
+				xw.WriteEndElement();
+				xw.WriteEndDocument();
+			}
+			finally
+			{
+				if (xw != null)
+					xw.Close();
+				Thread.CurrentThread.CurrentCulture = cul;
+				Cursor.Current = Cursors.Default;
+			}
 			MessageBox.Show(this, "Database export successful.", "Database Export", MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
 
@@ -337,39 +345,47 @@ namespace ALRINO.Scheduler
 			if (ofnExport.ShowDialog() != DialogResult.OK) return;
 			refreshTimer.Enabled = false;
 			Cursor.Current = Cursors.WaitCursor;
-			StreamWriter sw = File.CreateText(ofnExport.FileName);
 			CultureInfo cul = Thread.CurrentThread.CurrentCulture;
-			Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
-			XmlTextWriter xw = new XmlTextWriter(sw);
-			xw.Formatting = Formatting.Indented;
-			xw.Indentation = 2;
-			xw.WriteStartDocument();
-			xw.WriteComment(" Do not hand edit or create these documents yourself! ");
-			xw.WriteStartElement("SchedulerData");
-			xw.WriteAttributeString("version", m_DB.Version.ToString("0.00"));
-			switch ( nodeType )
+			XmlTextWriter xw = null;
+			try
 			{
-				default :
-					return;
-				case NodeType.Project :
-					((Project)m_SelectedNode.Tag).ExportXml(xw);
-					break;
-				case NodeType.Plan :
-					((Plan)m_SelectedNode.Tag).ExportXml(xw);
-					break;
-				case NodeType.Observation :
-					((Observation)m_SelectedNode.Tag).ExportXml(xw);
-					break;
-				case NodeType.ImageSet :
-					((Image)m_SelectedNode.Tag).ExportXml(xw);
-					break;
+				StreamWriter sw = File.CreateText(ofnExport.FileName);
+				Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+				xw = new XmlTextWriter(sw);
+				xw.Formatting = Formatting.Indented;
+				xw.Indentation = 2;
+				xw.WriteStartDocument();
+				xw.WriteComment(" Do not hand edit or create these documents yourself! ");
+				xw.WriteStartElement("SchedulerData");
+				xw.WriteAttributeString("version", m_DB.Version.ToString("0.00"));
+				switch ( nodeType )
+				{
+					default :
+						return;
+					case NodeType.Project :
+						((Project)m_SelectedNode.Tag).ExportXml(xw);
+						break;
+					case NodeType.Plan :
+						((Plan)m_SelectedNode.Tag).ExportXml(xw);
+						break;
+					case NodeType.Observation :
+						((Observation)m_SelectedNode.Tag).ExportXml(xw);
+						break;
+					case NodeType.ImageSet :
+						((Image)m_SelectedNode.Tag).ExportXml(xw);
+						break;
+				}
+				xw.WriteEndElement();
+				xw.WriteEndDocument();
 			}
-			xw.WriteEndElement();
-			xw.WriteEndDocument();
-			xw.Close();
-			Thread.CurrentThread.CurrentCulture = cul;
-			Cursor.Current = Cursors.Default;
-			refreshTimer.Enabled = true;
+			finally
+			{
+				if (xw != null)
+					xw.Close();
+				Thread.CurrentThread.CurrentCulture = cul;
+				Cursor.Current = Cursors.Default;
+				refreshTimer.Enabled = true;
+			}
 			MessageBox.Show(this, nodeType.ToString()+" export successful.", "Database Export", MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
 
@@ -401,95 +417,90 @@ namespace ALRINO.Scheduler
 			Cursor.Current = Cursors.WaitCursor;
 			tvDB.BeginUpdate();
 			TreeNode newNode = null;
-			while (true)
+			string title;
+			try
 			{
-				xr.Read();
-				if (xr.NodeType == XmlNodeType.EndElement & xr.Name == "SchedulerData") break;
-				switch ( nodeType )
+				while (true)
 				{
-					case NodeType.Project :
-						if (xr.Name != "Plan")
-						{
-							MessageBox.Show("This file does not contain Plan export data.", "Database Import", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-							xr.Close();
-							refreshTimer.Enabled = true;
-							Cursor.Current = Cursors.Default;
-							tvDB.EndUpdate();
-							return;
-						}
-						Plan newPlan = m_DB.AddNewPlan(((Project)m_SelectedNode.Tag).ID);
-						newNode = m_SelectedNode.Nodes.Add(newPlan.Name); 
-						newNode.Tag = newPlan;
-						newPlan.ImportXml(xr);
-						newNode.Text = newPlan.Name;
-						SetPlanIcon(newNode);
-						foreach (Observation o in newPlan.Observations) 
-						{
-							TreeNode newObservationNode = newNode.Nodes.Add(o.Name);
-							newObservationNode.Tag = o;
-							SetObservationIcon(newObservationNode);
-							SetObservationLabel(newObservationNode);
-						}
-						break;
+					xr.Read();
+					if (xr.NodeType == XmlNodeType.EndElement & xr.Name == "SchedulerData") break;
+					switch ( nodeType )
+					{
+						case NodeType.Project :
+							if (xr.Name != "Plan")
+							{
+								MessageBox.Show("This file does not contain Plan export data.", "Database Import", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+								return;
+							}
+							Plan newPlan = m_DB.AddNewPlan(((Project)m_SelectedNode.Tag).ID);
+							newNode = m_SelectedNode.Nodes.Add(newPlan.Name); 
+							newNode.Tag = newPlan;
+							newPlan.ImportXml(xr);
+							newNode.Text = newPlan.Name;
+							SetPlanIcon(newNode);
+							foreach (Observation o in newPlan.Observations) 
+							{
+								TreeNode newObservationNode = newNode.Nodes.Add(o.Name);
+								newObservationNode.Tag = o;
+								SetObservationIcon(newObservationNode);
+								SetObservationLabel(newObservationNode);
+							}
+							break;
 
-					case NodeType.Plan :
-						if (xr.Name != "Observation")
-						{
-							MessageBox.Show("This file does not contain Observation export data.", "Database Import", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-							xr.Close();
-							refreshTimer.Enabled = true;
-							Cursor.Current = Cursors.Default;
-							tvDB.EndUpdate();
-							return;
-						}
-						Observation newObservation = m_DB.AddNewObservation(((Plan)m_SelectedNode.Tag).ID);
-						newNode = m_SelectedNode.Nodes.Add(newObservation.Name);
-						newNode.Tag = newObservation;
-						short os = newObservation.Sequence;
-						newObservation.ImportXml(xr);
-						newObservation.Sequence = os;
-						newObservation.Update(true);
-						newNode.Text = newObservation.Name;
-						SetObservationIcon(newNode);
-						SetObservationLabel(newNode);
-						foreach (Image i in newObservation.Images) 
-						{
-							TreeNode newImageNode = newNode.Nodes.Add(i.Name);
-							newImageNode.Tag = i;
-							SetImageIcon(newImageNode);
-							SetImageLabel(newImageNode);
-						}
-						break;
+						case NodeType.Plan :
+							if (xr.Name != "Observation")
+							{
+								MessageBox.Show("This file does not contain Observation export data.", "Database Import", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+								return;
+							}
+							Observation newObservation = m_DB.AddNewObservation(((Plan)m_SelectedNode.Tag).ID);
+							newNode = m_SelectedNode.Nodes.Add(newObservation.Name);
+							newNode.Tag = newObservation;
+							short os = newObservation.Sequence;
+							newObservation.ImportXml(xr);
+							newObservation.Sequence = os;
+							newObservation.Update(true);
+							newNode.Text = newObservation.Name;
+							SetObservationIcon(newNode);
+							SetObservationLabel(newNode);
+							foreach (Image i in newObservation.Images) 
+							{
+								TreeNode newImageNode = newNode.Nodes.Add(i.Name);
+								newImageNode.Tag = i;
+								SetImageIcon(newImageNode);
+								SetImageLabel(newImageNode);
+							}
+							break;
 
-					case NodeType.Observation :
-						if (xr.Name != "ImageSet")
-						{
-							MessageBox.Show("This file does not contain ImageSet export data.", "Database Import", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-							xr.Close();
-							refreshTimer.Enabled = true;
-							Cursor.Current = Cursors.Default;
-							tvDB.EndUpdate();
-							return;
-						}
-						Image newImageSet = m_DB.AddNewImage(((Observation)m_SelectedNode.Tag).ID);
-						newNode = m_SelectedNode.Nodes.Add(newImageSet.Name);
-						newNode.Tag = newImageSet;
-						short s = newImageSet.Sequence;
-						newImageSet.ImportXml(xr);
-						newImageSet.Sequence = s;
-						newImageSet.Update(true);
-						newNode.Text = newImageSet.Name;
-						SetImageIcon(newNode);
-						SetImageLabel(newNode);
-						break;
+						case NodeType.Observation :
+							if (xr.Name != "ImageSet")
+							{
+								MessageBox.Show("This file does not contain ImageSet export data.", "Database Import", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+								return;
+							}
+							Image newImageSet = m_DB.AddNewImage(((Observation)m_SelectedNode.Tag).ID);
+							newNode = m_SelectedNode.Nodes.Add(newImageSet.Name);
+							newNode.Tag = newImageSet;
+							short s = newImageSet.Sequence;
+							newImageSet.ImportXml(xr);
+							newImageSet.Sequence = s;
+							newImageSet.Update(true);
+							newNode.Text = newImageSet.Name;
+							SetImageIcon(newNode);
+							SetImageLabel(newNode);
+							break;
+					}
 				}
+				title = xr.Name;
 			}
-			string title = xr.Name;
-			xr.Close();
-			Thread.CurrentThread.CurrentCulture = cul;
-			refreshTimer.Enabled = true;
-			Cursor.Current = Cursors.Default;
-			tvDB.EndUpdate();
+			finally
+			{
+				xr.Close();
+				Thread.CurrentThread.CurrentCulture = cul;
+				refreshTimer.Enabled = true;
+				Cursor.Current = Cursors.Default;
+				tvDB.EndUpdate();
+			}
 			m_SelectedNode.Expand();
 			Rectangle newNodeRect = newNode.Bounds;
 			MouseEventArgs e2 = new MouseEventArgs(MouseButtons.Left, 1, newNodeRect.Left+1, newNodeRect.Top+1, 0); 
@@ -622,41 +633,46 @@ namespace ALRINO.Scheduler
 			Cursor.Current = Cursors.WaitCursor;
 			tvDB.BeginUpdate();
 
-			while (true)
+			try
 			{
-				xr.Read();
-				if (xr.NodeType == XmlNodeType.EndElement & xr.Name == "SchedulerData") break;
-				if (xr.Name != "Project")
+				while (true)
 				{
-					MessageBox.Show("This file does not contain Project export data.", "Database Import", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-					break;
-				}
-				Project newProject = m_DB.AddNewProject();
-				TreeNode newNode = tvDB.Nodes.Add(newProject.Name); 
-				newNode.Tag = newProject;
-				newProject.ImportXml(xr);
-				newNode.Text = newProject.Name;
-				if (newProject.Disabled)
-				{
-					newNode.ImageIndex = newNode.SelectedImageIndex = 7;
-				}
-				else
-				{
-					newNode.ImageIndex = newNode.SelectedImageIndex = 8;
-				}
-				foreach (Plan p in newProject.Plans) 
-				{
-					TreeNode newPlanNode = newNode.Nodes.Add(p.Name);
-					newPlanNode.Tag = p;
-					SetPlanIcon(newPlanNode);
+					xr.Read();
+					if (xr.NodeType == XmlNodeType.EndElement & xr.Name == "SchedulerData") break;
+					if (xr.Name != "Project")
+					{
+						MessageBox.Show("This file does not contain Project export data.", "Database Import", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						break;
+					}
+					Project newProject = m_DB.AddNewProject();
+					TreeNode newNode = tvDB.Nodes.Add(newProject.Name); 
+					newNode.Tag = newProject;
+					newProject.ImportXml(xr);
+					newNode.Text = newProject.Name;
+					if (newProject.Disabled)
+					{
+						newNode.ImageIndex = newNode.SelectedImageIndex = 7;
+					}
+					else
+					{
+						newNode.ImageIndex = newNode.SelectedImageIndex = 8;
+					}
+					foreach (Plan p in newProject.Plans) 
+					{
+						TreeNode newPlanNode = newNode.Nodes.Add(p.Name);
+						newPlanNode.Tag = p;
+						SetPlanIcon(newPlanNode);
+					}
 				}
 			}
-
-			xr.Close();
-			Thread.CurrentThread.CurrentCulture = cul;
-			tvDB.EndUpdate();
-			refreshTimer.Enabled = true;
-			Cursor.Current = Cursors.Default;
+			finally
+			{
+				xr.Close();
+				Thread.CurrentThread.CurrentCulture = cul;
+				tvDB.EndUpdate();
+				refreshTimer.Enabled = true;
+				Cursor.Current = Cursors.Default;
+			}
 			MessageBox.Show(this, "Import Project successful.", "Database Import", MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
 
