@@ -5,6 +5,7 @@ using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Ipc;
 using System.Runtime.Serialization.Formatters;
+using System.Security.Principal;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -62,6 +63,7 @@ namespace ALRINO.Scheduler
             provider.TypeFilterLevel = TypeFilterLevel.Full;
             IDictionary props = new Hashtable();
             props["portName"] = "ACPSchedulerIpc";
+            props["authorizedGroup"] = WindowsIdentity.GetCurrent().Name;
             ChannelServices.RegisterChannel(new IpcChannel(props, null, provider), false);
             RemotingServices.Marshal(new SchedulerRemoteServer(this), "SchedulerRemote");
             m_Engine = new Thread(Engine.Run);
