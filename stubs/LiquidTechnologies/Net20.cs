@@ -1,4 +1,4 @@
-// Stand-in for the XML binding runtime, namespace Net20 (used by 009): the types, members and attribute forms its callers use.
+// Stand-in for the XML binding runtime, namespace Net20 (used by the VOEvent 1.1 binding): the types, members and attribute forms its callers use.
 using System;
 using System.Xml;
 

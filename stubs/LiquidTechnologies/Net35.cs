@@ -1,4 +1,4 @@
-// Stand-in for the XML binding runtime, namespace Net35 (used by 013): the types, members and attribute forms its callers use.
+// Stand-in for the XML binding runtime, namespace Net35 (used by the RTML 2.3 binding): the types, members and attribute forms its callers use.
 using System;
 using System.Collections.Generic;
 using System.IO;
