@@ -1,1036 +1,1413 @@
-using System;
-using Jet.OleDb;
-using System.Collections;
-using System.Globalization;
-using System.Threading;
-using System.Runtime.InteropServices;
-using System.Xml;
-
 namespace ALRINO.Scheduler
 {
-public class Plan
-{
-	private Database	m_DB;
-	private OleDbCommand	m_CMD;
-	protected int		m_ID;
-	private int		m_ProjectID;
-	private string		m_Name;
-	private string		m_Description;
-	private short		m_BasePriority;
-	private double		m_Priority;
-	private bool		m_BestEfforts;
-	private short		m_MonitorInterval;
-	private DateTime	m_TimeStamp;
-	private bool		m_TimeStampValid;
-	private int		m_TimeSpan;
-	private DateTime	m_Earliest;
-	private bool		m_EarliestValid;
-	private DateTime	m_Latest;
-	private bool		m_LatestValid;
-	private bool		m_RunAtTime;
-	private short		m_RetryCount;
-	private StatusValue	m_Status;
-	private DateTime	m_StartTime;
-	private bool		m_StartTimeValid;
-	private DateTime	m_CompletionTime;
-	private bool		m_CompletionTimeValid;
-	private string		m_FailureReason;
-	private DateTime	m_DeferralExpires;
-	private bool		m_DeferralExpiresValid;
-	private DateTime	m_AllowExpires;
-	private bool		m_AllowExpiresValid;
-	private bool		m_Considered;
-	private bool		m_Editing;
+    using System;
+    using System.Collections;
+    using System.Data;
+    using Jet.OleDb;
+    using System.Globalization;
+    using System.IO;
+    using System.Runtime.InteropServices;
+    using System.Text.RegularExpressions;
+    using System.Threading;
+    using Microsoft.Win32;
 
-	public Plan (OleDbDataReader D, Database DB)
-	{
-		m_DB = DB;
-		m_CMD = m_DB.Command;
-		_load (D);
-	}
+    [Serializable, GuidAttribute("1D5229D3-E0F7-35FE-A73C-F448B40C71C0")]
+    public class Database
+    {
+        // Each enum must appear in this order
+        public enum ObjectTypeValue { User, Project, Plan, Observation, Image };
+        public enum ChangeTypeValue { Addition, Deletion, Modification = 3 };
 
-	~Plan ()
-	{
-		m_CMD = null;
-		m_DB = null;
-	}
+        [Serializable]
+        public class ChangeEventArgs : EventArgs
+        {
+            private ChangeTypeValue m_ChgType;
+            private ObjectTypeValue m_ObjType;
+            private int m_ID;
 
-	private void _load (OleDbDataReader D)
-	{
-		m_ID = D.GetInt32(0);
-		m_ProjectID = D.GetInt32(1);
-		m_Name = D.GetString(2);
-		m_Description = D.GetString(3);
-		m_BasePriority = D.GetInt16(4);
-		m_Priority = D.GetDouble(5);
-		m_TimeStampValid = m_DB.ReadDateTime (D, 6, out m_TimeStamp);
-		m_TimeSpan = D.GetInt32(7);
-		m_EarliestValid = m_DB.ReadDateTime (D, 8, out m_Earliest);
-		m_LatestValid = m_DB.ReadDateTime (D, 9, out m_Latest);
-		m_RunAtTime = D.GetBoolean(10);
-		m_RetryCount = D.GetInt16(11);
-		m_Status = (StatusValue) D.GetInt16(12);
-		m_StartTimeValid = m_DB.ReadDateTime (D, 13, out m_StartTime);
-		m_CompletionTimeValid = m_DB.ReadDateTime (D, 14, out m_CompletionTime);
-		m_FailureReason = D.GetString(15);
-		m_DeferralExpiresValid = m_DB.ReadDateTime (D, 16, out m_DeferralExpires);
-		m_Considered =  D.GetBoolean(17);
-		m_AllowExpiresValid = m_DB.ReadDateTime (D, 18, out m_AllowExpires);
-		m_BestEfforts = D.GetBoolean(19);
-		m_MonitorInterval = D.GetInt16(20);
-		m_Editing = false;
-	}
+            public ChangeEventArgs(ObjectTypeValue ObjectType, ChangeTypeValue ChangeType, int ID)
+            {
+                m_ObjType = ObjectType;
+                m_ChgType = ChangeType;
+                m_ID = ID;
+            }
+            public ChangeTypeValue ChangeType
+            {
+                get
+                {
+                    return m_ChgType;
+                }
+            }
+            public ObjectTypeValue ObjectType
+            {
+                get
+                {
+                    return m_ObjType;
+                }
+            }
+            public int ID
+            {
+                get
+                {
+                    return m_ID;
+                }
+            }
+        }
 
+        private const float REQ_VERSION = 2.7f;
+        public const int RETRY_COUNT = 10;
+        public const int RETRY_DELAY = 500;
 
-	public int ID
-	{
-		get{ return m_ID; }
-	}
+        // Database connection variables
+        private string m_ConstraintPath;
+        private string m_DatabasePath;
+        private string m_DatabaseFileName;
+        private OleDbTransaction m_Transaction;
+        private float m_Version;
+        private OleDbConnection m_DB;
+        private OleDbCommand m_CMD;
+        private int m_CurrentUserID;
 
-	public int ProjectID
-	{
-		get{ return m_ProjectID; }
-	}
+        // Constraint info - read from database at connection time
+        private short m_NumConstraints;
+        private string[] m_ConstraintNames;
+        private short[] m_ConstraintParamCounts;
+        private string[][] m_ConstraintParamNames;
+        private Type[][] m_ConstraintParamTypes;
+        private string[][] m_ConstraintParamTypeStrings;
 
-	public string Name
-	{
-		set{ m_Name = value; }
-		get{ return m_Name; }
-	}
+        // Constructor
+        public Database()
+        {
+            m_DB = null;
+            m_Transaction = null;
+            m_DatabaseFileName = "not connected";
+        }
 
-	public string Description
-	{
-		set{ m_Description = value; }
-		get{ return m_Description; }
-	}
+        // Destructor
+        ~Database()
+        {
+            if (m_DB != null)
+            {
+                // Abort any incomplete database transaction
+                if (m_Transaction != null)
+                {
+                    m_Transaction.Rollback();
+                }
 
-	public short BasePriority
-	{
-		set{ m_BasePriority = value; }
-		get{ return m_BasePriority; }
-	}
+                // Close database connection
+                this.Disconnect();
+            }
+        }
 
-	public double Priority
-	{
-		set{ m_Priority = value; }
-		get{ return m_Priority; }
-	}
+        // Properties
+        public string DatabaseFileName
+        {
+            get
+            {
+                return m_DatabaseFileName;
+            }
+        }
+        public string Path
+        {
+            get
+            {
+                return m_DatabaseFileName;
+            }
+        }
+        public OleDbConnection Connection
+        {
+            get
+            {
+                return m_DB;
+            }
+        }
+        public OleDbCommand Command
+        {
+            get
+            {
+                return m_CMD;
+            }
+        }
+        public OleDbTransaction Transaction
+        {
+            get
+            {
+                return m_Transaction;
+            }
+        }
+        public float Version
+        {
+            get
+            {
+                return m_Version;
+            }
+        }
+        public int CurrentUser
+        {
+            get
+            {
+                return m_CurrentUserID;
+            }
+            set
+            {
+                m_CurrentUserID = value;
+            }
+        }
+        public short NumConstraints { get { return m_NumConstraints; } }
+        public string[] ConstraintNames { get { return m_ConstraintNames; } }
+        public short[] ConstraintParamCounts { get { return m_ConstraintParamCounts; } }
+        public string[][] ConstraintParamNames { get { return m_ConstraintParamNames; } }
+        public Type[][] ConstraintParamTypes { get { return m_ConstraintParamTypes; } }
+        public string[][] ConstraintParamTypeStrings { get { return m_ConstraintParamTypeStrings; } }
 
-	public bool BestEfforts
-	{
-		set{ m_BestEfforts = value; }
-		get{ return m_BestEfforts; }
-	}
+        // Event handling
+        public delegate void ChangeEventHandler(object sender, ChangeEventArgs e);
+        public event ChangeEventHandler OnObjectChange;
+        public event ChangeEventHandler OnPlanCompletion;
+        public void FireChangeEvent(ChangeEventArgs e)
+        {
+            if (OnObjectChange != null) OnObjectChange(this, e);
+        }
+        public void FirePlanCompletionEvent(ChangeEventArgs e)
+        {
+            if (OnPlanCompletion != null) OnPlanCompletion(this, e);
+        }
 
-	public short MonitorInterval
-	{
-		set{ m_MonitorInterval = value; }
-		get{ return m_MonitorInterval; }
-	}
+        // Database connection
+        public void ConnectNoConstraints()
+        {
+            // Get database directory from the registry
+            using (RegistryKey AcpScheduler = Registry.LocalMachine.OpenSubKey(@"Software\Telvetia\ACP Scheduler"))
+            {
+                if ((AcpScheduler == null) || ((m_DatabasePath = (string)AcpScheduler.GetValue("InstallPath", "")) == ""))
+                {
+                    throw (new Exception("You must run the Scheduler engine at least once " +
+                        "before using the browser"));
+                }
+            }
+            m_ConstraintPath = System.IO.Path.Combine(m_DatabasePath, "ConstraintPlugIns");
+            m_DatabaseFileName = System.IO.Path.Combine(m_DatabasePath, "SchedulerData.mdb");
 
-	public DateTime TimeStamp
-	{
-		set{ m_TimeStamp = value; m_TimeStampValid = true; }
-		get{ return m_TimeStamp; }
-	}
+            // Open the database connection
+            string cs =
+                "Provider=Microsoft.Jet.OLEDB.4.0;" +
+                "Data Source=" + m_DatabaseFileName + ";" +
+                "Mode=Share Deny None;Jet OLEDB:Engine Type=5;" +
+                "Jet OLEDB:Database Locking Mode=1;" +
+                "Jet OLEDB:Global Partial Bulk Ops=2;" +
+                "Jet OLEDB:Global Bulk Transactions=2;" +
+                @"Jet OLEDB:Registry Path=Software\Telvetia\ACP Scheduler\DBSettings";
+            m_DB = new OleDbConnection(cs);
+            m_DB.Open();
+            m_CMD = new OleDbCommand();
+            m_CMD.Connection = m_DB;
+            m_CMD.CommandType = CommandType.Text;
 
-	public bool TimeStampValid
-	{
-		set{ m_TimeStampValid = value; }
-		get{ return m_TimeStampValid; }
-	}
+            // Check database version
+            m_CMD.CommandText = "SELECT TOP 1 Version FROM Constants;";
+            m_Version = (float)SafeExecuteScalar(m_CMD);
+            if (m_Version < REQ_VERSION)
+            {
+                throw (new Exception("Database version mismatch"));
+            }
 
-	public int TimeSpan
-	{
-		set{ m_TimeSpan = value; }
-		get{ return m_TimeSpan; }
-	}
+            // Get the ID of the first user in the database
+            ArrayList UserList = Users();
+            if (UserList.Count == 0)
+            {
+                m_CurrentUserID = 0;
+            }
+            else
+            {
+                m_CurrentUserID = ((User)UserList[0]).ID;
+            }
 
-	public DateTime Earliest
-	{
-		set{ m_Earliest = value; m_EarliestValid = true; }
-		get{ return m_Earliest; }
-	}
+            // Start with no database transaction
+            m_Transaction = null;
+        }
+        public void Connect()
+        {
+            ConnectNoConstraints();
 
-	public bool EarliestValid
-	{
-		set{ m_EarliestValid = value; }
-		get{ return m_EarliestValid; }
-	}
+            // Get constraint plugin info from the plugin folder
+            DirectoryInfo di = new DirectoryInfo(m_ConstraintPath);
+            FileInfo[] fi = di.GetFiles("*.dll");
+            m_NumConstraints = (short)fi.Length;
+            m_ConstraintNames = new string[m_NumConstraints];
+            m_ConstraintParamCounts = new short[m_NumConstraints];
+            m_ConstraintParamNames = new string[m_NumConstraints][];
+            m_ConstraintParamTypes = new Type[m_NumConstraints][];
+            m_ConstraintParamTypeStrings = new string[m_NumConstraints][];
+            for (int ic = 0; ic < m_NumConstraints; ic++)
+            {
+                // Get constraint name
+                string s = fi[ic].Name.Replace(fi[ic].Extension, "");
+                Regex r = new Regex("Constraint$");
+                s = r.Replace(s, "");
+                m_ConstraintNames[ic] = s;
 
-	public DateTime Latest
-	{
-		set{ m_Latest = value; m_LatestValid = true; }
-		get{ return m_Latest; }
-	}
+                // Open a table with only one row
+                m_CMD.CommandText = "SELECT TOP 1 * FROM " + s + "_Constraint;";
+                OleDbDataAdapter da = new OleDbDataAdapter();
+                da.SelectCommand = m_CMD;
+                DataSet ds = new DataSet();
+                da.Fill(ds);
+                DataTable dt = ds.Tables[0];
 
-	public bool LatestValid
-	{
-		set{ m_LatestValid = value; }
-		get{ return m_LatestValid; }
-	}
+                // Determine the number, names, types, and type names
+                // of the constraint parameters
+                short paramCount = m_ConstraintParamCounts[ic] = (short)(dt.Columns.Count - 1);
+                m_ConstraintParamNames[ic] = new string[paramCount];
+                m_ConstraintParamTypes[ic] = new Type[paramCount];
+                m_ConstraintParamTypeStrings[ic] = new string[paramCount];
+                for (int ip = 0; ip < paramCount; ip++)
+                {
+                    int colIndex = ip + 1;
+                    m_ConstraintParamNames[ic][ip] = dt.Columns[colIndex].ColumnName;
+                    m_ConstraintParamTypes[ic][ip] = dt.Columns[colIndex].DataType;
+                    switch (m_ConstraintParamTypes[ic][ip].Name)
+                    {
+                        case "Int32":
+                            {
+                                m_ConstraintParamTypeStrings[ic][ip] = "Integer";
+                                break;
+                            }
+                        case "Int16":
+                            {
+                                m_ConstraintParamTypeStrings[ic][ip] = "Integer";
+                                break;
+                            }
+                        case "Double":
+                            {
+                                m_ConstraintParamTypeStrings[ic][ip] = "Decimal";
+                                break;
+                            }
+                        case "String":
+                            {
+                                m_ConstraintParamTypeStrings[ic][ip] = "String";
+                                break;
+                            }
+                        case "Boolean":
+                            {
+                                m_ConstraintParamTypeStrings[ic][ip] = "True/False";
+                                break;
+                            }
+                        case "Byte":
+                            {
+                                m_ConstraintParamTypeStrings[ic][ip] = "Sky";
+                                break;
+                            }
+                        // Ignore other cases
+                    }
+                }
+            }
+        }
+        public void Disconnect()
+        {
+            m_CMD = null;
+            for (int i = 0; i < 5; i++)
+            {
+                try
+                {
+                    if (m_DB != null && m_DB.State != ConnectionState.Closed)
+                    {
+                        m_DB.Close();
+                    }
+                    else
+                    {
+                        break;
+                    }
+                }
+                // Ignore errors
+                catch
+                {
+                }
+                Thread.Sleep(RETRY_DELAY);
+            }
+            m_DB = null;
+            m_DatabaseFileName = "not connected";
+        }
+        public void BeginTransaction()
+        {
+            if (m_Transaction != null)
+            {
+                throw (new ApplicationException("Transaction already in progress"));
+            }
+            m_Transaction = m_DB.BeginTransaction();
+            m_CMD.Transaction = m_Transaction;
+        }
+        public void CommitTransaction()
+        {
+            if (m_Transaction == null)
+            {
+                throw (new ApplicationException("No transaction in progress"));
+            }
+            m_Transaction.Commit();
+            m_CMD.Transaction = null;
+            m_Transaction = null;
+        }
+        public void RollbackTransaction()
+        {
+            if (m_Transaction == null)
+            {
+                throw (new ApplicationException("No transaction in progress"));
+            }
+            m_Transaction.Rollback();
+            m_CMD.Transaction = null;
+            m_Transaction = null;
+        }
 
-	public bool RunAtTime
-	{
-		set{ m_RunAtTime = value; }
-		get{ return m_RunAtTime; }
-	}
+        public Image Image(int ID)
+        {
+            m_CMD.CommandType = CommandType.StoredProcedure;
+            m_CMD.CommandText = "SelectImageByID";
+            m_CMD.Parameters.Add("ImageID", OleDbType.Integer).Value = ID;
+            OleDbDataReader drdr = SafeReadOneRow(m_CMD);
+            Image I = new Image(drdr, this);
+            drdr.Close();
+            m_CMD.Parameters.Clear();
+            m_CMD.CommandType = CommandType.Text;
+            return(I);
+        }
 
-	public short RetryCount
-	{
-		set{ m_RetryCount = value; }
-		get{ return m_RetryCount; }
-	}
+        public Observation Observation(int ID)
+        {
+            m_CMD.CommandType = CommandType.StoredProcedure;
+            m_CMD.CommandText = "SelectObservationByID";
+            m_CMD.Parameters.Add("ObservationID", OleDbType.Integer).Value = ID;
+            OleDbDataReader drdr = SafeReadOneRow(m_CMD);
+            Observation O = new Observation(drdr, this);
+            drdr.Close();
+            m_CMD.Parameters.Clear();
+            m_CMD.CommandType = CommandType.Text;
+            return (O);
+        }
 
-	public StatusValue Status
-	{
-		set{ m_Status = value; }
-		get{ return m_Status; }
-	}
+        public Observation ObservationToAcquire // Read-only
+        {
+            get
+            {
+                m_CMD.CommandType = CommandType.StoredProcedure;
+                m_CMD.CommandText = "SelectObservationToAcquire";
+                OleDbDataReader drdr = SafeReadOneRow(m_CMD);
+                Observation O = new Observation(drdr, this);
+                drdr.Close();
+                m_CMD.CommandType = CommandType.Text;
+                return (O);
+            }
+        }
 
-	public DateTime StartTime
-	{
-		set{ m_StartTime = value; m_StartTimeValid = true; }
-		get{ return m_StartTime; }
-	}
+        public Plan Plan(int ID)
+        {
+            m_CMD.CommandType = CommandType.StoredProcedure;
+            m_CMD.CommandText = "SelectPlanByID";
+            m_CMD.Parameters.Add("PlanID", OleDbType.Integer).Value = ID;
+            OleDbDataReader drdr = SafeReadOneRow(m_CMD);
+            Plan P = new Plan(drdr, this);
+            drdr.Close();
+            m_CMD.Parameters.Clear();
+            m_CMD.CommandType = CommandType.Text;
+            return (P);
+        }
+        public ArrayList Plans()
+        {
+            m_CMD.CommandType = CommandType.StoredProcedure;
+            m_CMD.CommandText = "SelectAllPlans";
+            ArrayList plans = SafeReadListPlan(m_CMD);
+            m_CMD.CommandType = CommandType.Text;
+            return (plans);
+        }
+        public ArrayList Plans(Plan.StatusValue Status)
+        {
+            m_CMD.CommandType = CommandType.StoredProcedure;
+            m_CMD.CommandText = "SelectPlansByStatus";
+            m_CMD.Parameters.Add("Status", OleDbType.SmallInt).Value = (short) Status;
+            ArrayList plans = SafeReadListPlan(m_CMD);
+            m_CMD.Parameters.Clear();
+            m_CMD.CommandType = CommandType.Text;
+            return (plans);
+        }
+        public ArrayList PendingPlansWithNoTimeSpan()
+        {
+            m_CMD.CommandType = CommandType.StoredProcedure;
+            m_CMD.CommandText = "SelectPendingPlansWithNoTimeSpan";
+            ArrayList plans = SafeReadListPlan(m_CMD);
+            m_CMD.CommandType = CommandType.Text;
+            return (plans);
+        }
+        public ArrayList PendingPlansWithRunAtTime()
+        {
+            m_CMD.CommandType = CommandType.StoredProcedure;
+            m_CMD.CommandText = "SelectPendingPlansWithRunAtTime";
+            ArrayList plans = SafeReadListPlan(m_CMD);
+            m_CMD.CommandType = CommandType.Text;
+            return (plans);
+        }
+        public ArrayList PlansExcept(Plan.StatusValue Status)
+        {
+            m_CMD.CommandType = CommandType.StoredProcedure;
+            m_CMD.CommandText = "SelectPlansExceptStatus";
+            m_CMD.Parameters.Add("Status", OleDbType.SmallInt).Value = (short) Status;
+            ArrayList plans = SafeReadListPlan(m_CMD);
+            m_CMD.Parameters.Clear();
+            m_CMD.CommandType = CommandType.Text;
+            return (plans);
+        }
+        public ArrayList PlansForMonitorMode(DateTime NextSunrise)
+        {
+            m_CMD.CommandType = CommandType.StoredProcedure;
+            m_CMD.CommandText = "SelectPlansForMonitorMode";
+            m_CMD.Parameters.Add("NextSunrise", OleDbType.Date).Value = NextSunrise;
+            ArrayList plans = SafeReadListPlan(m_CMD);
+            m_CMD.Parameters.Clear();
+            m_CMD.CommandType = CommandType.Text;
+            return (plans);
+        }
+        public int NumRunningPlans // Read-only
+        {
+            get
+            {
+                m_CMD.CommandType = CommandType.StoredProcedure;
+                m_CMD.CommandText = "CountRunningPlans";
+                int NumRunningPlans = (int)SafeExecuteScalar(m_CMD);
+                m_CMD.CommandType = CommandType.Text;
+                return (NumRunningPlans);
+            }
+        }
 
-	public bool StartTimeValid
-	{
-		set{ m_StartTimeValid = value; }
-		get{ return m_StartTimeValid; }
-	}
+        public ArrayList DirtyImageIDs
+        {
+            get
+            {
+                m_CMD.CommandType = CommandType.StoredProcedure;
+                m_CMD.CommandText = "SelectDirtyImageIDs";
+                ArrayList imageIDs = SafeReadListInt(m_CMD);
+                m_CMD.CommandType = CommandType.Text;
+                return (imageIDs);
+            }
+        }
+        public ArrayList DirtyObservationIDs
+        {
+            get
+            {
+                m_CMD.CommandType = CommandType.StoredProcedure;
+                m_CMD.CommandText = "SelectDirtyObservationIDs";
+                ArrayList observationIDs = SafeReadListInt(m_CMD);
+                m_CMD.CommandType = CommandType.Text;
+                return (observationIDs);
+            }
+        }
+        public ArrayList DirtyPlanIDs
+        {
+            get
+            {
+                m_CMD.CommandType = CommandType.StoredProcedure;
+                m_CMD.CommandText = "SelectDirtyPlanIDs";
+                ArrayList planIDs = SafeReadListInt(m_CMD);
+                m_CMD.CommandType = CommandType.Text;
+                return (planIDs);
+            }
+        }
 
-	public DateTime CompletionTime
-	{
-		set{ m_CompletionTime = value; m_CompletionTimeValid = true; }
-		get{ return m_CompletionTime; }
-	}
+        public Project Project(int ID)
+        {
+            m_CMD.CommandType = CommandType.StoredProcedure;
+            m_CMD.CommandText = "SelectProjectByID";
+            m_CMD.Parameters.Add("ProjectID", OleDbType.Integer).Value = ID;
+            OleDbDataReader drdr = SafeReadOneRow(m_CMD);
+            Project R = new Project(drdr, this);
+            drdr.Close();
+            m_CMD.Parameters.Clear();
+            m_CMD.CommandType = CommandType.Text;
+            return (R);
+        }
+        public ArrayList Projects()
+        {
+            m_CMD.CommandType = CommandType.StoredProcedure;
+            if (m_CurrentUserID > 0)
+            {
+                m_CMD.Parameters.Add("UserID", OleDbType.Integer).Value = (short) m_CurrentUserID;
+                m_CMD.CommandText = "SelectProjectsByUserID";
+            }
+            else
+            {
+                m_CMD.CommandText = "SelectAllProjects";
+            }
+            ArrayList projects = SafeReadListProject(m_CMD);
+            m_CMD.Parameters.Clear();
+            m_CMD.CommandType = CommandType.Text;
+            return (projects);
+        }
 
-	public bool CompletionTimeValid
-	{
-		set{ m_CompletionTimeValid = value; }
-		get{ return m_CompletionTimeValid; }
-	}
+        public User User(int ID)
+        {
+            m_CMD.CommandType = CommandType.StoredProcedure;
+            m_CMD.CommandText = "SelectUserByID";
+            m_CMD.Parameters.Add("UserID", OleDbType.Integer).Value = ID;
+            OleDbDataReader drdr = SafeReadOneRow(m_CMD);
+            User U = new User(drdr, this);
+            drdr.Close();
+            m_CMD.Parameters.Clear();
+            m_CMD.CommandType = CommandType.Text;
+            return (U);
+        }
+        public ArrayList Users()
+        {
+            m_CMD.CommandType = CommandType.StoredProcedure;
+            m_CMD.CommandText = "SelectAllUsers";
+            ArrayList users = SafeReadListUser(m_CMD);
+            m_CMD.CommandType = CommandType.Text;
+            return (users);
+        }
+        public struct ObsNominalTimes
+        {
+            public string ObservationName;
+            public string PlanName;
+            public DateTime StartTime;
+            public DateTime EndTime;
+        }
+        public ArrayList NominalTimesForRunningObservations()
+        {
+            m_CMD.CommandType = CommandType.StoredProcedure;
+            m_CMD.CommandText = "SelectNominalTimesForRunningObservations";
+            OleDbDataReader drdr = null;
+            ArrayList times = new ArrayList();
+            for (int i = 0; i < RETRY_COUNT; i++)
+            {
+                try
+                {
+                    drdr = m_CMD.ExecuteReader();
+                    while (drdr.Read())
+                    {
+                        ObsNominalTimes obsNominalTimes;
+                        obsNominalTimes.ObservationName = drdr.GetString(0);
+                        obsNominalTimes.PlanName = drdr.GetString(1);
+                        obsNominalTimes.StartTime = drdr.GetDateTime(2);
+                        obsNominalTimes.EndTime = drdr.GetDateTime(3);
+                        times.Add(obsNominalTimes);
+                    }
+                    drdr.Close();
+                    break;
+                }
+                catch (Exception)
+                {
+                    if (i == RETRY_COUNT - 1)
+                    {
+                        throw new Exception("Database reading failed");
+                    }
+                    if (drdr != null)
+                    {
+                        drdr.Close();
+                    }
+                    drdr = null;
+                    times.Clear();
+                    Thread.Sleep(RETRY_DELAY);
+                }
+            }
+            m_CMD.CommandType = CommandType.Text;
+            return (times);
+        }
+        public double HoursToEarliestDeferred(DateTime currentTime)
+        {
+            m_CMD.CommandType = CommandType.StoredProcedure;
+            m_CMD.CommandText = "SelectEarliestNextPlanTime";
+            double hoursToEarliestDeferred = double.MaxValue;
+            try
+            {
+                DateTime earliestNextTime = (DateTime)SafeExecuteScalar(m_CMD);
+                TimeSpan TS = earliestNextTime - currentTime;
+                hoursToEarliestDeferred = TS.TotalHours;
+            }
+            catch (Exception)
+            {
+            }
+            return (hoursToEarliestDeferred);
+        }
 
-	public string FailureReason
-	{
-		set{ m_FailureReason = value; }
-		get{ return m_FailureReason; }
-	}
+        public OleDbDataReader GetNewRow(string table)
+        {
+            m_CMD.CommandType = CommandType.Text;
+            m_CMD.CommandText = "SELECT " + " Max(ID) AS NewID FROM " + table + ";";
+            int NewID = (int)SafeExecuteScalar(m_CMD);
+            m_CMD.CommandText = "SELECT * FROM " + table + " WHERE ID = " + NewID.ToString() + ";";
+            OleDbDataReader drdr = SafeReadOneRow(m_CMD);
+            return (drdr);
+        }
+        public int GetNextSequence(string Table, string Parent, int ParentID)
+        {
+            m_CMD.CommandType = CommandType.Text;
+            m_CMD.CommandText = "SELECT Count(*)" + " FROM " + Table +
+                " WHERE " + Parent + "ID = " + ParentID.ToString() + ";";
+            if ((int)SafeExecuteScalar(m_CMD) > 0)
+            {   // get existing Max and increment
+                m_CMD.CommandText = "SELECT  Max(Sequence) + 1 AS NxtSeq" +
+                    " FROM " + Table +
+                    " WHERE " + Parent + "ID = " + ParentID.ToString() +
+                    " GROUP BY " + Parent + "ID;";
+                return ((int)SafeExecuteScalar(m_CMD));
+            }
+            // This will be the first object in the series
+            return (0);
+        }
 
-	public DateTime DeferralExpires
-	{
-		set{ m_DeferralExpires = value; m_DeferralExpiresValid = true; }
-		get{ return m_DeferralExpires; }
-	}
+        public User AddNewUser()
+        {
+            User U = new User(this);
+            return (U);
+        }
+        public Project AddNewProject()
+        {
+            m_CMD.CommandType = CommandType.Text;
+            m_CMD.CommandText = "INSERT INTO Project (UserID, Name) " +
+                "VALUES (" + m_CurrentUserID.ToString() + ", \"" + "New Project" + "\");";
+            SafeExecuteNonQuery(m_CMD);
+            OleDbDataReader drdr = GetNewRow("Project");
+            Project R = new Project(drdr, this);
+            drdr.Close();
+            FireChangeEvent(new ChangeEventArgs(ObjectTypeValue.Project, ChangeTypeValue.Addition, R.ID));
+            return (R);
+        }
+        public Plan AddNewPlan(int ProjectID)
+        {
+            m_CMD.CommandType = CommandType.Text;
+            m_CMD.CommandText = "INSERT INTO Plan (ProjectID, Name) " +
+                "VALUES (" + ProjectID.ToString() + ", \"" + "New Plan" + "\");";
+            SafeExecuteNonQuery(m_CMD);
+            OleDbDataReader drdr = GetNewRow("Plan");
+            Plan P = new Plan(drdr, this);
+            drdr.Close();
+            FireChangeEvent(new ChangeEventArgs(ObjectTypeValue.Plan, ChangeTypeValue.Addition, P.ID));
+            return (P);
+        }
+        public Observation AddNewObservation(int PlanID)
+        {
+            int Sequence = GetNextSequence("Observation", "Plan", PlanID);
+            int timeFromPrevious = 0;
+            int timingTolerance = 0;
+            if (Sequence > 0)
+            {   // set "from previous" parameters as starting point
+                timeFromPrevious = 10 * 60;
+                timingTolerance = 3 * 60;
+            }
+            m_CMD.CommandType = CommandType.Text;
+            m_CMD.CommandText = "INSERT INTO Observation " +
+                "(PlanID, Name, Sequence, TimeFromPrevious, TimingTolerance) " +
+                "VALUES (" + PlanID.ToString() + ", \"" + "New Observation" + "\", " +
+                Sequence.ToString() + ", " + timeFromPrevious.ToString() + ", " +
+                timingTolerance.ToString() + ");";
+            SafeExecuteNonQuery(m_CMD);
+            OleDbDataReader drdr = GetNewRow("Observation");
+            Observation O = new Observation(drdr, this);
+            drdr.Close();
+            FireChangeEvent(new ChangeEventArgs(ObjectTypeValue.Observation, ChangeTypeValue.Addition, O.ID));
+            return (O);
+        }
+        public Image AddNewImage(int ObservationID)
+        {
+            m_CMD.CommandType = CommandType.Text;
+            int Sequence = GetNextSequence("Image_", "Observation", ObservationID);
+            m_CMD.CommandText = "INSERT INTO Image_ " +
+                "(ObservationID, Name, Sequence) " + "VALUES (" + ObservationID.ToString() +
+                ", \"" + "New ImageSet" + "\", " + Sequence.ToString() + ");";
+            SafeExecuteNonQuery(m_CMD);
+            OleDbDataReader drdr = GetNewRow("Image_");
+            Image I = new Image(drdr, this);
+            drdr.Close();
+            FireChangeEvent(new ChangeEventArgs(ObjectTypeValue.Image, ChangeTypeValue.Addition, I.ID));
+            return (I);
+        }
 
-	public bool DeferralExpiresValid
-	{
-		set{ m_DeferralExpiresValid = value; }
-		get{ return m_DeferralExpiresValid; }
-	}
+        private string TableName(ObjectTypeValue objType)
+        {
+            switch (objType)
+            {
+                case ObjectTypeValue.User:
+                    {
+                        return ("User_");
+                    }
+                case ObjectTypeValue.Project:
+                    {
+                        return ("Project");
+                    }
+                case ObjectTypeValue.Plan:
+                    {
+                        return ("Plan");
+                    }
+                case ObjectTypeValue.Observation:
+                    {
+                        return ("Observation");
+                    }
+                case ObjectTypeValue.Image:
+                    {
+                        return ("Image_");
+                    }
+                default:
+                    {
+                        throw (new Exception("Database.TableName() got unknown type"));
+                    }
+            }
+        }
+        private void DeleteObject(ObjectTypeValue ObjType, int ID)
+        {
+            m_CMD.CommandType = CommandType.Text;
+            m_CMD.CommandText = "DELETE * FROM " + TableName(ObjType) +
+                " WHERE ID = " + ID.ToString() + ";";
+            SafeExecuteNonQuery(m_CMD);
+            FireChangeEvent(new ChangeEventArgs(ObjType, ChangeTypeValue.Deletion, ID));
+        }
+        private void Resequence(ObjectTypeValue objType, string ParentIDPrefix, int ParentID)
+        {
+            m_CMD.CommandType = CommandType.Text;
+            m_CMD.CommandText = "SELECT ID, Sequence FROM " + TableName(objType) +
+                " WHERE " + ParentIDPrefix + "ID = " + ParentID.ToString() +
+                " ORDER BY Sequence;";
+            OleDbDataAdapter da = new OleDbDataAdapter();
+            da.SelectCommand = m_CMD;
+            OleDbCommandBuilder cb = new OleDbCommandBuilder(da);
+            DataSet ds = new DataSet();
+            da.Fill(ds);
+            DataTable dt = ds.Tables[0];
+            int newSeq = 0;
+            foreach (DataRow drow in dt.Rows)
+            {
+                DataColumn dcSeq = dt.Columns[1];
+                drow[dcSeq] = newSeq++;
+            }
+            da.Update(ds);
+        }
+        public void DeleteUser(User U)
+        {
+            DeleteObject(ObjectTypeValue.User, U.ID);
+		}
+        public void DeleteProject(Project R)
+        {
+            DeleteObject(ObjectTypeValue.Project, R.ID);
+		}
+        public void DeletePlan(Plan P)
+        {
+            DeleteObject(ObjectTypeValue.Plan, P.ID);
+		}
+        public void DeleteObservation(Observation O)
+        {
+            int parentPlanID = O.PlanID;
+            DeleteObject(ObjectTypeValue.Observation, O.ID);
+            Resequence(ObjectTypeValue.Observation, "Plan", parentPlanID);  // cleans up holes in sequence caused by deletion
 
+            // set timing constraints of (possibly new) first observation to 0
+            m_CMD.CommandType = CommandType.Text;
+            m_CMD.CommandText =
+                "UPDATE Observation SET TimeFromPrevious = 0, TimingTolerance = 0 WHERE Sequence = 0;";
+            SafeExecuteNonQuery(m_CMD);
+        }
+        public void DeleteImage(Image I)
+        {
+            int parentObservationID = I.ObservationID;
+            DeleteObject(ObjectTypeValue.Image, I.ID);
+            Resequence(ObjectTypeValue.Image, "Observation", parentObservationID);  // cleans up holes in sequence caused by deletion
+        }
 
-	public DateTime AllowExpires
-	{
-		set{ m_AllowExpires = value; m_AllowExpiresValid = true; }
-		get{ return m_AllowExpires; }
-	}
-
-	public bool AllowExpiresValid
-	{
-		set{ m_AllowExpiresValid = value; }
-		get{ return m_AllowExpiresValid; }
-	}
-
-
-	public bool Considered
-	{
-		set{ m_Considered = value; }
-		get{ return m_Considered; }
-	}
-
-	public bool Editing
-	{
-		set{ m_Editing = value; }
-		get{ return m_Editing; }
-	}
-	
-	public ArrayList Observations
-	{
-		get
+        public int MarkAllProjectsEnabled()
+        {
+            m_CMD.CommandType = CommandType.StoredProcedure;
+            m_CMD.CommandText = "SetAllProjectsEnabled";
+            int Result = SafeExecuteNonQuery(m_CMD);
+            m_CMD.CommandType = CommandType.Text;
+            FireChangeEvent(new ChangeEventArgs(ObjectTypeValue.Project,
+                ChangeTypeValue.Modification, 0));
+            return (Result);
+        }
+        public int MarkAllProjectsDisabled()
+        {
+            m_CMD.CommandType = CommandType.StoredProcedure;
+            m_CMD.CommandText = "SetAllProjectsDisabled";
+            int Result = SafeExecuteNonQuery(m_CMD);
+            m_CMD.CommandType = CommandType.Text;
+            FireChangeEvent(new ChangeEventArgs(ObjectTypeValue.Project,
+                ChangeTypeValue.Modification, 0));
+            return (Result);
+        }
+        public int MarkAllPlansPending()
+        {
+            m_CMD.CommandType = CommandType.StoredProcedure;
+            m_CMD.CommandText = "SetAllPlansPending";
+            int Result = SafeExecuteNonQuery(m_CMD);
+            m_CMD.CommandType = CommandType.Text;
+            FireChangeEvent(new ChangeEventArgs(ObjectTypeValue.Plan, 
+                ChangeTypeValue.Modification, 0));
+            return (Result);
+        }
+        public int MarkUncompletedPlansPending()
+        {
+            m_CMD.CommandType = CommandType.StoredProcedure;
+            m_CMD.CommandText = "SetUncompletedPlansPending";
+            int Result = SafeExecuteNonQuery(m_CMD);
+            m_CMD.CommandType = CommandType.Text;
+            FireChangeEvent(new ChangeEventArgs(ObjectTypeValue.Plan, 
+                ChangeTypeValue.Modification, 0));
+            return (Result);
+        }
+        public void ClearAllAcquireNowFlags()
+        {
+            m_CMD.CommandType = CommandType.Text;
+            m_CMD.CommandText = "UPDATE Observation SET AcquireNow = false;";
+            SafeExecuteNonQuery(m_CMD);
+        }
+        public int MarkDeferredPlansPending(DateTime CurrentTime)
+        {
+            m_CMD.CommandType = CommandType.StoredProcedure;
+            m_CMD.CommandText = "SetDeferredPlansPending";
+            m_CMD.Parameters.Add("ClockTime", OleDbType.Date).Value = CurrentTime;
+            int Result = SafeExecuteNonQuery(m_CMD);
+            m_CMD.Parameters.Clear();
+            m_CMD.CommandType = CommandType.Text;
+            FireChangeEvent(new ChangeEventArgs(ObjectTypeValue.Plan, 
+                ChangeTypeValue.Modification, 0));
+            return (Result);
+        }
+		public int DeleteCompletedPlans()
 		{
-			m_CMD.CommandType = System.Data.CommandType.StoredProcedure;
-			m_CMD.CommandText = "SelectObservationsForPlan";
-			m_CMD.Parameters.Add ("PlanID", OleDbType.Integer).Value = m_ID;
-			ArrayList	L = m_DB.SafeReadListObservation (m_CMD);
-			m_CMD.Parameters.Clear ();
-			m_CMD.CommandType = System.Data.CommandType.Text;
-			return L;
+			m_CMD.CommandType = CommandType.StoredProcedure;
+			m_CMD.CommandText = "DeleteCompletedPlans";
+			int Result = SafeExecuteNonQuery(m_CMD);
+			m_CMD.CommandType = CommandType.Text;
+			FireChangeEvent(new ChangeEventArgs(ObjectTypeValue.Plan, 
+				ChangeTypeValue.Deletion, 0));
+			return (Result);
 		}
-	}
+        public int NormalizePriorities(bool perUser)
+        {
+            // Get user IDs
+            m_CMD.CommandType = CommandType.StoredProcedure;
+            m_CMD.CommandText = "SelectUserIDs";
+            ArrayList userIDs = SafeReadListInt(m_CMD);
+            if (userIDs.Count == 0)
+            {   // no users!  This should never happen, but just in case . . .
+                return (0);
+            }
+            if (!perUser)
+            {   // global normalization
+                m_CMD.CommandType = CommandType.Text;
+                m_CMD.CommandText = "SELECT Avg(BasePriority), Min(BasePriority) FROM Plan;";
+                OleDbDataReader drdr = SafeReadOneRow(m_CMD);
+                if (drdr.GetValue(0) == DBNull.Value)
+                {
+                    drdr.Close();
+                    return (userIDs.Count);
+                }
+                float meanPrio = (float)drdr.GetDouble(0);
+                float minPrio = drdr.GetInt16(1);
+                drdr.Close();
+                if (meanPrio == minPrio) minPrio += 0.0001f;
+                foreach (int userID in userIDs)
+                {
+                    // Update priorities for the specified user
+                    m_CMD.CommandType = CommandType.StoredProcedure;
+                    m_CMD.Parameters.Clear();
+                    m_CMD.CommandText = "UpdatePlanPrioritiesForUser";
+                    m_CMD.Parameters.Add("UserID", OleDbType.Integer);
+                    m_CMD.Parameters.Add("MinPrio", OleDbType.Single);
+                    m_CMD.Parameters.Add("MeanPrio", OleDbType.Single);
+                    m_CMD.Parameters[0].Value = userID;
+                    m_CMD.Parameters[1].Value = minPrio;
+                    m_CMD.Parameters[2].Value = meanPrio;
+                    SafeExecuteNonQuery(m_CMD);
+                }
+            }
+            else
+            {
+                foreach (int userID in userIDs)
+                {
+                    User U = this.User(userID);
+                    // Get mean and min priorities for the plans in this user's projects
+                    m_CMD.CommandType = CommandType.StoredProcedure;
+                    m_CMD.Parameters.Clear();
+                    m_CMD.CommandText = "SelectPlanBasePriorityStatsByUserID";
+                    m_CMD.Parameters.Add("UserID", OleDbType.Integer);
+                    m_CMD.Parameters[0].Value = userID;
+                    OleDbDataReader drdr = SafeReadOneRow(m_CMD);
+                    if (drdr.GetValue(0) != DBNull.Value)
+                    {
+                        float meanPrio = (float)drdr.GetDouble(0);
+                        float minPrio = drdr.GetInt16(1);
+                        if (meanPrio == minPrio) minPrio += 0.0001f;
+                        drdr.Close();
+                        // Update priorities for the specified user
+                        m_CMD.Parameters.Clear();
+                        m_CMD.CommandText = "UpdatePlanPrioritiesForUser";
+                        m_CMD.Parameters.Add("UserID", OleDbType.Integer);
+                        m_CMD.Parameters.Add("MinPrio", OleDbType.Single);
+                        m_CMD.Parameters.Add("MeanPrio", OleDbType.Single);
+                        m_CMD.Parameters[0].Value = userID;
+                        m_CMD.Parameters[1].Value = minPrio;
+                        m_CMD.Parameters[2].Value = meanPrio;
+                        SafeExecuteNonQuery(m_CMD);
+                    }
+                    else
+                    {   // Nothing to do for this user - w/o this, command object remains in "past end state"
+                        drdr.Close();
+                    }
+                }
+            }
+            m_CMD.Parameters.Clear();
+            m_CMD.CommandType = CommandType.Text;
+            FireChangeEvent(new ChangeEventArgs(ObjectTypeValue.Plan,
+                ChangeTypeValue.Modification, 0));
+            return (userIDs.Count);
+        }
 
-	public ArrayList RemainingObservations
-	{
-		get
-		{
-			m_CMD.CommandType = System.Data.CommandType.StoredProcedure;
-			m_CMD.CommandText = "SelectRemainingObservationsForPlan";
-			m_CMD.Parameters.Add ("PlanID", OleDbType.Integer).Value = m_ID;
-			ArrayList	L = m_DB.SafeReadListObservation (m_CMD);
-			m_CMD.Parameters.Clear ();
-			m_CMD.CommandType = System.Data.CommandType.Text;
-			return L;
-		}
-	}
+        public void ExportXml(System.Xml.XmlTextWriter X)
+        {
+            ArrayList users = this.Users();
+            foreach (User U in users)
+            {
+                U.ExportXml(X);
+            }
+        }
 
-	public Observation FirstObservation
-	{
-		get
-		{
-			m_CMD.CommandType = System.Data.CommandType.StoredProcedure;
-			m_CMD.CommandText = "SelectFirstObservation";
-			m_CMD.Parameters.Add ("PlanID", OleDbType.Integer).Value = m_ID;
-			Observation	R = m_DB.SafeReadOptionalObservation (m_CMD);
-			m_CMD.Parameters.Clear ();
-			m_CMD.CommandType = System.Data.CommandType.Text;
-			return R;
-		}
-	}
+        public void SetFoldersForObject(int ID, string obj, string path)
+        {
+            m_CMD.CommandType = CommandType.StoredProcedure;
+            m_CMD.CommandText = "SetImageDirectoriesFor" + obj;
+            m_CMD.Parameters.Add("ID", OleDbType.Integer).Value = ID;
+            m_CMD.Parameters.Add("Path", OleDbType.BSTR).Value = path;
+            SafeExecuteNonQuery(m_CMD);
+            m_CMD.Parameters.Clear();
+            m_CMD.CommandType = CommandType.Text;
+            FireChangeEvent(new ChangeEventArgs(ObjectTypeValue.Image,
+                ChangeTypeValue.Modification, 0));
+        }
 
-	public int FirstObservationSetCount
-	{
-		get
-		{
-			m_CMD.CommandType = System.Data.CommandType.StoredProcedure;
-			m_CMD.CommandText = "SelectFirstObservationSetCount";
-			m_CMD.Parameters.Add ("PlanID", OleDbType.Integer).Value = m_ID;
-			int	Ret;
-			try
-			{
-				Ret = (int) m_DB.SafeExecuteScalar (m_CMD);
-			}
-			catch (Exception)
-			{
-				Ret = 0;
-			}
-			m_CMD.Parameters.Clear ();
-			m_CMD.CommandType = System.Data.CommandType.Text;
-			return Ret;
-		}
-	}
+        // Database utility methods
+        // These have no transaction commit/abort because they are not dependent
+        //   on database modification
+        public OleDbDataReader SafeReadOneRow(OleDbCommand C)
+        {
+            OleDbDataReader drdr = null;
+            string errMsg = "";
+            for (int i = 0; i < RETRY_COUNT; i++)
+            {
+                try
+                {
+                    drdr = C.ExecuteReader();
+                    drdr.Read();
+                    return (drdr);
+                }
+                catch (Exception e)
+                {
+                    errMsg = e.Message;
+					if (drdr != null)
+					{
+						drdr.Close();
+					}
+                    drdr = null;
+                    Thread.Sleep(RETRY_DELAY);
+                }
+            }
+            throw new Exception(errMsg);
+        }
+        public ArrayList SafeReadListImage(OleDbCommand C)
+        {
+            OleDbDataReader drdr = null;
+            string errMsg = "";
+            ArrayList objs = new ArrayList();
+            for (int i = 0; i < RETRY_COUNT; i++)
+            {
+                try
+                {
+                    drdr = C.ExecuteReader();
+                    while (drdr.Read())
+                    {
+                        objs.Add(new Image(drdr, this));
+                    }
+                    drdr.Close();
+                    return (objs);
+                }
+                catch (Exception e)
+                {
+                    errMsg = e.Message;
+					if (drdr != null)
+					{
+						drdr.Close();
+					}
+                    drdr = null;
+                    objs.Clear();
+                    Thread.Sleep(RETRY_DELAY);
+                }
+            }
+            throw new Exception(errMsg);
+        }
+        public ArrayList SafeReadListObservation(OleDbCommand C)
+        {
+            OleDbDataReader drdr = null;
+            string errMsg = "";
+            ArrayList objs = new ArrayList();
+            for (int i = 0; i < RETRY_COUNT; i++)
+            {
+                try
+                {
+                    drdr = C.ExecuteReader();
+                    while (drdr.Read())
+                    {
+                        objs.Add(new Observation(drdr, this));
+                    }
+                    drdr.Close();
+                    return (objs);
+                }
+                catch (Exception e)
+                {
+                    errMsg = e.Message;
+					if (drdr != null)
+					{
+						drdr.Close();
+					}
+                    drdr = null;
+                    objs.Clear();
+                    Thread.Sleep(RETRY_DELAY);
+                }
+            }
+            throw new Exception(errMsg);
+        }
+        public ArrayList SafeReadListPlan(OleDbCommand C)
+        {
+            OleDbDataReader drdr = null;
+            string errMsg = "";
+            ArrayList objs = new ArrayList();
+            for (int i = 0; i < RETRY_COUNT; i++)
+            {
+                try
+                {
+                    drdr = C.ExecuteReader();
+                    while (drdr.Read())
+                    {
+                        objs.Add(new Plan(drdr, this));
+                    }
+                    drdr.Close();
+                    return (objs);
+                }
+                catch (Exception e)
+                {
+                    errMsg = e.Message;
+					if (drdr != null)
+					{
+						drdr.Close();
+					}
+                    drdr = null;
+                    objs.Clear();
+                    Thread.Sleep(RETRY_DELAY);
+                }
+            }
+            throw new Exception(errMsg);
+        }
+        public ArrayList SafeReadListProject(OleDbCommand C)
+        {
+            OleDbDataReader drdr = null;
+            string errMsg = "";
+            ArrayList objs = new ArrayList();
+            for (int i = 0; i < RETRY_COUNT; i++)
+            {
+                try
+                {
+                    drdr = C.ExecuteReader();
+                    while (drdr.Read())
+                    {
+                        objs.Add(new Project(drdr, this));
+                    }
+                    drdr.Close();
+                    return (objs);
+                }
+                catch (Exception e)
+                {
+                    errMsg = e.Message;
+					if (drdr != null)
+					{
+						drdr.Close();
+					}
+                    drdr = null;
+                    objs.Clear();
+                    Thread.Sleep(RETRY_DELAY);
+                }
+            }
+            throw new Exception(errMsg);
+        }
+        public ArrayList SafeReadListUser(OleDbCommand C)
+        {
+            OleDbDataReader drdr = null;
+            string errMsg = "";
+            ArrayList objs = new ArrayList();
+            for (int i = 0; i < RETRY_COUNT; i++)
+            {
+                try
+                {
+                    drdr = C.ExecuteReader();
+                    while (drdr.Read())
+                    {
+                        objs.Add(new User(drdr, this));
+                    }
+                    drdr.Close();
+                    return (objs);
+                }
+                catch (Exception e)
+                {
+                    errMsg = e.Message;
+					if (drdr != null)
+					{
+						drdr.Close();
+					}
+                    drdr = null;
+                    objs.Clear();
+                    Thread.Sleep(RETRY_DELAY);
+                }
+            }
+            throw new Exception(errMsg);
+        }
+        public ArrayList SafeReadListInt(OleDbCommand C)
+        {
+            OleDbDataReader drdr = null;
+            string errMsg = "";
+            ArrayList objs = new ArrayList();
+            for (int i = 0; i < RETRY_COUNT; i++)
+            {
+                try
+                {
+                    drdr = C.ExecuteReader();
+                    while (drdr.Read())
+                    {
+                        objs.Add(drdr.GetInt32(0));
+                    }
+                    drdr.Close();
+                    return (objs);
+                }
+                catch (Exception e)
+                {
+                    errMsg = e.Message;
+					if (drdr != null)
+					{
+						drdr.Close();
+					}
+                    drdr = null;
+                    objs.Clear();
+                    Thread.Sleep(RETRY_DELAY);
+                }
+            }
+            throw new Exception(errMsg);
+        }
+        public Observation SafeReadOptionalObservation(OleDbCommand C)
+        {
+            OleDbDataReader drdr = null;
+            string errMsg = "";
+            for (int i = 0; i < RETRY_COUNT; i++)
+            {
+                try
+                {
+                    drdr = C.ExecuteReader();
+                    Observation obs = null;
+                    if (drdr.HasRows)
+                    {
+                        drdr.Read();
+                        obs = new Observation(drdr, this);
+                    }
+                    drdr.Close();
+                    return (obs);
+                }
+                catch (Exception e)
+                {
+                    errMsg = e.Message;
+					if (drdr != null)
+					{
+						drdr.Close();
+					}
+                    drdr = null;
+                    Thread.Sleep(RETRY_DELAY);
+                }
+            }
+            throw new Exception(errMsg);
+        }
+        public Image SafeReadOptionalImage(OleDbCommand C)
+        {
+            OleDbDataReader drdr = null;
+            string errMsg = "";
+            for (int i = 0; i < RETRY_COUNT; i++)
+            {
+                try
+                {
+                    drdr = C.ExecuteReader();
+                    Image img = null;
+                    if (drdr.HasRows)
+                    {
+                        drdr.Read();
+                        img = new Image(drdr, this);
+                    }
+                    drdr.Close();
+                    return (img);
+                }
+                catch (Exception e)
+                {
+                    errMsg = e.Message;
+					if (drdr != null)
+					{
+						drdr.Close();
+					}
+                    drdr = null;
+                    Thread.Sleep(RETRY_DELAY);
+                }
+            }
+            throw new Exception(errMsg);
+        }
+        public object SafeExecuteScalar(OleDbCommand C)
+        {
+            string errMsg = "";
+            for (int i = 0; i < RETRY_COUNT; i++)
+            {
+                try
+                {
+                    object o = C.ExecuteScalar();
+                    return (o);
+                }
+                catch (Exception e)
+                {
+                    errMsg = e.Message;
+                    Thread.Sleep(RETRY_DELAY);
+                }
+            }
+            throw new Exception(errMsg);
+        }
+        public int SafeExecuteNonQuery(OleDbCommand C)
+        {
+            string errMsg = "";
+            for (int i = 0; i < RETRY_COUNT; i++)
+            {
+                try
+                {
+                    int n = C.ExecuteNonQuery();
+                    return (n);
+                }
+                catch (Exception e)
+                {
+                    errMsg = e.Message;
+                    Thread.Sleep(RETRY_DELAY);
+                }
+            }
+            throw new Exception(errMsg);
+        }
 
-	public Observation NextObservation
-	{
-		get
-		{
-			m_CMD.CommandType = System.Data.CommandType.StoredProcedure;
-			m_CMD.CommandText = "SelectNextObservation";
-			m_CMD.Parameters.Add ("PlanID", OleDbType.Integer).Value = m_ID;
-			Observation	R = m_DB.SafeReadOptionalObservation (m_CMD);
-			m_CMD.Parameters.Clear ();
-			m_CMD.CommandType = System.Data.CommandType.Text;
-			return R;
-		}
-	}
+        public bool ReadDateTime(OleDbDataReader D, int Field, out DateTime dt)
+        {
+            object objDT = D.GetValue(Field);
+            if (objDT == DBNull.Value)
+            {
+                dt = DateTime.UtcNow;
+                return (false);
+            }
+            dt = (DateTime)objDT;
+            return (true);
+        }
+        public string GetSqlDateTime(DateTime dt, bool valid)
+        {
+            if (!valid)
+            {
+                return ("NULL");
+            }
+            else
+            {
+                return ("#" + dt.ToString("G", DateTimeFormatInfo.InvariantInfo) + "#");
+            }
+        }
+        public void CreateExtensionTable(string ConstraintName, string ColumnDefs)
+        {
+            // ColumnDefs Example = " X = Integer, ;S = String(22), ; Y = Boolean"
+            // Empty fields are OK, but single commas are NOT permitted.
+            string tableName = ConstraintName + "_Constraint";
 
-	public int ObservationCount
-	{
-		get
-		{
-			m_CMD.CommandType = System.Data.CommandType.StoredProcedure;
-			m_CMD.CommandText = "CountObservationsForPlan";
-			m_CMD.Parameters.Add ("PlanID", OleDbType.Integer).Value = m_ID;
-			int	Count = (int) m_DB.SafeExecuteScalar (m_CMD);
-			m_CMD.Parameters.Clear ();
-			m_CMD.CommandType = System.Data.CommandType.Text;
-			return Count;
-		}
-	}
+            // Check to see if table already exists
+            m_CMD.CommandType = CommandType.Text;
+            m_CMD.CommandText = "SELECT ObservationID FROM " + tableName + ";";
+            try
+            {
+                OleDbDataReader drdr = m_CMD.ExecuteReader();
+                drdr.Close();
+                // It already exists, so do nothing
+            }
+            catch (Exception)
+            {
+                // Table doesn't exist, so create it
+                m_CMD.CommandType = CommandType.Text;
+                m_CMD.CommandText = "CREATE TABLE " + tableName +
+                    " (ObservationID INTEGER NOT NULL CONSTRAINT OIDIndex PRIMARY KEY);";
+                SafeExecuteNonQuery(m_CMD);
+                m_CMD.CommandText = "ALTER TABLE " + tableName + " ADD CONSTRAINT OID" +
+                    ConstraintName +
+                    @"FK FOREIGN KEY (ObservationID) REFERENCES Observation (ID) " +
+                    "ON UPDATE CASCADE ON DELETE CASCADE;";
+                SafeExecuteNonQuery(m_CMD);
 
-	public Project Project
-	{
-		get
-		{
-			m_CMD.CommandType = System.Data.CommandType.StoredProcedure;
-			m_CMD.CommandText = "SelectProjectByID";
-			m_CMD.Parameters.Add ("ProjectID", OleDbType.Integer).Value = m_ProjectID;
-			OleDbDataReader	R = m_DB.SafeReadOneRow (m_CMD);
-			Project	P = new Project (R, m_DB);
-			R.Close ();
-			m_CMD.Parameters.Clear ();
-			m_CMD.CommandType = System.Data.CommandType.Text;
-			return P;
-		}
-	}
-
-	public override string ToString ()
-	{
-		return m_Name;
-	}
-
-	// Updates the data object in the database.
-	public void Update (bool SetDirty)
-	{
-		CultureInfo	SaveCulture = Thread.CurrentThread.CurrentCulture;
-		Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
-		m_CMD.CommandType = System.Data.CommandType.Text;
-		m_CMD.CommandText =
-			"UPDATE Plan SET " +
-			"Name = ?, " +
-			"Description = ?, " +
-			"BasePriority = " + m_BasePriority.ToString () + ", " +
-			"Priority = " + m_Priority.ToString () + ", " +
-			"BestEfforts = " + m_BestEfforts.ToString () + ", " +
-			"MonitorInterval = " + m_MonitorInterval.ToString () + ", " +
-			"TimeStamp_ = " + m_DB.GetSqlDateTime (m_TimeStamp, m_TimeStampValid) + ", " +
-			"TimeSpan = " + m_TimeSpan.ToString () + ", " +
-			"EarliestTime = " + m_DB.GetSqlDateTime (m_Earliest, m_EarliestValid) + ", " +
-			"LatestTime = " + m_DB.GetSqlDateTime (m_Latest, m_LatestValid) + ", " +
-			"RunAtTime = " + m_RunAtTime.ToString () + ", " +
-			"RetryCount = " + m_RetryCount.ToString () + ", " +
-			"Status = " + ((short) m_Status).ToString () + ", " +
-			"StartTime = " + m_DB.GetSqlDateTime (m_StartTime, m_StartTimeValid) + ", " +
-			"CompletionTime = " + m_DB.GetSqlDateTime (m_CompletionTime, m_CompletionTimeValid) + ", " +
-			"FailureReason = ?, " +
-			"DeferralExpires = " + m_DB.GetSqlDateTime (m_DeferralExpires, m_DeferralExpiresValid) + ", " +
-			"AllowExpires = " + m_DB.GetSqlDateTime (m_AllowExpires, m_AllowExpiresValid) + ", " +
-			"Dirty = " + SetDirty.ToString () + ", " +
-			"Considered = " + m_Considered.ToString () + " " +
-			"WHERE ID=" + m_ID.ToString () + ";";
-		m_CMD.Parameters.Add ("Name", OleDbType.VarWChar).Value = m_Name ?? "";
-		m_CMD.Parameters.Add ("Description", OleDbType.VarWChar).Value = m_Description ?? "";
-		m_CMD.Parameters.Add ("FailureReason", OleDbType.VarWChar).Value = m_FailureReason ?? "";
-		Thread.CurrentThread.CurrentCulture = SaveCulture;
-		m_DB.SafeExecuteNonQuery (m_CMD);
-		m_CMD.Parameters.Clear ();
-		m_Editing = false;
-		m_DB.FireChangeEvent (new Database.ChangeEventArgs (Database.ObjectTypeValue.Plan,
-			Database.ChangeTypeValue.Modification, ID));
-			
-		if (m_Status == StatusValue.Completed || m_Status == StatusValue.Failed)
-		{
-			m_DB.FirePlanCompletionEvent (new Database.ChangeEventArgs (
-				Database.ObjectTypeValue.Plan,
-				Database.ChangeTypeValue.Modification, ID));
-		}
-	}
-	
-	// Updates the status, failure reason, deferral expiration, and allow expiration.
-	public void UpdateStatus ()
-	{
-		CultureInfo	SaveCulture = Thread.CurrentThread.CurrentCulture;
-		Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
-		m_CMD.CommandType = System.Data.CommandType.Text;
-		m_CMD.CommandText =
-			"UPDATE Plan SET " +
-			"Status = " + ((short) m_Status).ToString () + ", " +
-			"FailureReason = ?, " +
-			"DeferralExpires = " + m_DB.GetSqlDateTime (m_DeferralExpires, m_DeferralExpiresValid) + ", " +
-			"AllowExpires = " + m_DB.GetSqlDateTime (m_AllowExpires, m_AllowExpiresValid) + ", " +
-			"Dirty = True, " +
-			"Considered = " + m_Considered.ToString () + " " +
-			"WHERE ID=" + m_ID.ToString () + ";";
-		m_CMD.Parameters.Add ("FailureReason", OleDbType.VarWChar).Value = m_FailureReason ?? "";
-		Thread.CurrentThread.CurrentCulture = SaveCulture;
-		m_DB.SafeExecuteNonQuery (m_CMD);
-		m_CMD.Parameters.Clear ();
-		m_DB.FireChangeEvent (new Database.ChangeEventArgs (Database.ObjectTypeValue.Plan,
-			Database.ChangeTypeValue.Modification, ID));
-			
-		if (m_Status == StatusValue.Completed || m_Status == StatusValue.Failed)
-		{
-			m_DB.FirePlanCompletionEvent (new Database.ChangeEventArgs (
-				Database.ObjectTypeValue.Plan,
-				Database.ChangeTypeValue.Modification, ID));
-		}
-	}
-	
-	// Reload the data on this object from the database.
-	public void Refresh ()
-	{
-		m_CMD.CommandType = System.Data.CommandType.StoredProcedure;
-		m_CMD.CommandText = "SelectPlanByID";
-		m_CMD.Parameters.Add ("PlanID", OleDbType.Integer).Value = m_ID;
-		OleDbDataReader	R = m_DB.SafeReadOneRow (m_CMD);
-		_load (R);
-		R.Close ();
-		m_CMD.Parameters.Clear ();
-		m_CMD.CommandType = System.Data.CommandType.Text;
-	}
-
-	// Create and initialize a duplicate Plan.
-	public Plan Duplicate ()
-	{
-		return Duplicate (Project);
-	}
-
-	// Create and initialize a duplicate Plan in the given project.
-	[ComVisible (false)]
-	public Plan Duplicate(Project R)
-	{
-		System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"(.+)\s+\((\d+)\)$");
-		System.Text.RegularExpressions.Match match = regex.Match(Name);
-
-		string planName = "";
-		if (match.Success)
-		{
-			planName = match.Groups[1].Value.Trim();
-		}
-		else
-		{
-			planName = Name;
-		}
-
-		int max = -1;
-
-		foreach (Plan X in R.Plans)
-		{
-			if (X.Name.StartsWith(planName))
-			{
-				match = regex.Match(X.Name);
-				if (match.Success && match.Groups[1].Value.Trim() == planName)
-				{
-					max = Math.Max(max, int.Parse(match.Groups[2].Value));
-				}
-				else if (X.Name == planName)
-				{
-					max = Math.Max(max, 0);
-				}
-			}
-		}
-
-		string newName = planName;
-		if (max >= 0) {
-			newName += " (" + (max + 1).ToString() + ")";
-		}
-		
-		CultureInfo	SaveCulture = Thread.CurrentThread.CurrentCulture;
-		Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
-		m_CMD.CommandType = System.Data.CommandType.Text;
-		m_CMD.CommandText =
-			"INSERT INTO Plan (ProjectID, Name, Description, BasePriority, Priority, " +
-			"BestEfforts, MonitorInterval, TimeStamp_, EarliestTime, LatestTime, RunAtTime, Status) " +
-			"VALUES (" + R.ID.ToString () + "," +
-			"?," +
-			"?," +
-			m_BasePriority.ToString () + "," +
-			m_Priority.ToString () + "," +
-			m_BestEfforts.ToString () + "," +
-			m_MonitorInterval.ToString () + "," +
-			m_DB.GetSqlDateTime (DateTime.UtcNow, true) + "," +
-			m_DB.GetSqlDateTime (m_Earliest, m_EarliestValid) + "," +
-			m_DB.GetSqlDateTime (m_Latest, m_LatestValid) + "," +
-			m_RunAtTime.ToString () + "," +
-			((int) StatusValue.Disabled).ToString () + ");";
-		m_CMD.Parameters.Add ("Name", OleDbType.VarWChar).Value = newName ?? "";
-		m_CMD.Parameters.Add ("Description", OleDbType.VarWChar).Value = m_Description ?? "";
-		Thread.CurrentThread.CurrentCulture = SaveCulture;
-		m_DB.SafeExecuteNonQuery (m_CMD);
-		m_CMD.Parameters.Clear ();
-		OleDbDataReader	D = m_DB.GetNewRow ("Plan");
-		Plan	P = new Plan (D, m_DB);
-		D.Close ();
-		foreach (Observation O in Observations)
-		{
-			Observation newO = O.Duplicate (P);
-			O.Images.Add(newO);
-		}
-		P.Update (true);
-		m_DB.FireChangeEvent (new Database.ChangeEventArgs (Database.ObjectTypeValue.Plan,
-			Database.ChangeTypeValue.Addition, P.ID));
-		return P;
-	}
-
-	public void ExportXml (XmlTextWriter X)
-	{
-		CultureInfo	SaveCulture = Thread.CurrentThread.CurrentCulture;
-		Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
-		X.WriteStartElement ("Plan");
-		X.WriteElementString ("Name", m_Name);
-		if (m_Description.Trim () != "")
-			X.WriteElementString ("Description", m_Description.Trim ());
-		X.WriteElementString ("BasePriority", m_BasePriority.ToString ());
-		X.WriteElementString ("Priority", m_Priority.ToString ("0.00"));
-		if (m_TimeStampValid)
-			X.WriteElementString ("TimeStamp", m_TimeStamp.ToString ("s"));
-		X.WriteElementString ("TimeSpan", m_TimeSpan.ToString ());
-		if (m_EarliestValid)
-			X.WriteElementString ("EarliestTime", m_Earliest.ToString ("s"));
-		if (m_LatestValid)
-			X.WriteElementString ("LatestTime", m_Latest.ToString ("s"));
-		X.WriteElementString ("RunAtTime", m_RunAtTime.ToString ());
-		X.WriteElementString ("RetryCount", m_RetryCount.ToString ());
-		X.WriteElementString ("Status", ((int) StatusValue.Disabled).ToString ());
-		if (m_StartTimeValid)
-			X.WriteElementString ("StartTime", m_StartTime.ToString ("s"));
-		if (m_CompletionTimeValid)
-			X.WriteElementString ("CompletionTime", m_CompletionTime.ToString ("s"));
-		if (m_FailureReason.Trim () != "")
-			X.WriteElementString ("FailureReason", m_FailureReason);
-		if (m_DeferralExpiresValid)
-			X.WriteElementString ("DeferralExpires", m_DeferralExpires.ToString ("s"));
-		if (m_AllowExpiresValid)
-			X.WriteElementString ("AllowExpires", m_AllowExpires.ToString ("s"));
-		X.WriteElementString ("BestEfforts", m_BestEfforts.ToString ());
-		X.WriteElementString ("MonitorInterval", m_MonitorInterval.ToString ());
-		foreach (object O in Observations)
-			((Observation) O).ExportXml (X);
-		X.WriteEndElement ();
-		Thread.CurrentThread.CurrentCulture = SaveCulture;
-	}
-
-	public void ImportXml (XmlTextReader X)
-	{
-		if (X.NodeType != XmlNodeType.Element || X.Name != "Plan")
-			throw (new Exception ("Import sync error - Node not <Plan>"));
-		CultureInfo	SaveCulture = Thread.CurrentThread.CurrentCulture;
-		Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
-		while (X.Read ())
-		{
-			if (X.NodeType == XmlNodeType.EndElement && X.Name == "Plan")
-				break;
-			if (X.Name == "Observation")
-			{
-				Observation	O = m_DB.AddNewObservation (m_ID);
-				O.ImportXml (X);
-				continue;
-			}
-			string	Tag = X.Name;
-			if (!X.Read ())
-				break;
-			string	Value = X.Value;
-			if (!X.Read ())
-				break;
-			switch (Tag)
-			{
-				case "Name":
-				{
-					m_Name = Value;
-					break;
-				}
-
-				case "Description":
-				{
-					m_Description = Value;
-					break;
-				}
-
-				case "BasePriority":
-				{
-					m_BasePriority = short.Parse (Value);
-					break;
-				}
-
-				case "Priority":
-				{
-					m_Priority = double.Parse (Value);
-					break;
-				}
-
-				case "BestEfforts":
-				{
-					m_BestEfforts = bool.Parse (Value);
-					break;
-				}
-
-				case "MonitorInterval":
-				{
-					m_MonitorInterval = short.Parse (Value);
-					break;
-				}
-
-				case "TimeStamp":
-				{
-					m_TimeStamp = DateTime.Parse (Value);
-					m_TimeStampValid = true;
-					break;
-				}
-
-				case "TimeSpan":
-				{
-					m_TimeSpan = int.Parse (Value);
-					break;
-				}
-
-				case "EarliestTime":
-				{
-					m_Earliest = DateTime.Parse (Value);
-					m_EarliestValid = true;
-					break;
-				}
-
-				case "LatestTime":
-				{
-					m_Latest = DateTime.Parse (Value);
-					m_LatestValid = true;
-					break;
-				}
-
-				case "RunAtTime":
-				{
-					m_RunAtTime = bool.Parse (Value);
-					break;
-				}
-
-				case "RetryCount":
-				{
-					m_RetryCount = short.Parse (Value);
-					break;
-				}
-
-				case "StartTime":
-				{
-					m_StartTime = DateTime.Parse (Value);
-					m_StartTimeValid = true;
-					break;
-				}
-
-				case "CompletionTime":
-				{
-					m_CompletionTime = DateTime.Parse (Value);
-					m_CompletionTimeValid = true;
-					break;
-				}
-
-				case "FailureReason":
-				{
-					m_FailureReason = Value;
-					break;
-				}
-
-				case "DeferralExpires":
-				{
-					m_DeferralExpires = DateTime.Parse (Value);
-					m_DeferralExpiresValid = true;
-					break;
-				}
-				
-				case "AllowExpires":
-				{
-					m_AllowExpires = DateTime.Parse (Value);
-					m_AllowExpiresValid = true;
-					break;
-				}
-			}
-		}
-		m_Status = StatusValue.Disabled;
-		Thread.CurrentThread.CurrentCulture = SaveCulture;
-		Update (true);
-	}
-	
-	// Stop a plan from being scheduled
-	public void Disable ()
-	{
-		m_CMD.CommandType = System.Data.CommandType.StoredProcedure;
-		m_CMD.CommandText = "SetPlanDisabledByID";
-		m_CMD.Parameters.Add ("PlanID", OleDbType.Integer).Value = m_ID;
-		m_DB.SafeExecuteNonQuery (m_CMD);
-		m_CMD.Parameters.Clear ();
-		m_CMD.CommandType = System.Data.CommandType.Text;
-		Refresh ();
-		m_DB.FireChangeEvent (new Database.ChangeEventArgs (Database.ObjectTypeValue.Plan,
-			Database.ChangeTypeValue.Modification, ID));
-	}
-
-	// Resubmit a plan as pending
-	public void Resubmit ()
-	{
-		m_CMD.CommandType = System.Data.CommandType.StoredProcedure;
-		m_CMD.CommandText = "SetPlanPendingByID";
-		m_CMD.Parameters.Add ("PlanID", OleDbType.Integer).Value = m_ID;
-		m_DB.SafeExecuteNonQuery (m_CMD);
-		m_CMD.Parameters.Clear ();
-		m_CMD.CommandType = System.Data.CommandType.Text;
-		Refresh ();
-		m_DB.FireChangeEvent (new Database.ChangeEventArgs (Database.ObjectTypeValue.Plan,
-			Database.ChangeTypeValue.Modification, ID));
-	}
-	
-	public enum StatusValue
-	{
-		Pending,
-		Deferred,
-		Running,
-		Completed,
-		Failed,
-		Disabled
-	}
-};
-
-
-public class Project
-{
-	private Database	m_DB;
-	private OleDbCommand	m_CMD;
-	private int		m_ID;
-	private int 		m_UserID;
-	private string		m_Name;
-	private string		m_Description;
-	private string		m_ContactName;
-	private string		m_ContactEmail;
-	private string		m_ContactOrganization;
-	private string		m_Observers;
-	private string		m_ExternalID;
-	private bool		m_Disabled;
-	private bool		m_Editing;
-
-	public Project (OleDbDataReader D, Database DB)
-	{
-		m_DB = DB;
-		m_CMD = m_DB.Command;
-		_load (D);
-	}
-
-	~Project ()
-	{
-		m_CMD = null;
-		m_DB = null;
-	}
-
-	public void _load (OleDbDataReader D)
-	{
-		m_ID = D.GetInt32 (0);
-		m_UserID = D.GetInt32 (1);
-		m_Name = D.GetString(2);
-		m_Description = D.GetString(3);
-		m_ContactName = D.GetString(4);
-		m_ContactEmail = D.GetString(5);
-		m_ContactOrganization = D.GetString(6);
-		m_Observers = D.GetString(7);
-		m_ExternalID = D.GetString(8);
-		m_Disabled = D.GetBoolean(9);
-		m_Editing = false;
-	}
-
-	public int ID
-	{
-		get{ return m_ID; }
-	}
-
-	public int UserID
-	{
-		get{ return m_UserID; }
-	}
-
-	public string Name
-	{
-		set{ m_Name = value; }
-		get{ return m_Name; }
-	}
-
-	public string Description
-	{
-		set{ m_Description = value; }
-		get{ return m_Description; }
-	}
-
-	public string ContactName
-	{
-		set{ m_ContactName = value; }
-		get{ return m_ContactName; }
-	}
-
-	public string ContactEmail
-	{
-		set{ m_ContactEmail = value; }
-		get{ return m_ContactEmail; }
-	}
-
-	public string ContactOrganization
-	{
-		set{ m_ContactOrganization = value; }
-		get{ return m_ContactOrganization; }
-	}
-
-	public string Observers
-	{
-		set{ m_Observers = value; }
-		get{ return m_Observers; }
-	}
-
-	public string ExternalID
-	{
-		set{ m_ExternalID = value; }
-		get{ return m_ExternalID; }
-	}
-
-	public bool Disabled
-	{
-		set{ m_Disabled = value; }
-		get{ return m_Disabled; }
-	}
-
-	public bool Editing
-	{
-		set{ m_Editing = value; }
-		get{ return m_Editing; }
-	}
-
-	// Returns an array of associated Plans
-
-	public ArrayList Plans
-	{
-		get
-		{
-			m_CMD.CommandType = System.Data.CommandType.StoredProcedure;
-			m_CMD.CommandText = "SelectPlansByProjectID";
-			m_CMD.Parameters.Add ("ProjID", OleDbType.Integer).Value = m_ID;
-			ArrayList	L = m_DB.SafeReadListPlan (m_CMD);
-			m_CMD.Parameters.Clear ();
-			m_CMD.CommandType = System.Data.CommandType.Text;
-			return L;
-		}
-	}
-
-	// Returns the user that owns this project.
-	public User User
-	{
-		get
-		{
-			m_CMD.CommandType = System.Data.CommandType.StoredProcedure;
-			m_CMD.CommandText = "SelectUserByID";
-			m_CMD.Parameters.Add ("UserID", OleDbType.Integer).Value = m_UserID;
-			OleDbDataReader	R = m_DB.SafeReadOneRow (m_CMD);
-			User	U = new User (R, m_DB);
-			R.Close ();
-			m_CMD.Parameters.Clear ();
-			m_CMD.CommandType = System.Data.CommandType.Text;
-			return U;
-		}
-	}
-
-	// Updates the data object in the database.
-	public void Update ()
-	{
-		m_CMD.CommandType = System.Data.CommandType.Text;
-		m_CMD.CommandText =
-			"UPDATE Project SET " +
-			"Name = ?, " +
-			"Description = ?, " +
-			"ContactName = ?, " +
-			"ContactEmail = ?, " +
-			"ContactOrganization = ?, " +
-			"Observers = ?, " +
-			"ExternalID = ?, " +
-			"Disabled = " + m_Disabled.ToString () + " " +
-			"WHERE ID=" + m_ID.ToString () + ";";
-		m_CMD.Parameters.Add ("Name", OleDbType.VarWChar).Value = m_Name ?? "";
-		m_CMD.Parameters.Add ("Description", OleDbType.VarWChar).Value = m_Description ?? "";
-		m_CMD.Parameters.Add ("ContactName", OleDbType.VarWChar).Value = m_ContactName ?? "";
-		m_CMD.Parameters.Add ("ContactEmail", OleDbType.VarWChar).Value = m_ContactEmail ?? "";
-		m_CMD.Parameters.Add ("ContactOrganization", OleDbType.VarWChar).Value = m_ContactOrganization ?? "";
-		m_CMD.Parameters.Add ("Observers", OleDbType.VarWChar).Value = m_Observers ?? "";
-		m_CMD.Parameters.Add ("ExternalID", OleDbType.VarWChar).Value = m_ExternalID ?? "";
-		m_DB.SafeExecuteNonQuery (m_CMD);
-		m_CMD.Parameters.Clear ();
-		m_Editing = false;
-		m_DB.FireChangeEvent (new Database.ChangeEventArgs (Database.ObjectTypeValue.Project,
-			Database.ChangeTypeValue.Modification, ID));
-	}
-
-	// Reload the data on this object from the database.
-	public void Refresh ()
-	{
-		m_CMD.CommandType = System.Data.CommandType.StoredProcedure;
-		m_CMD.CommandText = "SelectProjectByID";
-		m_CMD.Parameters.Add ("ProjectID", OleDbType.Integer).Value = m_ID;
-		OleDbDataReader	R = m_DB.SafeReadOneRow (m_CMD);
-		_load (R);
-		R.Close ();
-		m_CMD.Parameters.Clear ();
-		m_CMD.CommandType = System.Data.CommandType.Text;
-	}
-
-	public void ExportXml (XmlTextWriter X)
-	{
-		X.WriteStartElement ("Project");
-		X.WriteElementString ("Name", m_Name);
-		if (m_Description.Trim () != "")
-			X.WriteElementString ("Description", m_Description.Trim ());
-		if (m_ContactName.Trim () != "")
-			X.WriteElementString ("ContactName", m_ContactName.Trim ());
-		if (m_ContactEmail.Trim () != "")
-			X.WriteElementString ("ContactEmail", m_ContactEmail.Trim ());
-		if (m_ContactOrganization.Trim () != "")
-			X.WriteElementString ("ContactOrganization", m_ContactOrganization.Trim ());
-		if (m_Observers.Trim () != "")
-			X.WriteElementString ("Observers", m_Observers.Trim ());
-		if (m_ExternalID.Trim () != "")
-			X.WriteElementString ("ExternalID", m_ExternalID.Trim ());
-		X.WriteElementString ("Disabled", "true");
-		foreach (object O in Plans)
-			((Plan) O).ExportXml (X);
-		X.WriteEndElement ();
-	}
-
-	public void ImportXml (XmlTextReader X)
-	{
-		if (X.NodeType != XmlNodeType.Element || X.Name != "Project")
-			throw (new Exception ("Import sync error - Node not <Project>"));
-		while (X.Read ())
-		{
-			if (X.NodeType == XmlNodeType.EndElement && X.Name == "Project")
-				break;
-			if (X.Name == "Plan")
-			{
-				Plan	P = m_DB.AddNewPlan (m_ID);
-				P.ImportXml (X);
-				continue;
-			}
-			string	Tag = X.Name;
-			if (!X.Read ())
-				break;
-			string	Value = X.Value;
-			if (!X.Read ())
-				break;
-			switch (Tag)
-			{
-				case "Name":
-				{
-					m_Name = Value;
-					break;
-				}
-
-				case "Description":
-				{
-					m_Description = Value;
-					break;
-				}
-
-				case "ContactName":
-				{
-					m_ContactName = Value;
-					break;
-				}
-
-				case "ContactEmail":
-				{
-					m_ContactEmail = Value;
-					break;
-				}
-
-				case "ContactOrganization":
-				{
-					m_ContactOrganization = Value;
-					break;
-				}
-
-				case "Observers":
-				{
-					m_Observers = Value;
-					break;
-				}
-
-				case "ExternalID":
-				{
-					m_ExternalID = Value;
-					break;
-				}
-			}
-		}
-		m_Disabled = true;
-		Update ();
-	}
-};
-} // end namespace
+                // Add the columns specified
+                string[] colDef = ColumnDefs.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                foreach (string col in colDef)
+                {
+                    string[] nameType = col.Split('=');
+                    if (nameType.Length < 2) continue;
+                    string colSQL = "ALTER TABLE " + tableName + " ADD COLUMN " +
+                        nameType[0].Trim() + " ";
+                    string colType = nameType[1].Trim().ToLower();
+                    int displaySize;
+                    int strLen = colType.IndexOf('(');
+                    if (strLen == -1)
+                    {
+                        displaySize = 50;
+                    }
+                    else
+                    {
+                        int endLen = colType.IndexOf(')');
+                        if (endLen == -1)
+                        {
+                            throw new Exception("Mismatched parentheses in string field size");
+                        }
+                        displaySize = Convert.ToInt32(colType.Substring(strLen + 1, endLen - strLen - 1));
+                        colType = colType.Substring(0, strLen);
+                    }
+                    switch (colType)
+                    {
+                        case "boolean":
+                        case "bool":
+                            {
+                                colSQL += "BIT";
+                                break;
+                            }
+                        case "integer":
+                            {
+                                colSQL += "INTEGER";
+                                break;
+                            }
+                        case "sky":
+                            {
+                                colSQL += "TINYINT";
+                                break;
+                            }
+                        case "double":
+                            {
+                                colSQL += "FLOAT";
+                                break;
+                            }
+                        case "string":
+                            {
+                                colSQL += "CHAR(" + displaySize.ToString() + ")";
+                                break;
+                            }
+                        default:
+                            {
+                                colSQL = "";
+                                break;
+                            }
+                    }
+                    if (colSQL != "")
+                    {
+                        colSQL += " NOT NULL;";
+                        m_CMD.CommandText = colSQL;
+                        SafeExecuteNonQuery(m_CMD);
+                    }
+                }
+            }
+        }
+    }
+}
