@@ -14,7 +14,7 @@ namespace ALRINO.Scheduler {
         private void InitializeComponent() {
             this.components = new Container();
             var resources = new ComponentResourceManager(typeof(BrowserForm));
-            TabPageCollection session1 = new TabPageCollection();
+            TabPageCollection userPanelPages = new TabPageCollection();
             this.mnuMain = new MainMenu(this.components);
             this.mnuData = new MenuItem();
             this.mnuImportAcpPlan = new MenuItem();
@@ -1913,7 +1913,7 @@ namespace ALRINO.Scheduler {
             this.gpUserPanel.Size = new System.Drawing.Size(230, 544);
             this.gpUserPanel.TabHeight = 20;
             this.gpUserPanel.TabIndex = 7;
-            this.gpUserPanel.TabPages = session1;
+            this.gpUserPanel.TabPages = userPanelPages;
             this.gpUserPanel.TransparentColor = Color.Magenta;
             this.gpUserPanel.UpImage = ((System.Drawing.Image)(resources.GetObject("gpUserPanel.UpImage")));
             this.gpUserPanel.AfterLabelEdit += new LabelEditEventHandler(this.gpUserPanel_AfterLabelEdit);

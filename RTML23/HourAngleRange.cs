@@ -1,10 +1,10 @@
 using System;
-using ww = LiquidTechnologies.Runtime.Net35;
+using Net35 = LiquidTechnologies.Runtime.Net35;
 
 namespace ALRINO.RTML23
 {
 
-	[ww.XmlObjectInfo( ww.XmlObjectBase.XmlElementGroupType.Sequence, ww.XmlObjectBase.XmlElementType.Element,
+	[Net35.XmlObjectInfo( Net35.XmlObjectBase.XmlElementGroupType.Sequence, Net35.XmlObjectBase.XmlElementType.Element,
 		 "HourAngleRange", "", true, false, false)]
 	public class HourAngleRange : XmlCommonBase
 	{
@@ -43,10 +43,10 @@ namespace ALRINO.RTML23
 		/// <returns> The clone.</returns>
 		public override object Clone()
 		{
-			HourAngleRange thongClone = new HourAngleRange(_elementName);
-			thongClone.m_East = m_East;
-			thongClone.m_West = m_West;
-			return thongClone;
+			HourAngleRange objClone = new HourAngleRange(_elementName);
+			objClone.m_East = m_East;
+			objClone.m_West = m_West;
+			return objClone;
 		}
 
 		/// <summary>
@@ -64,7 +64,7 @@ namespace ALRINO.RTML23
 
 		protected float m_East;
 /// <summary> Implementation of the East Property ( LT Version 9.1.1.0 ) </summary>
-		[ww.ElementInfoSeqPrimMnd("East", "", null, ww.Conversions.ConversionType.type_float, null, ww.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "-12.0", "", "", "24.0", -1, -1, -1, null)]
+		[Net35.ElementInfoSeqPrimMnd("East", "", null, Net35.Conversions.ConversionType.type_float, null, Net35.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "-12.0", "", "", "24.0", -1, -1, -1, null)]
 
 		public float East
 		{
@@ -78,7 +78,7 @@ namespace ALRINO.RTML23
 
 		protected float m_West;
 /// <summary> Implementation of the West Property ( LT Version 9.1.1.0 ) </summary>
-		[ww.ElementInfoSeqPrimMnd("West", "", null, ww.Conversions.ConversionType.type_float, null, ww.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "-12.0", "", "", "24.0", -1, -1, -1, null)]
+		[Net35.ElementInfoSeqPrimMnd("West", "", null, Net35.Conversions.ConversionType.type_float, null, Net35.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "-12.0", "", "", "24.0", -1, -1, -1, null)]
 
 		public float West
 		{
@@ -105,9 +105,9 @@ namespace ALRINO.RTML23
 		/// <summary>
 		/// Implementation of GetBase method
 		/// </summary>
-		public override ww.XmlObjectBase GetBase()
+		public override Net35.XmlObjectBase GetBase()
 		{
-			return (ww.XmlObjectBase)this;
+			return (Net35.XmlObjectBase)this;
 		}
 		#endregion Infrastructure
 	} // HourAngleRange

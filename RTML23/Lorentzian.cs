@@ -1,10 +1,10 @@
 using System;
-using ww = LiquidTechnologies.Runtime.Net35;
+using Net35 = LiquidTechnologies.Runtime.Net35;
 
 namespace ALRINO.RTML23
 {
 
-	[ww.XmlObjectInfo( ww.XmlObjectBase.XmlElementGroupType.Sequence, ww.XmlObjectBase.XmlElementType.PseudoElement,
+	[Net35.XmlObjectInfo( Net35.XmlObjectBase.XmlElementGroupType.Sequence, Net35.XmlObjectBase.XmlElementType.PseudoElement,
 		 "Moon_Seq", "", false, false, false)]
 	public class Lorentzian : XmlCommonBase
 	{
@@ -43,10 +43,10 @@ namespace ALRINO.RTML23
 		/// <returns> The clone.</returns>
 		public override object Clone()
 		{
-			Lorentzian thongClone = new Lorentzian(_elementName);
-			thongClone.m_Distance = m_Distance;
-			thongClone.m_Width = m_Width;
-			return thongClone;
+			Lorentzian objClone = new Lorentzian(_elementName);
+			objClone.m_Distance = m_Distance;
+			objClone.m_Width = m_Width;
+			return objClone;
 		}
 
 		/// <summary>
@@ -64,7 +64,7 @@ namespace ALRINO.RTML23
 
 		protected float m_Distance;
 /// <summary> Implementation of the Distance Property ( LT Version 9.1.1.0 ) </summary>
-		[ww.ElementInfoSeqPrimMnd("Distance", "", null, ww.Conversions.ConversionType.type_float, null, ww.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "0.0", "180.0", "", "", -1, -1, -1, null)]
+		[Net35.ElementInfoSeqPrimMnd("Distance", "", null, Net35.Conversions.ConversionType.type_float, null, Net35.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "0.0", "180.0", "", "", -1, -1, -1, null)]
 
 		public float Distance
 		{
@@ -78,7 +78,7 @@ namespace ALRINO.RTML23
 
 		protected float m_Width;
 /// <summary> Implementation of the Width Property ( LT Version 9.1.1.0 ) </summary>
-		[ww.ElementInfoSeqPrimMnd("Width", "", null, ww.Conversions.ConversionType.type_float, null, ww.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "0.0", "28.0", "", "", -1, -1, -1, null)]
+		[Net35.ElementInfoSeqPrimMnd("Width", "", null, Net35.Conversions.ConversionType.type_float, null, Net35.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "0.0", "28.0", "", "", -1, -1, -1, null)]
 
 		public float Width
 		{
@@ -105,9 +105,9 @@ namespace ALRINO.RTML23
 		/// <summary>
 		/// Implementation of GetBase method
 		/// </summary>
-		public override ww.XmlObjectBase GetBase()
+		public override Net35.XmlObjectBase GetBase()
 		{
-			return (ww.XmlObjectBase)this;
+			return (Net35.XmlObjectBase)this;
 		}
 		#endregion Infrastructure
 	} // Lorentzian

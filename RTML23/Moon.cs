@@ -1,10 +1,10 @@
 using System;
-using ww = LiquidTechnologies.Runtime.Net35;
+using Net35 = LiquidTechnologies.Runtime.Net35;
 
 namespace ALRINO.RTML23
 {
 
-	[ww.XmlObjectInfo( ww.XmlObjectBase.XmlElementGroupType.Choice, ww.XmlObjectBase.XmlElementType.Element,
+	[Net35.XmlObjectInfo( Net35.XmlObjectBase.XmlElementGroupType.Choice, Net35.XmlObjectBase.XmlElementType.Element,
 		 "Moon", "", true, false, false)]
 	public class Moon : XmlCommonBase
 	{
@@ -61,17 +61,17 @@ namespace ALRINO.RTML23
 		/// <returns> The clone.</returns>
 		public override object Clone()
 		{
-			Moon thongClone = new Moon(_elementName);
-			thongClone.m_Phase = m_Phase;
-			thongClone.m_IsValidPhase = m_IsValidPhase;
-			thongClone.m_Down = m_Down;
-			thongClone.m_IsValidDown = m_IsValidDown;
+			Moon objClone = new Moon(_elementName);
+			objClone.m_Phase = m_Phase;
+			objClone.m_IsValidPhase = m_IsValidPhase;
+			objClone.m_Down = m_Down;
+			objClone.m_IsValidDown = m_IsValidDown;
 			if ( null != m_Lorentzian)
 			{
-				thongClone.m_Lorentzian = (Lorentzian)m_Lorentzian.Clone();
+				objClone.m_Lorentzian = (Lorentzian)m_Lorentzian.Clone();
 			}
-			thongClone._validElement = _validElement;
-			return thongClone;
+			objClone._validElement = _validElement;
+			return objClone;
 		}
 
 		/// <summary>
@@ -91,7 +91,7 @@ namespace ALRINO.RTML23
 		protected bool m_IsValidPhase;
 		protected float m_Phase;
 /// <summary> Implementation of the Phase Property ( LT Version 9.1.1.0 ) </summary>
-		[ww.ElementInfoChoicePrimOpt("Phase", "", "IsValidPhase", null, ww.Conversions.ConversionType.type_float, null, ww.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "0.0", "1.0", "", "", -1, -1, -1, null)]
+		[Net35.ElementInfoChoicePrimOpt("Phase", "", "IsValidPhase", null, Net35.Conversions.ConversionType.type_float, null, Net35.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "0.0", "1.0", "", "", -1, -1, -1, null)]
 
 		public float Phase
 		{
@@ -99,7 +99,7 @@ namespace ALRINO.RTML23
 			{
 				if( !m_IsValidPhase )
 				{
-					throw new ww.LtInvalidStateException("The Property Phase is not valid. Set PhaseValid = true");
+					throw new Net35.LtInvalidStateException("The Property Phase is not valid. Set PhaseValid = true");
 				}
 				return m_Phase;
 			}
@@ -130,7 +130,7 @@ namespace ALRINO.RTML23
 		protected bool m_IsValidDown;
 		protected bool m_Down;
 /// <summary> Implementation of the Down Property ( LT Version 9.1.1.0 ) </summary>
-		[ww.ElementInfoChoicePrimOpt("Down", "", "IsValidDown", null, ww.Conversions.ConversionType.type_boolean, null, ww.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1, null)]
+		[Net35.ElementInfoChoicePrimOpt("Down", "", "IsValidDown", null, Net35.Conversions.ConversionType.type_boolean, null, Net35.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1, null)]
 
 		public bool Down
 		{
@@ -138,7 +138,7 @@ namespace ALRINO.RTML23
 			{
 				if( !m_IsValidDown )
 				{
-					throw new ww.LtInvalidStateException("The Property Down is not valid. Set DownValid = true");
+					throw new Net35.LtInvalidStateException("The Property Down is not valid. Set DownValid = true");
 				}
 				return m_Down;
 			}
@@ -166,7 +166,7 @@ namespace ALRINO.RTML23
 
 		protected Lorentzian m_Lorentzian;
 /// <summary> Implementation of the Lorentzian Property ( LT Version 9.1.1.0 ) </summary>
-		[ww.ElementInfoChoiceClsOpt("Moon_Seq", "", ww.XmlObjectBase.XmlElementType.PseudoElement, typeof(ALRINO.RTML23.Lorentzian))]
+		[Net35.ElementInfoChoiceClsOpt("Moon_Seq", "", Net35.XmlObjectBase.XmlElementType.PseudoElement, typeof(ALRINO.RTML23.Lorentzian))]
 		
 
 		public Lorentzian Lorentzian
@@ -199,9 +199,9 @@ namespace ALRINO.RTML23
 		/// <summary>
 		/// Implementation of GetBase method
 		/// </summary>
-		public override ww.XmlObjectBase GetBase()
+		public override Net35.XmlObjectBase GetBase()
 		{
-			return (ww.XmlObjectBase)this;
+			return (Net35.XmlObjectBase)this;
 		}
 		#endregion Infrastructure
 	} // Moon

@@ -1,10 +1,10 @@
 using System;
-using ww = LiquidTechnologies.Runtime.Net35;
+using Net35 = LiquidTechnologies.Runtime.Net35;
 
 namespace ALRINO.RTML23
 {
 
-	[ww.XmlObjectInfo( ww.XmlObjectBase.XmlElementGroupType.Sequence, ww.XmlObjectBase.XmlElementType.PseudoElement,
+	[Net35.XmlObjectInfo( Net35.XmlObjectBase.XmlElementGroupType.Sequence, Net35.XmlObjectBase.XmlElementType.PseudoElement,
 		 "Picture_ChoiceA_Seq", "", false, false, false)]
 	public class Offset : XmlCommonBase
 	{
@@ -43,10 +43,10 @@ namespace ALRINO.RTML23
 		/// <returns> The clone.</returns>
 		public override object Clone()
 		{
-			Offset thongClone = new Offset(_elementName);
-			thongClone.m_RA = m_RA;
-			thongClone.m_Dec = m_Dec;
-			return thongClone;
+			Offset objClone = new Offset(_elementName);
+			objClone.m_RA = m_RA;
+			objClone.m_Dec = m_Dec;
+			return objClone;
 		}
 
 		/// <summary>
@@ -64,7 +64,7 @@ namespace ALRINO.RTML23
 
 		protected float m_RA;
 /// <summary> Implementation of the RA Property ( LT Version 9.1.1.0 ) </summary>
-		[ww.ElementInfoSeqPrimMnd("RaOffset", "", null, ww.Conversions.ConversionType.type_float, null, ww.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "-10.0", "10.0", "", "", -1, -1, -1, null)]
+		[Net35.ElementInfoSeqPrimMnd("RaOffset", "", null, Net35.Conversions.ConversionType.type_float, null, Net35.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "-10.0", "10.0", "", "", -1, -1, -1, null)]
 
 		public float RA
 		{
@@ -78,7 +78,7 @@ namespace ALRINO.RTML23
 
 		protected float m_Dec;
 /// <summary> Implementation of the Dec Property ( LT Version 9.1.1.0 ) </summary>
-		[ww.ElementInfoSeqPrimMnd("DecOffset", "", null, ww.Conversions.ConversionType.type_float, null, ww.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "-10.0", "10.0", "", "", -1, -1, -1, null)]
+		[Net35.ElementInfoSeqPrimMnd("DecOffset", "", null, Net35.Conversions.ConversionType.type_float, null, Net35.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "-10.0", "10.0", "", "", -1, -1, -1, null)]
 
 		public float Dec
 		{
@@ -105,9 +105,9 @@ namespace ALRINO.RTML23
 		/// <summary>
 		/// Implementation of GetBase method
 		/// </summary>
-		public override ww.XmlObjectBase GetBase()
+		public override Net35.XmlObjectBase GetBase()
 		{
-			return (ww.XmlObjectBase)this;
+			return (Net35.XmlObjectBase)this;
 		}
 		#endregion Infrastructure
 	} // Offset

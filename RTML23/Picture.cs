@@ -1,10 +1,10 @@
 using System;
-using ww = LiquidTechnologies.Runtime.Net35;
+using Net35 = LiquidTechnologies.Runtime.Net35;
 
 namespace ALRINO.RTML23
 {
 
-	[ww.XmlObjectInfo( ww.XmlObjectBase.XmlElementGroupType.Sequence, ww.XmlObjectBase.XmlElementType.Element,
+	[Net35.XmlObjectInfo( Net35.XmlObjectBase.XmlElementGroupType.Sequence, Net35.XmlObjectBase.XmlElementType.Element,
 		 "Picture", "", true, false, false)]
 	public class Picture : XmlCommonBase
 	{
@@ -54,29 +54,29 @@ namespace ALRINO.RTML23
 		/// <returns> The clone.</returns>
 		public override object Clone()
 		{
-			Picture thongClone = new Picture(_elementName);
-			thongClone.m_Count = m_Count;
-			thongClone.m_IsValidCount = m_IsValidCount;
-			thongClone.m_Autostack = m_Autostack;
-			thongClone.m_IsValidAutostack = m_IsValidAutostack;
-			thongClone.m_Name = m_Name;
-			thongClone.m_Description = m_Description;
-			thongClone.m_IsValidDescription = m_IsValidDescription;
-			thongClone.m_ExposureSpec = null;
+			Picture objClone = new Picture(_elementName);
+			objClone.m_Count = m_Count;
+			objClone.m_IsValidCount = m_IsValidCount;
+			objClone.m_Autostack = m_Autostack;
+			objClone.m_IsValidAutostack = m_IsValidAutostack;
+			objClone.m_Name = m_Name;
+			objClone.m_Description = m_Description;
+			objClone.m_IsValidDescription = m_IsValidDescription;
+			objClone.m_ExposureSpec = null;
 			if ( null != m_ExposureSpec)
 			{
-				thongClone.m_ExposureSpec = (ExposureSpec)m_ExposureSpec.Clone();
+				objClone.m_ExposureSpec = (ExposureSpec)m_ExposureSpec.Clone();
 			}
-			thongClone.m_Binning = m_Binning;
-			thongClone.m_IsValidBinning = m_IsValidBinning;
-			thongClone.m_Filter = m_Filter;
-			thongClone.m_IsValidFilter = m_IsValidFilter;
-			thongClone.m_ExposureOption = null;
+			objClone.m_Binning = m_Binning;
+			objClone.m_IsValidBinning = m_IsValidBinning;
+			objClone.m_Filter = m_Filter;
+			objClone.m_IsValidFilter = m_IsValidFilter;
+			objClone.m_ExposureOption = null;
 			if ( null != m_ExposureOption)
 			{
-				thongClone.m_ExposureOption = (ExposureOption)m_ExposureOption.Clone();
+				objClone.m_ExposureOption = (ExposureOption)m_ExposureOption.Clone();
 			}
-			return thongClone;
+			return objClone;
 		}
 
 		/// <summary>
@@ -95,7 +95,7 @@ namespace ALRINO.RTML23
 		protected bool m_IsValidCount;
 		protected uint m_Count;
 /// <summary> Implementation of the count Attribute ( LT Version 9.1.1.0 ) </summary>
-		[ww.AttributeInfoPrimitive("count", "", "IsValidCount", ww.Conversions.ConversionType.type_unsignedInt, null, ww.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1, null)]
+		[Net35.AttributeInfoPrimitive("count", "", "IsValidCount", Net35.Conversions.ConversionType.type_unsignedInt, null, Net35.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1, null)]
 
 		public uint Count
 		{
@@ -103,7 +103,7 @@ namespace ALRINO.RTML23
 			{
 				if( !m_IsValidCount )
 				{
-					throw new ww.LtInvalidStateException("The Property count is not valid. Set countValid = true");
+					throw new Net35.LtInvalidStateException("The Property count is not valid. Set countValid = true");
 				}
 				return m_Count;
 			}
@@ -130,7 +130,7 @@ namespace ALRINO.RTML23
 		protected bool m_IsValidAutostack;
 		protected bool m_Autostack;
 /// <summary> Implementation of the autostack Attribute ( LT Version 9.1.1.0 ) </summary>
-		[ww.AttributeInfoPrimitive("autostack", "", "IsValidAutostack", ww.Conversions.ConversionType.type_boolean, null, ww.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1, null)]
+		[Net35.AttributeInfoPrimitive("autostack", "", "IsValidAutostack", Net35.Conversions.ConversionType.type_boolean, null, Net35.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1, null)]
 
 		public bool Autostack
 		{
@@ -138,7 +138,7 @@ namespace ALRINO.RTML23
 			{
 				if( !m_IsValidAutostack )
 				{
-					throw new ww.LtInvalidStateException("The Property autostack is not valid. Set autostackValid = true");
+					throw new Net35.LtInvalidStateException("The Property autostack is not valid. Set autostackValid = true");
 				}
 				return m_Autostack;
 			}
@@ -164,14 +164,14 @@ namespace ALRINO.RTML23
 
 		protected string m_Name;
 /// <summary> Implementation of the Name Property ( LT Version 9.1.1.0 ) </summary>
-		[ww.ElementInfoSeqPrimMnd("Name", "", null, ww.Conversions.ConversionType.type_string, null, ww.WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "", "", "", "", -1, -1, -1, null)]
+		[Net35.ElementInfoSeqPrimMnd("Name", "", null, Net35.Conversions.ConversionType.type_string, null, Net35.WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "", "", "", "", -1, -1, -1, null)]
 
 		public string Name
 		{
 			get { return m_Name; }
 			set
 			{
-				value = ww.WhitespaceUtils.Preserve( value);
+				value = Net35.WhitespaceUtils.Preserve( value);
 				m_Name = value;
 			}
 		} // Name
@@ -179,7 +179,7 @@ namespace ALRINO.RTML23
 		protected bool m_IsValidDescription;
 		protected string m_Description;
 /// <summary> Implementation of the Description Property ( LT Version 9.1.1.0 ) </summary>
-		[ww.ElementInfoSeqPrimOpt("Description", "", "IsValidDescription", null, ww.Conversions.ConversionType.type_string, null, ww.WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "", "", "", "", -1, -1, -1, null)]
+		[Net35.ElementInfoSeqPrimOpt("Description", "", "IsValidDescription", null, Net35.Conversions.ConversionType.type_string, null, Net35.WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "", "", "", "", -1, -1, -1, null)]
 
 		public string Description
 		{
@@ -187,13 +187,13 @@ namespace ALRINO.RTML23
 			{
 				if( !m_IsValidDescription )
 				{
-					throw new ww.LtInvalidStateException("The Property Description is not valid. Set DescriptionValid = true");
+					throw new Net35.LtInvalidStateException("The Property Description is not valid. Set DescriptionValid = true");
 				}
 				return m_Description;
 			}
 			set
 			{
-				value = ww.WhitespaceUtils.Preserve( value);
+				value = Net35.WhitespaceUtils.Preserve( value);
 				this.m_IsValidDescription = true;
 				m_Description = value;
 			}
@@ -214,7 +214,7 @@ namespace ALRINO.RTML23
 
 		protected ExposureSpec m_ExposureSpec;
 /// <summary> Implementation of the ExposureSpec Property ( LT Version 9.1.1.0 ) </summary>
-		[ww.ElementInfoSeqClsMnd("Picture_Choice", "", ww.XmlObjectBase.XmlElementType.PseudoElement, typeof(ALRINO.RTML23.ExposureSpec), false)]
+		[Net35.ElementInfoSeqClsMnd("Picture_Choice", "", Net35.XmlObjectBase.XmlElementType.PseudoElement, typeof(ALRINO.RTML23.ExposureSpec), false)]
 
 		public ExposureSpec ExposureSpec
 		{ 
@@ -229,7 +229,7 @@ namespace ALRINO.RTML23
 		protected bool m_IsValidBinning;
 		protected uint m_Binning;
 /// <summary> Implementation of the Binning Property ( LT Version 9.1.1.0 ) </summary>
-		[ww.ElementInfoSeqPrimOpt("Binning", "", "IsValidBinning", null, ww.Conversions.ConversionType.type_unsignedInt, null, ww.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "16", "0", "", -1, -1, -1, null)]
+		[Net35.ElementInfoSeqPrimOpt("Binning", "", "IsValidBinning", null, Net35.Conversions.ConversionType.type_unsignedInt, null, Net35.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "16", "0", "", -1, -1, -1, null)]
 
 		public uint Binning
 		{
@@ -237,7 +237,7 @@ namespace ALRINO.RTML23
 			{
 				if( !m_IsValidBinning )
 				{
-					throw new ww.LtInvalidStateException("The Property Binning is not valid. Set BinningValid = true");
+					throw new Net35.LtInvalidStateException("The Property Binning is not valid. Set BinningValid = true");
 				}
 				return m_Binning;
 			}
@@ -265,7 +265,7 @@ namespace ALRINO.RTML23
 		protected bool m_IsValidFilter;
 		protected string m_Filter;
 /// <summary> Implementation of the Filter Property ( LT Version 9.1.1.0 ) </summary>
-		[ww.ElementInfoSeqPrimOpt("Filter", "", "IsValidFilter", null, ww.Conversions.ConversionType.type_string, null, ww.WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "", "", "", "", -1, -1, -1, null)]
+		[Net35.ElementInfoSeqPrimOpt("Filter", "", "IsValidFilter", null, Net35.Conversions.ConversionType.type_string, null, Net35.WhitespaceUtils.WhitespaceRule.Preserve, "", -1, -1, "", "", "", "", -1, -1, -1, null)]
 
 		public string Filter
 		{
@@ -273,13 +273,13 @@ namespace ALRINO.RTML23
 			{
 				if( !m_IsValidFilter )
 				{
-					throw new ww.LtInvalidStateException("The Property Filter is not valid. Set FilterValid = true");
+					throw new Net35.LtInvalidStateException("The Property Filter is not valid. Set FilterValid = true");
 				}
 				return m_Filter;
 			}
 			set
 			{
-				value = ww.WhitespaceUtils.Preserve( value);
+				value = Net35.WhitespaceUtils.Preserve( value);
 				this.m_IsValidFilter = true;
 				m_Filter = value;
 			}
@@ -300,7 +300,7 @@ namespace ALRINO.RTML23
 
 		protected ExposureOption m_ExposureOption;
 /// <summary> Implementation of the ExposureOption Property ( LT Version 9.1.1.0 ) </summary>
-		[ww.ElementInfoSeqClsOpt("Picture_ChoiceA", "", ww.XmlObjectBase.XmlElementType.PseudoElement, typeof(ALRINO.RTML23.ExposureOption))]
+		[Net35.ElementInfoSeqClsOpt("Picture_ChoiceA", "", Net35.XmlObjectBase.XmlElementType.PseudoElement, typeof(ALRINO.RTML23.ExposureOption))]
 
 		public ExposureOption ExposureOption
 		{ 
@@ -331,9 +331,9 @@ namespace ALRINO.RTML23
 		/// <summary>
 		/// Implementation of GetBase method
 		/// </summary>
-		public override ww.XmlObjectBase GetBase()
+		public override Net35.XmlObjectBase GetBase()
 		{
-			return (ww.XmlObjectBase)this;
+			return (Net35.XmlObjectBase)this;
 		}
 		#endregion Infrastructure
 	} // Picture

@@ -1,10 +1,10 @@
 // The VOEvent 2.0 binding the receiver reads broker messages with (its namespace ALRINO.Scheduler.VOEvent2): the elements MainForm uses, on the XML runtime; the rest of a message is passed over.
 using System;
-using ww = LiquidTechnologies.Runtime.Net35;
+using Net35 = LiquidTechnologies.Runtime.Net35;
 
 namespace ALRINO.Scheduler.VOEvent2
 {
-	public abstract class XmlCommonBase : ww.XmlGeneratedClass
+	public abstract class XmlCommonBase : Net35.XmlGeneratedClass
 	{
 		protected XmlCommonBase(string elementName)
 		{
@@ -25,7 +25,7 @@ namespace ALRINO.Scheduler.VOEvent2
 
 		public override string Namespace { get { return ""; } }
 
-		public override ww.XmlObjectBase GetBase()
+		public override Net35.XmlObjectBase GetBase()
 		{
 			return this;
 		}
@@ -36,22 +36,22 @@ namespace ALRINO.Scheduler.VOEvent2
 		public VOEvent() : base("VOEvent")
 		{
 			// a message holds more than the elements bound here (What, How, Why, Citations...)
-			ww.SerializationContext.Default.IgnoreUnknownElements = true;
-			ww.SerializationContext.Default.IgnoreUnknownAttributes = true;
+			Net35.SerializationContext.Default.IgnoreUnknownElements = true;
+			Net35.SerializationContext.Default.IgnoreUnknownAttributes = true;
 		}
 
 		public override string Namespace { get { return "http://www.ivoa.net/xml/VOEvent/v2.0"; } }
 
-		[ww.AttributeInfoPrimitive("ivorn", "", null, ww.Conversions.ConversionType.String, null, ww.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1)]
+		[Net35.AttributeInfoPrimitive("ivorn", "", null, Net35.Conversions.ConversionType.String, null, Net35.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1)]
 		public string Ivorn { get; set; }
 
-		[ww.AttributeInfoPrimitive("role", "", null, ww.Conversions.ConversionType.String, null, ww.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1)]
+		[Net35.AttributeInfoPrimitive("role", "", null, Net35.Conversions.ConversionType.String, null, Net35.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1)]
 		public string Role { get; set; } = "observation";
 
-		[ww.ElementInfoSeqClsOpt("Who", "", ww.XmlObjectBase.XmlElementType.Element, typeof(Who))]
+		[Net35.ElementInfoSeqClsOpt("Who", "", Net35.XmlObjectBase.XmlElementType.Element, typeof(Who))]
 		public Who Who { get; set; }
 
-		[ww.ElementInfoSeqClsOpt("WhereWhen", "", ww.XmlObjectBase.XmlElementType.Element, typeof(WhereWhen))]
+		[Net35.ElementInfoSeqClsOpt("WhereWhen", "", Net35.XmlObjectBase.XmlElementType.Element, typeof(WhereWhen))]
 		public WhereWhen WhereWhen { get; set; }
 	}
 
@@ -59,23 +59,23 @@ namespace ALRINO.Scheduler.VOEvent2
 	{
 		public Who() : base("Who") { }
 
-		[ww.ElementInfoSeqPrimOpt("Date", "", null, null, ww.Conversions.ConversionType.DateTimeType, null, ww.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1)]
-		public ww.XmlDateTime Date { get; set; }
+		[Net35.ElementInfoSeqPrimOpt("Date", "", null, null, Net35.Conversions.ConversionType.DateTimeType, null, Net35.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1)]
+		public Net35.XmlDateTime Date { get; set; }
 	}
 
 	public class WhereWhen : XmlCommonBase
 	{
 		public WhereWhen() : base("WhereWhen") { }
 
-		[ww.ElementInfoSeqClsCol("WhereWhen_Group", "", ww.XmlObjectBase.XmlElementType.PseudoElement)]
-		public ww.XmlCollection<WhereWhen_Group> WhereWhen_Groups { get; } = new ww.XmlCollection<WhereWhen_Group>("WhereWhen_Group", "", 0, -1, true);
+		[Net35.ElementInfoSeqClsCol("WhereWhen_Group", "", Net35.XmlObjectBase.XmlElementType.PseudoElement)]
+		public Net35.XmlCollection<WhereWhen_Group> WhereWhen_Groups { get; } = new Net35.XmlCollection<WhereWhen_Group>("WhereWhen_Group", "", 0, -1, true);
 	}
 
 	public class WhereWhen_Group : XmlCommonBase
 	{
 		public WhereWhen_Group() : base("WhereWhen_Group") { }
 
-		[ww.ElementInfoSeqClsOpt("ObsDataLocation", "", ww.XmlObjectBase.XmlElementType.Element, typeof(ObsDataLocation))]
+		[Net35.ElementInfoSeqClsOpt("ObsDataLocation", "", Net35.XmlObjectBase.XmlElementType.Element, typeof(ObsDataLocation))]
 		public ObsDataLocation ObsDataLocation { get; set; }
 	}
 
@@ -83,10 +83,10 @@ namespace ALRINO.Scheduler.VOEvent2
 	{
 		public ObsDataLocation() : base("ObsDataLocation") { }
 
-		[ww.ElementInfoSeqClsOpt("ObservatoryLocation", "", ww.XmlObjectBase.XmlElementType.Element, typeof(ObservatoryLocation))]
+		[Net35.ElementInfoSeqClsOpt("ObservatoryLocation", "", Net35.XmlObjectBase.XmlElementType.Element, typeof(ObservatoryLocation))]
 		public ObservatoryLocation ObservatoryLocation { get; set; }
 
-		[ww.ElementInfoSeqClsOpt("ObservationLocation", "", ww.XmlObjectBase.XmlElementType.Element, typeof(ObservationLocation))]
+		[Net35.ElementInfoSeqClsOpt("ObservationLocation", "", Net35.XmlObjectBase.XmlElementType.Element, typeof(ObservationLocation))]
 		public ObservationLocation ObservationLocation { get; set; }
 	}
 
@@ -96,10 +96,10 @@ namespace ALRINO.Scheduler.VOEvent2
 
 		protected ObservationLocation(string elementName) : base(elementName) { }
 
-		[ww.ElementInfoSeqClsOpt("AstroCoordSystem", "", ww.XmlObjectBase.XmlElementType.Element, typeof(AstroCoordSystem))]
+		[Net35.ElementInfoSeqClsOpt("AstroCoordSystem", "", Net35.XmlObjectBase.XmlElementType.Element, typeof(AstroCoordSystem))]
 		public AstroCoordSystem AstroCoordSystem { get; set; } = new AstroCoordSystem();
 
-		[ww.ElementInfoSeqClsOpt("AstroCoords", "", ww.XmlObjectBase.XmlElementType.Element, typeof(AstroCoords))]
+		[Net35.ElementInfoSeqClsOpt("AstroCoords", "", Net35.XmlObjectBase.XmlElementType.Element, typeof(AstroCoords))]
 		public AstroCoords AstroCoords { get; set; }
 	}
 
@@ -114,7 +114,7 @@ namespace ALRINO.Scheduler.VOEvent2
 
 		public AstroCoordSystem() : base("AstroCoordSystem") { }
 
-		[ww.AttributeInfoPrimitive("id", "", "IsValidId", ww.Conversions.ConversionType.String, null, ww.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1)]
+		[Net35.AttributeInfoPrimitive("id", "", "IsValidId", Net35.Conversions.ConversionType.String, null, Net35.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1)]
 		public string Id
 		{
 			get { return m_Id; }
@@ -130,7 +130,7 @@ namespace ALRINO.Scheduler.VOEvent2
 
 		public AstroCoords() : base("AstroCoords") { }
 
-		[ww.AttributeInfoPrimitive("coord_system_id", "", "IsValidCoord_system_id", ww.Conversions.ConversionType.String, null, ww.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1)]
+		[Net35.AttributeInfoPrimitive("coord_system_id", "", "IsValidCoord_system_id", Net35.Conversions.ConversionType.String, null, Net35.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1)]
 		public string Coord_system_id
 		{
 			get { return m_Coord_system_id; }
@@ -139,13 +139,13 @@ namespace ALRINO.Scheduler.VOEvent2
 
 		public bool IsValidCoord_system_id { get; set; }
 
-		[ww.ElementInfoSeqClsOpt("Time", "", ww.XmlObjectBase.XmlElementType.Element, typeof(Time))]
+		[Net35.ElementInfoSeqClsOpt("Time", "", Net35.XmlObjectBase.XmlElementType.Element, typeof(Time))]
 		public Time Time { get; set; }
 
-		[ww.ElementInfoSeqClsOpt("Position2D", "", ww.XmlObjectBase.XmlElementType.Element, typeof(Position2D))]
+		[Net35.ElementInfoSeqClsOpt("Position2D", "", Net35.XmlObjectBase.XmlElementType.Element, typeof(Position2D))]
 		public Position2D Position2D { get; set; }
 
-		[ww.ElementInfoSeqClsOpt("Position3D", "", ww.XmlObjectBase.XmlElementType.Element, typeof(Position3D))]
+		[Net35.ElementInfoSeqClsOpt("Position3D", "", Net35.XmlObjectBase.XmlElementType.Element, typeof(Position3D))]
 		public Position3D Position3D { get; set; }
 	}
 
@@ -153,15 +153,15 @@ namespace ALRINO.Scheduler.VOEvent2
 	{
 		public Time() : base("Time") { }
 
-		[ww.ElementInfoSeqClsCol("Time_Group", "", ww.XmlObjectBase.XmlElementType.PseudoElement)]
-		public ww.XmlCollection<Time_Group> Time_Groups { get; } = new ww.XmlCollection<Time_Group>("Time_Group", "", 0, -1, true);
+		[Net35.ElementInfoSeqClsCol("Time_Group", "", Net35.XmlObjectBase.XmlElementType.PseudoElement)]
+		public Net35.XmlCollection<Time_Group> Time_Groups { get; } = new Net35.XmlCollection<Time_Group>("Time_Group", "", 0, -1, true);
 	}
 
 	public class Time_Group : XmlCommonBase
 	{
 		public Time_Group() : base("Time_Group") { }
 
-		[ww.ElementInfoSeqClsOpt("TimeInstant", "", ww.XmlObjectBase.XmlElementType.Element, typeof(TimeInstant))]
+		[Net35.ElementInfoSeqClsOpt("TimeInstant", "", Net35.XmlObjectBase.XmlElementType.Element, typeof(TimeInstant))]
 		public TimeInstant TimeInstant { get; set; }
 	}
 
@@ -169,8 +169,8 @@ namespace ALRINO.Scheduler.VOEvent2
 	{
 		public TimeInstant() : base("TimeInstant") { }
 
-		[ww.ElementInfoSeqClsCol("TimeInstant_Group", "", ww.XmlObjectBase.XmlElementType.PseudoElement)]
-		public ww.XmlCollection<TimeInstant_Group> TimeInstant_Groups { get; } = new ww.XmlCollection<TimeInstant_Group>("TimeInstant_Group", "", 0, -1, true);
+		[Net35.ElementInfoSeqClsCol("TimeInstant_Group", "", Net35.XmlObjectBase.XmlElementType.PseudoElement)]
+		public Net35.XmlCollection<TimeInstant_Group> TimeInstant_Groups { get; } = new Net35.XmlCollection<TimeInstant_Group>("TimeInstant_Group", "", 0, -1, true);
 	}
 
 	public class TimeInstant_Group : XmlCommonBase
@@ -179,7 +179,7 @@ namespace ALRINO.Scheduler.VOEvent2
 
 		public TimeInstant_Group() : base("TimeInstant_Group") { }
 
-		[ww.ElementInfoChoicePrimOpt("ISOTime", "", "IsValidISOTime", null, ww.Conversions.ConversionType.String, null, ww.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1)]
+		[Net35.ElementInfoChoicePrimOpt("ISOTime", "", "IsValidISOTime", null, Net35.Conversions.ConversionType.String, null, Net35.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1)]
 		public string ISOTime
 		{
 			get { return m_ISOTime; }
@@ -193,7 +193,7 @@ namespace ALRINO.Scheduler.VOEvent2
 	{
 		public Position2D() : base("Position2D") { }
 
-		[ww.ElementInfoSeqClsOpt("Value2", "", ww.XmlObjectBase.XmlElementType.Element, typeof(Value2))]
+		[Net35.ElementInfoSeqClsOpt("Value2", "", Net35.XmlObjectBase.XmlElementType.Element, typeof(Value2))]
 		public Value2 Value2 { get; set; }
 	}
 
@@ -201,10 +201,10 @@ namespace ALRINO.Scheduler.VOEvent2
 	{
 		public Value2() : base("Value2") { }
 
-		[ww.ElementInfoSeqPrimMnd("C1", "", null, ww.Conversions.ConversionType.DoubleType, null, ww.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1)]
+		[Net35.ElementInfoSeqPrimMnd("C1", "", null, Net35.Conversions.ConversionType.DoubleType, null, Net35.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1)]
 		public double C1 { get; set; }
 
-		[ww.ElementInfoSeqPrimMnd("C2", "", null, ww.Conversions.ConversionType.DoubleType, null, ww.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1)]
+		[Net35.ElementInfoSeqPrimMnd("C2", "", null, Net35.Conversions.ConversionType.DoubleType, null, Net35.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1)]
 		public double C2 { get; set; }
 	}
 
@@ -212,7 +212,7 @@ namespace ALRINO.Scheduler.VOEvent2
 	{
 		public Position3D() : base("Position3D") { }
 
-		[ww.ElementInfoSeqClsOpt("Value3", "", ww.XmlObjectBase.XmlElementType.Element, typeof(Value3))]
+		[Net35.ElementInfoSeqClsOpt("Value3", "", Net35.XmlObjectBase.XmlElementType.Element, typeof(Value3))]
 		public Value3 Value3 { get; set; }
 	}
 
@@ -220,13 +220,13 @@ namespace ALRINO.Scheduler.VOEvent2
 	{
 		public Value3() : base("Value3") { }
 
-		[ww.ElementInfoSeqPrimMnd("C1", "", null, ww.Conversions.ConversionType.DoubleType, null, ww.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1)]
+		[Net35.ElementInfoSeqPrimMnd("C1", "", null, Net35.Conversions.ConversionType.DoubleType, null, Net35.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1)]
 		public double C1 { get; set; }
 
-		[ww.ElementInfoSeqPrimMnd("C2", "", null, ww.Conversions.ConversionType.DoubleType, null, ww.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1)]
+		[Net35.ElementInfoSeqPrimMnd("C2", "", null, Net35.Conversions.ConversionType.DoubleType, null, Net35.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1)]
 		public double C2 { get; set; }
 
-		[ww.ElementInfoSeqPrimMnd("C3", "", null, ww.Conversions.ConversionType.DoubleType, null, ww.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1)]
+		[Net35.ElementInfoSeqPrimMnd("C3", "", null, Net35.Conversions.ConversionType.DoubleType, null, Net35.WhitespaceUtils.WhitespaceRule.Collapse, "", -1, -1, "", "", "", "", -1, -1, -1)]
 		public double C3 { get; set; }
 	}
 }

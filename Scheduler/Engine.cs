@@ -2161,19 +2161,19 @@ namespace ALRINO.Scheduler
             Logger.Log("    Lateness=" + lateness.ToString("0.00") + "h E[5]=" + E[5].ToString("0.00"), LogLevel.Extreme);
 
             // E[7] - match of the required sky condition to the current sky condition
-            object Crst = ((object[])O_Next.Constraints["SkyCondition"].ParamValue)[0];
-            if (Crst == null)
+            object ReqSkyParam = ((object[])O_Next.Constraints["SkyCondition"].ParamValue)[0];
+            if (ReqSkyParam == null)
             {
                 E[7] = 0.0; // no effect
                 Logger.Log("    No sky condition constraint. E[7]=0.00", LogLevel.Extreme);
             }
             else
             {
-                int ObjReqCondition = System.Convert.ToInt32(Crst);
-                int AczSkyCondition = System.Convert.ToInt32(ObsSite.SkyCondition);
+                int ObjReqCondition = System.Convert.ToInt32(ReqSkyParam);
+                int CurSkyCondition = System.Convert.ToInt32(ObsSite.SkyCondition);
 
-                E[7] = 1.0 / (Math.Abs(ObjReqCondition - AczSkyCondition) + 1.0);
-                Logger.Log("    Req sky "+ObjReqCondition+" cur sky " + AczSkyCondition + " E[7]="+E[7].ToString("0.00"),
+                E[7] = 1.0 / (Math.Abs(ObjReqCondition - CurSkyCondition) + 1.0);
+                Logger.Log("    Req sky "+ObjReqCondition+" cur sky " + CurSkyCondition + " E[7]="+E[7].ToString("0.00"),
                     LogLevel.Extreme);
             }
 
@@ -2184,12 +2184,12 @@ namespace ALRINO.Scheduler
             foreach ( Plan p2 in pl)
                 if (p2.Status == Plan.StatusValue.Completed)
                     nComplete += 1.0f;
-            float factionComplete = nComplete / (float)planCount;
+            float fractionComplete = nComplete / (float)planCount;
             pl = null;
-            if (factionComplete > 0.0)
+            if (fractionComplete > 0.0)
             {
-                E[8] = 0.5 + 0.5 * factionComplete;
-                Logger.Log("    Proj " + factionComplete.ToString("0.00") + " compl E[8]=" + E[8].ToString("0.00"), LogLevel.Extreme);
+                E[8] = 0.5 + 0.5 * fractionComplete;
+                Logger.Log("    Proj " + fractionComplete.ToString("0.00") + " compl E[8]=" + E[8].ToString("0.00"), LogLevel.Extreme);
             }
             else
             {
@@ -2480,7 +2480,7 @@ namespace ALRINO.Scheduler
         // Return the centroid of all the observations in the plan
         private static void CalculatePlanCentroid(Plan P, out double ra, out double dec)
         {
-            double[] dRmtTopDn = new double[3];  // Vector sum of observation points
+            double[] dVectorSum = new double[3];  // Vector sum of observation points
             double[] dThisPoint = new double[2];   // Ra-Dec pair
 
             foreach (Observation O in P.Observations)
@@ -2489,13 +2489,13 @@ namespace ALRINO.Scheduler
                 dThisPoint[1] = O.Dec;
                 double[] v = SkyMath._equ2usr(dThisPoint);
                 // The vector sum defines the centroid direction
-                dRmtTopDn[0] += v[0];
-                dRmtTopDn[1] += v[1];
-                dRmtTopDn[2] += v[2];
+                dVectorSum[0] += v[0];
+                dVectorSum[1] += v[1];
+                dVectorSum[2] += v[2];
             }
 
             // Convert the vector sum back to RA/Dec
-            dThisPoint = SkyMath._usr2equ(dRmtTopDn);
+            dThisPoint = SkyMath._usr2equ(dVectorSum);
             ra = dThisPoint[0];
             dec = dThisPoint[1];
         }
@@ -2545,8 +2545,8 @@ namespace ALRINO.Scheduler
                     {
                         if (P.RunAtTime && P.EarliestValid && P.LatestValid)
                         {
-                            DateTime clockHazy = Clock.UtcNow.AddHours(SkyMath.HoursToAstronomicalSunrise);
-                            if (P.Earliest > clockHazy)
+                            DateTime astroSunrise = Clock.UtcNow.AddHours(SkyMath.HoursToAstronomicalSunrise);
+                            if (P.Earliest > astroSunrise)
                             {
                                 Logger.Log("Plan " + P.Name + " is fixed-time but not tonight.", LogLevel.Normal);
                                 continue;
