@@ -315,17 +315,17 @@ namespace ALRINO.Scheduler
 							switch (con.ParamTypeString[0])
 							{
 								case "True/False":
-									((object[]) con.ParamValue)[0] = true;
+									con.ParamValue[0] = true;
 									break;
 								
 								case "Sky":
-									((object[]) con.ParamValue)[0] = cbSkyCondition.SelectedValue;
+									con.ParamValue[0] = cbSkyCondition.SelectedValue;
 									break;
 								
 								default:									
 									try
 									{
-										((object[]) con.ParamValue)[0] = Convert.ChangeType(txtConstraint1.Text, con.ParamType[0]);
+										con.ParamValue[0] = Convert.ChangeType(txtConstraint1.Text, con.ParamType[0]);
 									}
 									catch
 									{
@@ -340,13 +340,13 @@ namespace ALRINO.Scheduler
 							{
 								if (con.ParamTypeString[0] == "True/False")
 								{
-									((object[]) con.ParamValue)[1] = true;
+									con.ParamValue[1] = true;
 								}
 								else
 								{
 									try
 									{
-										((object[]) con.ParamValue)[1] = Convert.ChangeType(txtConstraint2.Text, con.ParamType[1]);
+										con.ParamValue[1] = Convert.ChangeType(txtConstraint2.Text, con.ParamType[1]);
 									}
 									catch
 									{
@@ -362,10 +362,10 @@ namespace ALRINO.Scheduler
 					{
 						if (con.ParamName.Length != 0)
 						{
-							((object[]) con.ParamValue)[0] = null;
+							con.ParamValue[0] = null;
 
 							if (con.ParamName.Length > 1)
-								((object[]) con.ParamValue)[1] = null;
+								con.ParamValue[1] = null;
 						}
 					}
 				}
@@ -421,7 +421,7 @@ namespace ALRINO.Scheduler
 				
 					case "Sky":
 						if (con.Active)
-							cbSkyCondition.SelectedValue = Convert.ToInt32(((object[]) con.ParamValue)[0]);
+							cbSkyCondition.SelectedValue = Convert.ToInt32(con.ParamValue[0]);
 						else
 							cbSkyCondition.SelectedValue = Convert.ToInt32(SkyConditionValue.Excellent);
 
@@ -433,7 +433,7 @@ namespace ALRINO.Scheduler
 				
 					default:
 						if (con.Active)
-							txtConstraint1.Text = ((object[]) con.ParamValue)[0].ToString();
+							txtConstraint1.Text = con.ParamValue[0].ToString();
 						else
 							txtConstraint1.Text = "";
 						
@@ -458,7 +458,7 @@ namespace ALRINO.Scheduler
 					else
 					{
 						if (con.Active)
-							txtConstraint2.Text = ((object[]) con.ParamValue)[1].ToString();
+							txtConstraint2.Text = con.ParamValue[1].ToString();
 						else
 							txtConstraint2.Text = "";
 						

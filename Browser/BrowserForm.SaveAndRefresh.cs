@@ -207,15 +207,15 @@ namespace ALRINO.Scheduler
 						switch (C.ParamTypeString[0])
 						{
 							case "True/False":
-								((object[])C.ParamValue)[0] = true;
+								C.ParamValue[0] = true;
 								break;
 							case "Sky":
-								((object[])C.ParamValue)[0] = cbSkyCondition.SelectedValue;
+								C.ParamValue[0] = cbSkyCondition.SelectedValue;
 								break;
 							default:
 								try
 								{
-									((object[])C.ParamValue)[0] = Convert.ChangeType(txtConstraint1.Text, C.ParamType[0]);
+									C.ParamValue[0] = Convert.ChangeType(txtConstraint1.Text, C.ParamType[0]);
 								}
 								catch
 								{
@@ -232,13 +232,13 @@ namespace ALRINO.Scheduler
 						{
 							if (C.ParamTypeString[0] == "True/False")
 							{
-								((object[])C.ParamValue)[1] = true;
+								C.ParamValue[1] = true;
 							}
 							else
 							{
 								try
 								{
-									((object[])C.ParamValue)[1] = Convert.ChangeType(txtConstraint2.Text, C.ParamType[1]);
+									C.ParamValue[1] = Convert.ChangeType(txtConstraint2.Text, C.ParamType[1]);
 								}
 								catch
 								{
@@ -256,9 +256,9 @@ namespace ALRINO.Scheduler
 				{
 					if (C.ParamName.Length != 0)
 					{
-						((object[])C.ParamValue)[0] = null;
+						C.ParamValue[0] = null;
 						if (C.ParamName.Length > 1)
-							((object[])C.ParamValue)[1] = null;
+							C.ParamValue[1] = null;
 					}
 				}
 			}

@@ -486,32 +486,32 @@ namespace ALRINO.RTML23
 								{
 									if (request.Schedule.IsValidAirmass)
 									{
-										((object[])Obsv.Constraints["AirMass"].ParamValue)[0] = request.Schedule.Airmass;
+										Obsv.Constraints["AirMass"].ParamValue[0] = request.Schedule.Airmass;
 									}
 									if (request.Schedule.AirmassRange != null)
 									{
-										((object[])Obsv.Constraints["AirmassRange"].ParamValue)[0] = request.Schedule.AirmassRange.Maximum;
-										((object[])Obsv.Constraints["AirmassRange"].ParamValue)[1] = request.Schedule.AirmassRange.Minimum;
+										Obsv.Constraints["AirmassRange"].ParamValue[0] = request.Schedule.AirmassRange.Maximum;
+										Obsv.Constraints["AirmassRange"].ParamValue[1] = request.Schedule.AirmassRange.Minimum;
 									}
 									if (request.Schedule.IsValidHorizon)
 									{
-										((object[])Obsv.Constraints["Horizon"].ParamValue)[0] = request.Schedule.Horizon;
+										Obsv.Constraints["Horizon"].ParamValue[0] = request.Schedule.Horizon;
 									}
 									if (request.Schedule.HourAngleRange != null)
 									{
-										((object[])Obsv.Constraints["HourAngle"].ParamValue)[0] = request.Schedule.HourAngleRange.East;
-										((object[])Obsv.Constraints["HourAngle"].ParamValue)[1] = request.Schedule.HourAngleRange.West;
+										Obsv.Constraints["HourAngle"].ParamValue[0] = request.Schedule.HourAngleRange.East;
+										Obsv.Constraints["HourAngle"].ParamValue[1] = request.Schedule.HourAngleRange.West;
 									}
 									if (request.Schedule.Moon != null)
 									{
 										if (request.Schedule.Moon.Lorentzian != null)
 										{
-											((object[])Obsv.Constraints["MoonAvoid"].ParamValue)[0] = request.Schedule.Moon.Lorentzian.Distance;
-											((object[])Obsv.Constraints["MoonAvoid"].ParamValue)[1] = request.Schedule.Moon.Lorentzian.Width;
+											Obsv.Constraints["MoonAvoid"].ParamValue[0] = request.Schedule.Moon.Lorentzian.Distance;
+											Obsv.Constraints["MoonAvoid"].ParamValue[1] = request.Schedule.Moon.Lorentzian.Width;
 										}
 										if (request.Schedule.Moon.IsValidDown)
 										{
-											((object[])Obsv.Constraints["MoonDown"].ParamValue)[0] = request.Schedule.Moon.Down;
+											Obsv.Constraints["MoonDown"].ParamValue[0] = request.Schedule.Moon.Down;
 										}
 									}
 									if (request.Schedule.IsValidSkyCondition)
@@ -519,16 +519,16 @@ namespace ALRINO.RTML23
 										switch (request.Schedule.SkyCondition)
 										{
 											case Enumerations.Schedule_SkyCondition.Excellent:
-												((object[])Obsv.Constraints["SkyCondition"].ParamValue)[0] = Convert.ToByte(3);
+												Obsv.Constraints["SkyCondition"].ParamValue[0] = Convert.ToByte(3);
 												break;
 											case Enumerations.Schedule_SkyCondition.Good:
-												((object[])Obsv.Constraints["SkyCondition"].ParamValue)[0] = Convert.ToByte(2);
+												Obsv.Constraints["SkyCondition"].ParamValue[0] = Convert.ToByte(2);
 												break;
 											case Enumerations.Schedule_SkyCondition.Fair:
-												((object[])Obsv.Constraints["SkyCondition"].ParamValue)[0] = Convert.ToByte(1);
+												Obsv.Constraints["SkyCondition"].ParamValue[0] = Convert.ToByte(1);
 												break;
 											case Enumerations.Schedule_SkyCondition.Poor:
-												((object[])Obsv.Constraints["SkyCondition"].ParamValue)[0] = Convert.ToByte(0);
+												Obsv.Constraints["SkyCondition"].ParamValue[0] = Convert.ToByte(0);
 												break;
 										}
 									}

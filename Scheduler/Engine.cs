@@ -2161,7 +2161,7 @@ namespace ALRINO.Scheduler
             Logger.Log("    Lateness=" + lateness.ToString("0.00") + "h E[5]=" + E[5].ToString("0.00"), LogLevel.Extreme);
 
             // E[7] - match of the required sky condition to the current sky condition
-            object ReqSkyParam = ((object[])O_Next.Constraints["SkyCondition"].ParamValue)[0];
+            object ReqSkyParam = O_Next.Constraints["SkyCondition"].ParamValue[0];
             if (ReqSkyParam == null)
             {
                 E[7] = 0.0; // no effect

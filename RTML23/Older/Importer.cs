@@ -417,28 +417,28 @@ namespace ALRINO.RTML23
 								if (rq.Schedule != null)
 								{
 									if (rq.Schedule.IsValidAirmass)
-										((object[])obs.Constraints["AirMass"].ParamValue)[0] = rq.Schedule.Airmass;
+										obs.Constraints["AirMass"].ParamValue[0] = rq.Schedule.Airmass;
 									if (rq.Schedule.AirmassRange != null)
 									{
-										((object[])obs.Constraints["AirmassRange"].ParamValue)[0] = rq.Schedule.AirmassRange.Maximum;
-										((object[])obs.Constraints["AirmassRange"].ParamValue)[1] = rq.Schedule.AirmassRange.Minimum;
+										obs.Constraints["AirmassRange"].ParamValue[0] = rq.Schedule.AirmassRange.Maximum;
+										obs.Constraints["AirmassRange"].ParamValue[1] = rq.Schedule.AirmassRange.Minimum;
 									}
 									if (rq.Schedule.IsValidHorizon)
-										((object[])obs.Constraints["Horizon"].ParamValue)[0] = rq.Schedule.Horizon;
+										obs.Constraints["Horizon"].ParamValue[0] = rq.Schedule.Horizon;
 									if (rq.Schedule.HourAngleRange != null)
 									{
-										((object[])obs.Constraints["HourAngle"].ParamValue)[0] = rq.Schedule.HourAngleRange.East;
-										((object[])obs.Constraints["HourAngle"].ParamValue)[1] = rq.Schedule.HourAngleRange.West;
+										obs.Constraints["HourAngle"].ParamValue[0] = rq.Schedule.HourAngleRange.East;
+										obs.Constraints["HourAngle"].ParamValue[1] = rq.Schedule.HourAngleRange.West;
 									}
 									if (rq.Schedule.Moon != null)
 									{
 										if (rq.Schedule.Moon.Lorentzian != null)
 										{
-											((object[])obs.Constraints["MoonAvoid"].ParamValue)[0] = rq.Schedule.Moon.Lorentzian.Distance;
-											((object[])obs.Constraints["MoonAvoid"].ParamValue)[1] = rq.Schedule.Moon.Lorentzian.Width;
+											obs.Constraints["MoonAvoid"].ParamValue[0] = rq.Schedule.Moon.Lorentzian.Distance;
+											obs.Constraints["MoonAvoid"].ParamValue[1] = rq.Schedule.Moon.Lorentzian.Width;
 										}
 										if (rq.Schedule.Moon.IsValidDown)
-											((object[])obs.Constraints["MoonDown"].ParamValue)[0] = rq.Schedule.Moon.Down;
+											obs.Constraints["MoonDown"].ParamValue[0] = rq.Schedule.Moon.Down;
 									}
 									if (rq.Schedule.IsValidSkyCondition)
 									{
@@ -448,16 +448,16 @@ namespace ALRINO.RTML23
 										switch (rq.Schedule.SkyCondition)
 										{
 											case Enumerations.Schedule_SkyCondition.Excellent:
-												((object[])obs.Constraints["SkyCondition"].ParamValue)[0] = (byte)3;
+												obs.Constraints["SkyCondition"].ParamValue[0] = (byte)3;
 												break;
 											case Enumerations.Schedule_SkyCondition.Good:
-												((object[])obs.Constraints["SkyCondition"].ParamValue)[0] = (byte)2;
+												obs.Constraints["SkyCondition"].ParamValue[0] = (byte)2;
 												break;
 											case Enumerations.Schedule_SkyCondition.Fair:
-												((object[])obs.Constraints["SkyCondition"].ParamValue)[0] = (byte)1;
+												obs.Constraints["SkyCondition"].ParamValue[0] = (byte)1;
 												break;
 											case Enumerations.Schedule_SkyCondition.Poor:
-												((object[])obs.Constraints["SkyCondition"].ParamValue)[0] = (byte)0;
+												obs.Constraints["SkyCondition"].ParamValue[0] = (byte)0;
 												break;
 										}
 									}
