@@ -49,7 +49,7 @@ namespace ALRINO.Scheduler
 
             //read in all the constraint parameters (each on one row)
             //the 10x for loop is a work around for a Jet database error present in W2K
-            for (int Try = 0; Try < 10; Try++)
+            for (int Try = 0; Try < Database.RETRY_COUNT; Try++)
             {
                 try
                 {
@@ -84,7 +84,7 @@ namespace ALRINO.Scheduler
                         DR.Close();
                     }
                     DR = null;
-                    Thread.Sleep(500);
+                    Thread.Sleep(Database.RETRY_DELAY);
                     continue;
                 }
                 break;

@@ -1889,7 +1889,7 @@ namespace ALRINO.Scheduler
 
                             // Time until the plan would transit mid-way in its time span
                             // (hour angle converted to solar hours by the sidereal rate)
-                            double tLimit4 = (24.0-HaCent)/1.002737909244 - EstTimeSpan/7200.0;
+                            double tLimit4 = (24.0-HaCent)/SkyMath.SIDRATE - EstTimeSpan/7200.0;
                             if (tLimit4 < tLimit1)
                             {
                                 Logger.Log("    but only "+((int)(tLimit4*60.0))+" min till "
@@ -2082,7 +2082,7 @@ namespace ALRINO.Scheduler
                     if (ha>12.0 && !s_DayNight)
                     {
                         // Rising: highest point is at transit or at dawn, whichever comes first
-                        double dHaDawn = SkyMath.HoursToAstronomicalSunrise*1.002737909244;
+                        double dHaDawn = SkyMath.HoursToAstronomicalSunrise*SkyMath.SIDRATE;
                         double dHaNow = 24.0 - ha;
                         if (dHaDawn < dHaNow)
                         {
