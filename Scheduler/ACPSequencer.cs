@@ -227,7 +227,7 @@ namespace ALRINO.Scheduler {
 
 			// if we have a valid slew rate calculate slew time
 			if (m_SlewRate > 0) slewTime1 = (int)((slewDist / m_SlewRate) + SlewSettleTime + flipTime);
-			else slewTime1 = (int)SlewSettleTime + flipTime;
+			else slewTime1 = SlewSettleTime + flipTime;
 			
 			// if we have a valid rotator rate calculate rotation time
 			if (m_RotatorRate > 0) slewTime2 = (int)(SkyMath.Range(PA - CurrentPA, 0.0, 360.0) / m_RotatorRate);
