@@ -70,5 +70,7 @@ namespace NOVAS
 		[DllImport(Lib)] public static extern void ln_get_ell_body_equ_coords(double JD, ref LnEll orbit, out LnEqu posn);
 		[DllImport(Lib)] public static extern void ln_get_par_body_equ_coords(double JD, ref LnPar orbit, out LnEqu posn);
 		[DllImport(Lib)] public static extern void ln_get_hyp_body_equ_coords(double JD, ref LnHyp orbit, out LnEqu posn);
+		[DllImport(Lib)] public static extern void ln_get_apparent_posn(ref LnEqu mean, ref LnEqu pm, double JD, out LnEqu pos);
+		[DllImport(Lib)] public static extern double ln_get_apparent_sidereal_time(double JD);
 	}
 }

@@ -1,6 +1,5 @@
 // Stand-in for the NOVAS site and star objects and the position vectors of all NOVAS objects, as the receiver's TOPO to J2000 conversion and SkyMath call them: apparent places through Debian's libnova.
 using System;
-using System.Runtime.InteropServices;
 
 namespace NOVAS
 {
@@ -52,16 +51,12 @@ namespace NOVAS
 		public PositionVector GetTopocentricPosition(double tjd, site s, bool refract)
 		{
 			LnEqu mean = new LnEqu { ra = RightAscension * 15.0, dec = Declination }, pm = new LnEqu(), app;
-			ln_get_apparent_posn(ref mean, ref pm, tjd, out app);
-			double ha = (ln_get_apparent_sidereal_time(tjd) * 15.0 + s.Longitude - app.ra) * Math.PI / 180.0;
+			Nova.ln_get_apparent_posn(ref mean, ref pm, tjd, out app);
+			double ha = (Nova.ln_get_apparent_sidereal_time(tjd) * 15.0 + s.Longitude - app.ra) * Math.PI / 180.0;
 			double d = app.dec * Math.PI / 180.0, phi = s.Latitude * Math.PI / 180.0;
 			double ra = app.ra + 0.320 / 3600.0 * Math.Cos(phi) * Math.Cos(ha) / Math.Cos(d);
 			double dec = app.dec + 0.320 / 3600.0 * Math.Cos(phi) * Math.Sin(ha) * Math.Sin(d);
 			return PositionVector.Of(ra / 15.0, dec);
 		}
-
-		[StructLayout(LayoutKind.Sequential)] struct LnEqu { public double ra, dec; }
-		[DllImport("libnova-0.16.so.0")] static extern void ln_get_apparent_posn(ref LnEqu mean, ref LnEqu pm, double JD, out LnEqu pos);
-		[DllImport("libnova-0.16.so.0")] static extern double ln_get_apparent_sidereal_time(double JD);
 	}
 }
