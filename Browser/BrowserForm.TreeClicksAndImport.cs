@@ -754,7 +754,6 @@ namespace ALRINO.Scheduler
 					page.Tag = usr;
 					gpUserPanel.TabPages.Add(page);
 				}
-				reader.Close();
 
 				System.Threading.Thread.CurrentThread.CurrentCulture = oldci;
 
