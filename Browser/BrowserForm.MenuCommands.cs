@@ -403,7 +403,14 @@ namespace ALRINO.Scheduler
 			xr.XmlResolver = null;
 			xr.WhitespaceHandling = WhitespaceHandling.Significant;
 			xr.Read();
-			while ((xr.NodeType != XmlNodeType.Element) || (xr.Name != "SchedulerData")) xr.Read();
+			while ((xr.NodeType != XmlNodeType.Element) || (xr.Name != "SchedulerData"))
+				if (!xr.Read())
+				{	// End of file without any scheduler data
+					MessageBox.Show(this, "This file does not contain export data.", "Database Import", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					xr.Close();
+					Thread.CurrentThread.CurrentCulture = cul;
+					return;
+				}
 			float iv = float.Parse(xr.GetAttribute("version"));
 			float jv = m_DB.Version;
 			if ((Math.Floor(iv) != Math.Floor(jv)) || (iv > jv))
@@ -619,7 +626,14 @@ namespace ALRINO.Scheduler
 			xr.XmlResolver = null;
 			xr.WhitespaceHandling = WhitespaceHandling.Significant;
 			xr.Read();
-			while ((xr.NodeType != XmlNodeType.Element) || (xr.Name != "SchedulerData")) xr.Read();
+			while ((xr.NodeType != XmlNodeType.Element) || (xr.Name != "SchedulerData"))
+				if (!xr.Read())
+				{	// End of file without any scheduler data
+					MessageBox.Show(this, "This file does not contain Project export data.", "Database Import", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					xr.Close();
+					Thread.CurrentThread.CurrentCulture = cul;
+					return;
+				}
 			float iv = float.Parse(xr.GetAttribute("version"));
 			float jv = m_DB.Version;
 			if ((Math.Floor(iv) != Math.Floor(jv)) || (iv > jv))

@@ -264,7 +264,7 @@ namespace ALRINO.Scheduler
 			}
 
 			//for the ImmAftPrev virtual field (trigger processing)
-			if (Convert.ToInt32(txtTFP.Text) == 0 && Convert.ToInt32(txtTol.Text) == 0)
+			if (int.TryParse(txtTFP.Text, out int tfp) && tfp == 0 && int.TryParse(txtTol.Text, out int tol) && tol == 0)
 				chkImmAftPrev.Checked = true;
 			SetObservationLabel(m_SelectedNode);
 			((Observation)m_SelectedNode.Tag).Update(false);

@@ -50,7 +50,7 @@ namespace ALRINO.Scheduler
         private VOEvent c_LastVO;
         private string c_LastXml;
         private string c_FakeAlert;
-        private string c_EventXml;
+        private Queue<string> c_EventXml;
         private string c_LastVOName;
         private string c_LastVOMessage;
         private string c_LastVOTemplate;
@@ -147,6 +147,7 @@ namespace ALRINO.Scheduler
 
             System.Collections.IDictionary channelProperties = new System.Collections.Hashtable();
             channelProperties["portName"] = "ACPSVORcvrIpc";
+            channelProperties["authorizedGroup"] = System.Security.Principal.WindowsIdentity.GetCurrent().Name;
             c_Channel = new IpcChannel(channelProperties, clientFormatter, serverFormatter);
             ChannelServices.RegisterChannel(c_Channel, false);
 
@@ -173,7 +174,7 @@ namespace ALRINO.Scheduler
         {
             c_RandGen = new Random();
             c_FakeAlert = "";
-            c_EventXml = "";
+            c_EventXml = new Queue<string>();
             c_ListenerRestarts = 0;
 
             c_FakeAlert = "";
@@ -351,8 +352,7 @@ namespace ALRINO.Scheduler
                 string fakeXml;
                 lock (c_EventXml)
                 {
-                    xml = c_EventXml;
-                    c_EventXml = "";
+                    xml = c_EventXml.Count > 0 ? c_EventXml.Dequeue() : "";
                 }
                 lock (c_FakeAlert)
                 {
@@ -813,6 +813,11 @@ namespace ALRINO.Scheduler
 
                 this.Close();
             }
+            catch (Exception e1)
+            {
+                Logger.Log("Event processing failed: " + e1.ToString(), LogLevel.Brief);
+                tmrAlert.Enabled = true;
+            }
         }
 
         private void mnuControlExitItem_Click(object sender, EventArgs e)
@@ -992,7 +997,7 @@ namespace ALRINO.Scheduler
                 lock (c_EventXml)
                 {
                     Logger.Log("Got a real message... queued", LogLevel.Debug);
-                    c_EventXml = reqXml;
+                    c_EventXml.Enqueue(reqXml);
                 }
 
                 // change to ack response
@@ -1232,11 +1237,11 @@ namespace ALRINO.Scheduler
             coordSysName = null;
             if (VOobsvLoc.AstroCoordSystem.IsValidId)
                 coordSysName = VOobsvLoc.AstroCoordSystem.Id.ToString();
-            else if (VOobsvLoc.AstroCoords.IsValidCoord_system_id)
+            else if (VOobsvLoc.AstroCoords != null && VOobsvLoc.AstroCoords.IsValidCoord_system_id)
                 coordSysName = VOobsvLoc.AstroCoords.Coord_system_id.ToString();
 
-            // a geocentric observatory means the RA/DEC is used as is
-            if (coordSysName.StartsWith("GEO"))
+            // a geocentric observatory, or one without a coordinate system ID, means the RA/DEC is used as is
+            if (coordSysName == null || coordSysName.StartsWith("GEO"))
             {
                 Logger.Log("** Observatory " + coordSysName + ", assuming J2000.", LogLevel.Brief);
                 O.RA = astroRA;

@@ -106,12 +106,12 @@ namespace SecAdjustForUac
 						"Bad install path " + m_fldPath);
 				
 				// Now set some reasonable permissions, for things we know about
-				SubInAcl(@"/keyreg HKEY_CLASSES_ROOT\Interface\{0EC93140-7AE8-4a22-A01D-DDA14B84BD55} /grant=S-1-5-32-545=F");
+				SubInAcl(@"/keyreg HKEY_CLASSES_ROOT\Interface\{0EC93140-7AE8-4a22-A01D-DDA14B84BD55} /grant=S-1-5-32-545=R");
 				// The key path contains a space, so it is wrapped in quotes inside the argument
 				// string.
 				SubInAcl(@"/keyreg ""HKEY_LOCAL_MACHINE\Software\Telvetia\ACP Scheduler"" /grant=S-1-5-32-545=F");
 				// The whole folder is granted access first, and then the individual files.
-				SubInAcl(@"/file """ + m_fldPath + @""" /grant=S-1-5-32-545=F");
+				SubInAcl(@"/file """ + m_fldPath + @""" /grant=S-1-5-32-545=W");
 				Trace.WriteLine ("Should have all access for Users now", traceClassInstall);
 				SubInAcl(@"/file """ + m_fldPath + @"\Scheduler.exe.xml"" /grant=S-1-5-32-545=F");
 				SubInAcl(@"/file """ + m_fldPath + @"\VOReceiver.exe.xml"" /grant=S-1-5-32-545=F");

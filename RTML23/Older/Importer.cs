@@ -295,7 +295,8 @@ namespace ALRINO.RTML23
 					if (rq.IsValidReason && rq.Reason.ToLower().StartsWith("monitor"))
 					{
 						string[] fields = rq.Reason.Split('=');
-						plan.MonitorInterval = System.Convert.ToInt16(fields[1]);
+						if (fields.Length > 1)
+							plan.MonitorInterval = System.Convert.ToInt16(fields[1]);
 					}
 					plan.Update(false);
 					m_Plans.Add(plan);

@@ -191,6 +191,8 @@ namespace ALRINO.Scheduler.Tests
                 Assert.Same(Ui.Get<TextBox>("txtTFP"), Ui.Form.ActiveControl);
                 Ui.Do(Ui.Get<Button>("btnSaveObs").PerformClick);
                 Assert.NotEqual(100, ((Observation)FindPlan(inst.Db, "M31").Observations[1]).TimeFromPrevious);
+                Type("txtTFP", "abc");
+                Ui.Do(Ui.Get<Button>("btnSaveObs").PerformClick);      // saves the rest
             }
         }
 

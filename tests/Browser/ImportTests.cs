@@ -48,6 +48,13 @@ namespace ALRINO.Scheduler.Tests
                 Ui.Press(Ui.Node("Variables"), MouseButtons.Right);
                 Ui.Menu("mnuImportPlan", Ui.File(plan), Ui.Message("incompatible database version (3.00)"));
                 Assert.Equal(2, Ui.Node("Variables").Nodes.Count);
+                // A file without scheduler data is refused, for a Plan and for a Project
+                File.WriteAllText(plan, "<Other/>");
+                Ui.Press(Ui.Node("Variables"), MouseButtons.Right);
+                Ui.Menu("mnuImportPlan", Ui.File(plan), Ui.Message("does not contain export data."));
+                Ui.Tab(2, MouseButtons.Right);
+                Ui.Menu("mnuImportProject", Ui.File(plan), Ui.Message("does not contain Project export data."));
+                Assert.Equal(2, Projects(inst.Db, "Bob").Count);
 
                 // The whole database, exported and imported over later changes
                 Ui.Menu("mnuExportDatabase", Ui.File(all), Ui.Message("Database export successful."));

@@ -289,6 +289,16 @@ namespace ALRINO.Scheduler.Tests
             Assert.Equal(new[] { 10.0, 80.0 }, new[] { Math.Round(o.RA, 9), Math.Round(o.Dec, 9) });
             Assert.Equal(3, ((Image)Assert.Single(o.Images)).RepeatCount);
             Assert.Contains(name + " - Scheduling observations!", r.SchedulerLog);
+
+            // An event whose time can't be read is dropped alone; two that come together both become plans
+            string bad = r.NewId(), a = r.NewId(), b = r.NewId();
+            mark = r.Mark;
+            r.Send(Receiver.Event(bad, t, 150.0, 80.0).Replace("<ISOTime>", "<ISOTime>x"));
+            r.Await(mark, "Event processing failed");
+            r.Send(Receiver.Event(a, t, 150.0, 80.0));
+            r.Send(Receiver.Event(b, t, 150.0, 80.0));
+            r.Await(mark, "Test " + a.Split('#')[1] + " - Scheduling observations!");
+            r.Await(mark, "Test " + b.Split('#')[1] + " - Scheduling observations!");
         }
 
         [Fact]
@@ -310,6 +320,15 @@ namespace ALRINO.Scheduler.Tests
             double ddec = 1.336 * 15 * Math.Cos(ra * Math.PI / 180) * years / 3600;
             Assert.InRange(o.RA * 15 - (ra - dra), -0.025, 0.025);
             Assert.InRange(o.Dec - (dec - ddec), -0.012, 0.012);
+
+            // An observatory given by its name alone, with no coordinate system: the place is taken as it is
+            id = r.NewId();
+            mark = r.Mark;
+            r.Send(Receiver.Event(id, DateTime.UtcNow, ra, dec, "UTC-FK5-TOPO"));
+            r.Await(mark, "Scheduling observations!");
+            r.Window.Sync();
+            o = (Observation)((Plan)r.Project("Test " + id.Split('#')[1]).Plans[0]).Observations[0];
+            Assert.Equal(new[] { 2.0, 60.0 }, new[] { Math.Round(o.RA, 9), Math.Round(o.Dec, 9) });
         }
 
         [Fact]

@@ -290,6 +290,9 @@ namespace ALRINO.Scheduler.Tests
                 File.Delete(db);
                 Commit(run.Dir, "Important!");
                 Assert.Equal(File.ReadAllBytes(Path.Combine(run.Dir, "Empty SchedulerData.mdb")), File.ReadAllBytes(db));
+                // All users may add files to the install folder (the database's lock file) but replace no other's, such as Scheduler.exe
+                System.Diagnostics.Process stat = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("stat", "-c %A " + run.Dir) { UseShellExecute = false, RedirectStandardOutput = true });
+                Assert.EndsWith("rwt", stat.StandardOutput.ReadToEnd().Trim());
 
                 // A database that is there is kept, without a word; a folder that isn't there fails the commit
                 File.WriteAllText(db, "kept");
